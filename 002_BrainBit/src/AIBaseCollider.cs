@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to BaseCollider.
+/// </summary>
+public class AIBaseCollider : BaseCollider {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty base class with no members.
+/// </summary>
+public class ScriptBase {
+}
