@@ -5,17 +5,6 @@ using System;
 using JaldeLio;
 
 /// <summary>
-/// Called once the reward is granted, which happens when the display starts, not when it ends.
-/// </summary>
-public interface IOnGetRewardFinish
-{
-    /// <summary>
-    /// 获取奖励结束，不是说展示结束，是展示动作开始就完成
-    /// </summary>
-    void OnGetRewardFinish(string getType, Dictionary<int, int> getContent);
-}
-
-/// <summary>
 /// Holds a reward to show: prop id to count, an optional image path and name, and optional
 /// callbacks that default to null.
 /// </summary>

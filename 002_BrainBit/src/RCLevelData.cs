@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class RCLevelData : ConfigDataT<RCLevelData>
+public partial class RCLevelData : ConfigDataT<RCLevelData>
 {
     public static readonly string fileName;
     static RCLevelData() { fileName = "Data/XML/RCXML/RCLevelData"; }

@@ -6,16 +6,12 @@ using System.Collections.Generic;
 using ConfigT;
 
 [System.Serializable]
-public class RCRoleInfoData : ConfigMap
+public partial class RCRoleInfoData
 {
     public List<float> attackSpeed;
     public List<float> blinkCD;
     public List<int> buyDiamond;
     public List<int> buyGold;
-    /// <summary>
-    /// Only value 1 makes the results screen apply rankBuffer to the round's coins.
-    /// </summary>
-    public int bufferType;
     public int bulletCommonCost;
     public int bulletSpecialCost;
     public int canUnlock;
@@ -35,11 +31,6 @@ public class RCRoleInfoData : ConfigMap
     public string playSkip;
     public List<int> price;
     public string promptPlay;
-    /// <summary>
-    /// Coin bonus fractions indexed by role level: 0.2 shows "+20%" and turns 100 coins into 120.
-    /// There must be an entry for every level GetRoleLevel can return.
-    /// </summary>
-    public List<float> rankBuffer;
     public string referRole;
     public int referRoleUnlock;
     public string skillExplain;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class RCRoleInfoData : ConfigDataT<RCRoleInfoData>
+public partial class RCRoleInfoData : ConfigDataT<RCRoleInfoData>
 {
     public static readonly string fileName;
     static RCRoleInfoData() { fileName = "Data/XML/RCXML/RCRoleInfoData"; }

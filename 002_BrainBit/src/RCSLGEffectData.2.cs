@@ -6,17 +6,12 @@ using System.Collections.Generic;
 using ConfigT;
 
 [System.Serializable]
-public class RCSLGEffectData : ConfigMap
+public partial class RCSLGEffectData
 {
     public int AreaBuilding;
     public List<List<int>> AreaType;
     public List<List<int>> BlockArea;
     public int MaxCount;
-    /// <summary>
-    /// Prefab names under Prefabs/Effects, each instantiated and pooled by PreLoadEffect; the list
-    /// must not be null in any record.
-    /// </summary>
-    public List<string> effect;
     public List<int> layouttype;
     public int name;
     public int nextlayouttype;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public class RCSLGEffectData : ConfigDataT<RCSLGEffectData>
+public partial class RCSLGEffectData : ConfigDataT<RCSLGEffectData>
 {
     public static readonly string fileName;
     /// <summary>

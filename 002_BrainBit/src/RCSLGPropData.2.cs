@@ -9,7 +9,7 @@ using ConfigT;
 /// Prefabs/GameScene/Develop.
 /// </summary>
 [System.Serializable]
-public class RCSLGPropData : ConfigMap
+public partial class RCSLGPropData
 {
     public float anchoffsetx;
     public float anchoffsety;

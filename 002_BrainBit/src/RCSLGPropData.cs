@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 道具相关的数据
 /// </summary>
-public class RCSLGPropData : ConfigDataT<RCSLGPropData>
+public partial class RCSLGPropData : ConfigDataT<RCSLGPropData>
 {
     /// <summary>
     /// The table loader reads rows from this resource path, so renaming the file means changing

@@ -83,10 +83,6 @@ public class SceneSectionManager : MonoBehaviour
         SubwaySectionLogic.Instance.ClearSectionLogic();
     }
 
-    /// <summary>
-    /// SectionState.Normal matches no case, so this and the other state switches do nothing until
-    /// InitStep7 sets Common.
-    /// </summary>
     public void ChangeRoadPropData(float minusZ)
     {
         switch (mSectionState)
@@ -174,7 +170,7 @@ public class SceneSectionManager : MonoBehaviour
     /// </summary>
     public void RealWorldSectionSpace()
     {
-        if(mSectionState == SectionState.Normal)
+        if(mSectionState == SectionState.Common)
         {
             return;
         }
@@ -571,8 +567,8 @@ public class SceneSectionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the state to Common last, so the state-based switches stay inert until the section is
-    /// built.
+    /// Sets the state to Common last. The state already starts as Common, so the state-based
+    /// switches act before this too.
     /// </summary>
     public void InitStep7()
     {

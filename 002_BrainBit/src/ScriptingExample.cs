@@ -89,7 +89,8 @@ public enum AniAnimationType
 public enum AudioType
 {
     BgMusic,
-    Sound
+    Sound,
+    Music = BgMusic, // SEHAudioManager's name for BgMusic
 }
 //定义委托
 public delegate void CyMessageDelegate();

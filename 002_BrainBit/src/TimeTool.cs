@@ -12,7 +12,7 @@ public class TimeTool
 
     private static object mLock = new object();
 
-    private List<Timer> timers = new List<Timer>();
+    private List<System.Timers.Timer> timers = new List<System.Timers.Timer>();
 
 
 
@@ -37,9 +37,9 @@ public class TimeTool
     /// <param name="totalSeconds">间隔</param>
     /// <param name="backCallFun">回调方法</param>
     /// <returns></returns>
-    public Timer CreatBackCount(double totalSeconds, ElapsedEventHandler backCallFun)
+    public System.Timers.Timer CreatBackCount(double totalSeconds, ElapsedEventHandler backCallFun)
     {
-        Timer timer = new Timer();
+        System.Timers.Timer timer = new System.Timers.Timer();
         // Interval is in milliseconds, for example 2.5 s gives 2500. System.Timers repeats by
         // default and raises Elapsed on a thread-pool thread, not Unity's main thread.
         timer.Interval = 1000 * totalSeconds;

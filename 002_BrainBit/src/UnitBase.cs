@@ -23,7 +23,7 @@ public class UnitBase : ItemBase, IAttackLogic
         // A dead unit is hidden but still runs its logic and label update for this frame.
         if (logic.GetHP() <= 0)
         {
-            logic.SetState(UnitState.Dead);
+            logic.SetState(UnitState.Dead, true);
             Recycle();
         }
         logic.LogicUpdate(deltaTime, pos, state, section);

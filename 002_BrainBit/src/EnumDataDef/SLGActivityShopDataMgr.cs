@@ -94,4 +94,10 @@ namespace EnumDataDef
         Modal,
         Tips,
     }
+    public enum TipType
+    {
+        Confirm,
+        Cancle,
+        BuyCancel,
+    }
 }

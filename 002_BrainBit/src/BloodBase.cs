@@ -1,0 +1,6 @@
+/// <summary>
+/// A health bar; only IFightUpdateInfo names it.
+/// </summary>
+public class BloodBase
+{
+}

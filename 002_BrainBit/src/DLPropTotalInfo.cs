@@ -1,0 +1,6 @@
+/// <summary>
+/// A prop's details; only IProp names it.
+/// </summary>
+public class DLPropTotalInfo
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A web request; only IHttpRequest names it.
+/// </summary>
+public class HttpRequest
+{
+}

@@ -1,0 +1,207 @@
+// Stand-in for Unity's Time, Input, Application, Debug, Screen, coroutine yields and attributes
+// (engine stand-in; no Unity code). Input is set by the player program through Host.InputState.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine.Host;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get { return unscaledTime; } }
+        public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
+        public static float fixedDeltaTime { get { return Engine.FrameTime; } set { } }
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
+        static float s_LevelLoadTime;
+
+        internal static void BeginFrame(float dt)
+        {
+            frameCount++;
+            unscaledDeltaTime = dt;
+            unscaledTime += dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+        }
+        internal static void LevelLoaded() { s_LevelLoadTime = time; }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    public static class Input
+    {
+        internal static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
+        internal static bool s_Touching;
+        internal static Touch s_Touch;
+
+        public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
+        public static bool GetKey(KeyCode key) { return s_KeysDown.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static int touchCount { get { return s_Touching ? 1 : 0; } }
+        public static Touch GetTouch(int index)
+        {
+            if (!s_Touching || index != 0) throw new ArgumentException("Index out of bounds.");
+            return s_Touch;
+        }
+        public static Touch[] touches { get { return s_Touching ? new[] { s_Touch } : new Touch[0]; } }
+        public static Vector3 mousePosition { get { return s_Touch.position; } }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && s_Touching && s_Touch.phase == TouchPhase.Began; }
+        public static bool GetMouseButton(int button) { return button == 0 && s_Touching && s_Touch.phase != TouchPhase.Ended; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Touching && s_Touch.phase == TouchPhase.Ended; }
+
+        internal static void EndFrame()
+        {
+            s_KeysDown.Clear();
+            if (!s_Touching) return;
+            if (s_Touch.phase == TouchPhase.Ended || s_Touch.phase == TouchPhase.Canceled) s_Touching = false;
+            else
+            {
+                Touch t = s_Touch;
+                t.phase = TouchPhase.Stationary;
+                t.deltaPosition = Vector2.zero;
+                s_Touch = t;
+            }
+        }
+    }
+
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
+
+    public static class Application
+    {
+        public static string dataPath
+        {
+            get { return Environment.GetEnvironmentVariable("GAME_ASSETS_PATH") ?? Path.Combine(AppContext.BaseDirectory, "Assets"); }
+        }
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Path.GetFullPath(Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? "userdata");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+        public static string loadedLevelName { get { return SceneManagement.SceneManager.s_ActiveScene; } }
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static int targetFrameRate { get; set; } = 30;
+        public static void Quit() { Engine.Quit(); }
+    }
+
+    public static class Debug
+    {
+        static void Write(string prefix, object message) { Console.Out.WriteLine(prefix + (message ?? "Null")); }
+        public static void Log(object message) { Write("", message); }
+        public static void Log(object message, Object context) { Write("", message); }
+        public static void LogWarning(object message) { Write("Warning: ", message); }
+        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
+        public static void LogError(object message) { Write("Error: ", message); }
+        public static void LogError(object message, Object context) { Write("Error: ", message); }
+        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
+        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
+        public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
+        public static void LogException(Exception exception) { Write("Exception: ", exception); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+    }
+
+    public static class Screen
+    {
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
+        public static float dpi { get { return 160f; } }
+        public static int sleepTimeout { get; set; }
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour m_Owner;
+        internal readonly System.Collections.IEnumerator m_Routine;
+        internal string m_MethodName;
+        internal object m_Wait;
+        internal int m_YieldFrame;
+        internal float m_ResumeAt;
+        internal bool m_Done;
+
+        internal Coroutine(MonoBehaviour owner, System.Collections.IEnumerator routine)
+        {
+            m_Owner = owner;
+            m_Routine = routine;
+        }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+    public abstract class PropertyAttribute : Attribute { }
+    public sealed class RangeAttribute : PropertyAttribute
+    {
+        public readonly float min, max;
+        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+    }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        internal readonly Type m_Type0, m_Type1;
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+    }
+}
+
+namespace UnityEngine.Host
+{
+    /// <summary>What the player program's key and finger commands set.</summary>
+    public static class InputState
+    {
+        public static void PressKey(KeyCode key) { Input.s_KeysDown.Add(key); }
+        public static void SetTouch(Vector2 position, TouchPhase phase)
+        {
+            Vector2 delta = Input.s_Touching ? position - Input.s_Touch.position : Vector2.zero;
+            Input.s_Touching = true;
+            Input.s_Touch = new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
+        }
+        public static void ClearTouch() { Input.s_Touching = false; }
+        public static void SetMouse(Vector2 position, bool down) { SetTouch(position, down ? TouchPhase.Began : TouchPhase.Ended); }
+        public static Touch? CurrentTouch { get { return Input.s_Touching ? Input.s_Touch : (Touch?)null; } }
+    }
+}

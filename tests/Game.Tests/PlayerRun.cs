@@ -1,0 +1,27 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+// Runs the player program, as a person at the terminal would, with its own save folder.
+static class PlayerRun
+{
+    public static string Run(string commands, string dataPath = null)
+    {
+        dataPath ??= Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "player.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            WorkingDirectory = AppContext.BaseDirectory,
+        };
+        info.Environment["GAME_DATA_PATH"] = dataPath;
+        using (Process p = Process.Start(info))
+        {
+            p.StandardInput.Write(commands.Replace("\r", ""));
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+    }
+}
