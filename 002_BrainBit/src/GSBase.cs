@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// A game state. The pages it opens are made once by UIManager and belong to it: when the state
@@ -55,9 +57,18 @@ public abstract class GSBase
             {
                 continue;
             }
-            if (page.pIsShow)
+            // As the engine does with its messages, a page whose OnHide throws is logged and the
+            // state is still left.
+            try
             {
-                page.Hide();
+                if (page.pIsShow)
+                {
+                    page.Hide();
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
             UIManager.Instance.DeleteUI(page);
         }

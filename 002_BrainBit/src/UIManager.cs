@@ -21,6 +21,8 @@ public class UIManager
     private GameObject mUIRoot;
     private Dictionary<Type, UIBoxBase> mPageDic = new Dictionary<Type, UIBoxBase>();
     private int mPageCount = 0;
+    // Layouts reported missing, each once (ActivityOnlineCtl asks for its page every frame).
+    private HashSet<string> mMissingLayouts = new HashSet<string>();
 
     private static object mLock = new object();
     private static UIManager mInstance = null;
@@ -92,7 +94,10 @@ public class UIManager
         GameObject prefab = Resources.Load<GameObject>(string.Format(PAGE_PATH, pageName));
         if (prefab == null)
         {
-            Debug.LogError("UIManager: no page layout " + string.Format(PAGE_PATH, pageName));
+            if (mMissingLayouts.Add(pageName))
+            {
+                Debug.LogError("UIManager: no page layout " + string.Format(PAGE_PATH, pageName));
+            }
             return null;
         }
         GameObject go = Object.Instantiate(prefab, pUIRoot, false);
