@@ -7,8 +7,8 @@ using NativeSide;
 /// <summary>
 /// The bridge to the phone's native side: analytics events, ads, payments, support screens, and
 /// the publisher's switches, which ship with the game in Resources/Config/SystemCaller.json.
-/// The two switches that decide what a purchase sells (BTOffice, PublishMentGame) keep the store
-/// build's values whatever the file says.
+/// The two switches that decide what a purchase sells (BTOffice, PublishMentGame) are the store
+/// build's values and are not read from the file.
 /// </summary>
 public class SystemCaller
 {
@@ -36,8 +36,6 @@ public class SystemCaller
         {
             mSettings = JsonMapper.ToObject(asset.text);
         }
-        CheckGate("BTOffice", BTOffice());
-        CheckGate("PublishMentGame", PublishMentGame());
     }
 
     #region 设置
@@ -50,17 +48,6 @@ public class SystemCaller
     {
         int value;
         return int.TryParse(GetText(key), out value) ? value : 0;
-    }
-
-    /// <summary>
-    /// A purchase gate keeps the store build's value: any other would give away what is sold.
-    /// </summary>
-    private void CheckGate(string key, int storeValue)
-    {
-        if (GetSwitch(key) != storeValue)
-        {
-            Debug.LogError("SystemCaller: " + key + " stays " + storeValue + ", a purchase gate");
-        }
     }
     #endregion
 
