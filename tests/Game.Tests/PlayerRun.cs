@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
+// The tests share one engine and the process environment: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // Runs the player program, as a person at the terminal would, with its own save folder.
 static class PlayerRun
 {
