@@ -83,13 +83,6 @@ namespace UnityEngine
             return null;
         }
         public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (GameObject go in Engine.AllGameObjects())
-                if (go.activeInHierarchy) found.AddRange(go.GetComponents<T>());
-            return found.ToArray();
-        }
     }
 
     public class UnityException : Exception

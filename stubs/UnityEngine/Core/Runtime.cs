@@ -12,23 +12,17 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
-        public static float fixedDeltaTime { get { return Engine.FrameTime; } set { } }
+        public static float fixedDeltaTime { get { return Engine.FrameTime; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        static float s_LevelLoadTime;
 
         internal static void BeginFrame(float dt)
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }
-        internal static void LevelLoaded() { s_LevelLoadTime = time; }
     }
 
     public enum KeyCode
@@ -58,19 +52,14 @@ namespace UnityEngine
         internal static Touch s_Touch;
 
         public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_KeysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static int touchCount { get { return s_Touching ? 1 : 0; } }
         public static Touch GetTouch(int index)
         {
             if (!s_Touching || index != 0) throw new ArgumentException("Index out of bounds.");
             return s_Touch;
         }
-        public static Touch[] touches { get { return s_Touching ? new[] { s_Touch } : new Touch[0]; } }
         public static Vector3 mousePosition { get { return s_Touch.position; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Touching && s_Touch.phase == TouchPhase.Began; }
-        public static bool GetMouseButton(int button) { return button == 0 && s_Touching && s_Touch.phase != TouchPhase.Ended; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Touching && s_Touch.phase == TouchPhase.Ended; }
 
         internal static void EndFrame()
         {
@@ -88,7 +77,6 @@ namespace UnityEngine
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
 
     public static class Application
     {
@@ -105,17 +93,12 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static string loadedLevelName { get { return SceneManagement.SceneManager.s_ActiveScene; } }
         // GAME_NETWORK=none: the device has no network connection.
         public static NetworkReachability internetReachability
         {
             get { return Environment.GetEnvironmentVariable("GAME_NETWORK") == "none" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static int targetFrameRate { get; set; } = 30;
         public static void Quit() { Engine.Quit(); }
     }
 
@@ -132,18 +115,12 @@ namespace UnityEngine
         public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Screen
     {
         public static int width { get { return 1280; } }
         public static int height { get { return 720; } }
-        public static float dpi { get { return 160f; } }
-        public static int sleepTimeout { get; set; }
     }
 
     public class YieldInstruction { }
@@ -152,7 +129,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour m_Owner;
         internal readonly System.Collections.IEnumerator m_Routine;
-        internal string m_MethodName;
         internal object m_Wait;
         internal int m_YieldFrame;
         internal float m_ResumeAt;
@@ -172,7 +148,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -205,7 +180,5 @@ namespace UnityEngine.Host
             Input.s_Touch = new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
         }
         public static void ClearTouch() { Input.s_Touching = false; }
-        public static void SetMouse(Vector2 position, bool down) { SetTouch(position, down ? TouchPhase.Began : TouchPhase.Ended); }
-        public static Touch? CurrentTouch { get { return Input.s_Touching ? Input.s_Touch : (Touch?)null; } }
     }
 }

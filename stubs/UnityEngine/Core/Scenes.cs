@@ -17,18 +17,15 @@ namespace UnityEngine
         bool IEngineWait.KeepWaiting { get { return !isDone; } }
     }
 
-    public sealed class WWW : IEngineWait, IDisposable
+    public sealed class WWW : IEngineWait
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<HttpResponseMessage> m_Request;
         string m_Text, m_Error;
         bool m_Done;
 
-        public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             HttpRequestMessage req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, MapHost(url));
             if (postData != null) req.Content = new ByteArrayContent(postData);
             if (headers != null)
@@ -64,24 +61,14 @@ namespace UnityEngine
             catch (Exception e) { m_Error = (e.InnerException ?? e).Message; m_Text = ""; }
         }
 
-        public string url { get; private set; }
-        public bool isDone { get { Finish(); return m_Done; } }
         public string text { get { Finish(); return m_Text ?? ""; } }
         public string error { get { Finish(); return m_Error; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
-        bool IEngineWait.KeepWaiting { get { return !isDone; } }
-        public void Dispose() { }
+        bool IEngineWait.KeepWaiting { get { Finish(); return !m_Done; } }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-        public bool isLoaded { get { return true; } }
-    }
-
     public static class SceneManager
     {
         internal static string s_ActiveScene = "Main";
@@ -89,18 +76,12 @@ namespace UnityEngine.SceneManagement
         static string s_PendingName;
 
         public static int sceneCount { get { return 1; } }
-        public static Scene GetActiveScene() { return new Scene { name = s_ActiveScene }; }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             s_Pending = new AsyncOperation();
             s_PendingName = sceneName;
             return s_Pending;
-        }
-        public static void LoadScene(string sceneName)
-        {
-            s_PendingName = sceneName;
-            Activate();
         }
 
         // Each frame: progress rises toward 0.9, and stays there until allowSceneActivation.
@@ -122,7 +103,6 @@ namespace UnityEngine.SceneManagement
             s_Pending = null;
             Engine.UnloadScene();
             s_ActiveScene = s_PendingName;
-            Time.LevelLoaded();
         }
     }
 }

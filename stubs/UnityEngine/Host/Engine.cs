@@ -20,7 +20,6 @@ namespace UnityEngine.Host
         public static bool QuitRequested { get; internal set; }
 
         static partial void PhysicsStep();
-        static partial void ProcessPointer();
 
         public static IEnumerable<GameObject> AllGameObjects() { return s_Objects.Where(g => !g.m_Destroyed).ToArray(); }
         public static IEnumerable<GameObject> Roots() { return AllGameObjects().Where(g => g.transform.parent == null); }
@@ -208,20 +207,16 @@ namespace UnityEngine.Host
         {
             public MonoBehaviour Owner;
             public string Method;
-            public float At, Repeat;
+            public float At;
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float delay)
         {
-            s_Invokes.Add(new InvokeEntry { Owner = mb, Method = method, At = Time.time + delay, Repeat = repeat });
+            s_Invokes.Add(new InvokeEntry { Owner = mb, Method = method, At = Time.time + delay });
         }
-        internal static void CancelInvokes(MonoBehaviour mb, string method)
+        internal static void CancelInvokes(MonoBehaviour mb)
         {
-            s_Invokes.RemoveAll(i => i.Owner == mb && (method == null || i.Method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return s_Invokes.Any(i => i.Owner == mb && i.Method == method);
+            s_Invokes.RemoveAll(i => i.Owner == mb);
         }
 
         static void RunInvokes()
@@ -230,8 +225,7 @@ namespace UnityEngine.Host
             {
                 if (i.Owner == null) { s_Invokes.Remove(i); continue; }
                 if (Time.time < i.At || !s_Invokes.Contains(i)) continue;
-                if (i.Repeat > 0f) i.At += i.Repeat;
-                else s_Invokes.Remove(i);
+                s_Invokes.Remove(i);
                 Messages.Invoke(i.Owner, i.Method, null);
             }
         }
@@ -267,7 +261,6 @@ namespace UnityEngine.Host
                 PhysicsStep();
             }
 
-            ProcessPointer();
             foreach (MonoBehaviour mb in LiveBehaviours().ToArray())
             {
                 if (mb.m_Started || mb.m_Destroyed || !mb.isActiveAndEnabled) continue;

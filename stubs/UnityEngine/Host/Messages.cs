@@ -27,8 +27,6 @@ namespace UnityEngine.Host
             return found;
         }
 
-        public static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name) != null; }
-
         internal static void Call(MonoBehaviour mb, string name) { Invoke(mb, name, null); }
 
         /// <summary>Calls name() or name(arg) on the behaviour; exceptions are logged as Unity does.</summary>
