@@ -1,7 +1,9 @@
 // Stands in for the game's activity and complaint server (ActivityOnlineCtl posts to
 // http://activity.example:9448/...; run the game with GAME_HOST_MAP="activity.example:9448=127.0.0.1:9448").
-// It answers the one call the game's pages make, the complaint (POST /complain/index.php), with a
-// JSON reply, and writes each complaint it receives to standard output. Every other path gets 404.
+// It answers the complaint (POST /complain/index.php), writing each complaint it receives to standard
+// output, and the activity calls (POST /act/award.php?act=...) with the keys the game reads, as a
+// server that grants nothing: no award is saved, every exchange code is refused, and the odds are a
+// short list it holds. Every other path gets 404.
 // Start: dotnet run --project stubs/ActivityServer [port]   (port 9448 by default; runs until stopped)
 using System;
 using System.IO;
@@ -41,7 +43,23 @@ public static class Program
             Console.WriteLine("complaint " + body);
             reply = "{\"status\":\"1\"}";
         }
-        else Console.WriteLine("no such call " + context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery);
+        else if (context.Request.HttpMethod == "POST" && path == "/act/award.php")
+        {
+            string act = context.Request.QueryString["act"];
+            Console.WriteLine("act=" + act + " " + body);
+            switch (act)
+            {
+                case "status": reply = "{\"ActivityEnabled\":true}"; break;
+                case "click":
+                case "eggsclick": reply = "{\"UserEnabled\":1,\"Probability\":[60,30,10]}"; break;
+                case "getAward":
+                case "getEggsAward": reply = "{\"SaveSuccessful\":false}"; break;
+                case "exchange": reply = "{\"Successful\":false,\"AwardPrize\":\"\",\"isGoods\":0}"; break;
+                case "clean": reply = "{\"clean\":0,\"sumPrice\":\"0\"}"; break;
+                case "getCode": reply = "{\"status\":\"0\",\"code\":\"\"}"; break;
+            }
+        }
+        if (reply == null) Console.WriteLine("no such call " + context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery);
         context.Response.StatusCode = reply == null ? 404 : 200;
         byte[] bytes = Encoding.UTF8.GetBytes(reply ?? "{}");
         context.Response.ContentType = "application/json";

@@ -15,7 +15,7 @@ public class ComplaintTests
 {
     const string Received = "已收到投诉,谢谢您的反馈,我们将尽快回复";
 
-    static int FreePort()
+    internal static int FreePort()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
