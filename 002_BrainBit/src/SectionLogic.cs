@@ -246,7 +246,7 @@ public class SectionLogic
 
         if (SceneSectionManager.Instance.UseMode == 1)
         {
-
+            BulletLogic();
         }
         else
         {
