@@ -1,6 +1,7 @@
 /// <summary>
-/// The main menu state: the role scene (built by Reset first) under the main menu page. A
-/// transition page left up by the state that was quit is hidden.
+/// The main menu state. It loads the round's world behind the loading page (the player appears
+/// when the page hides), then shows the role scene (built by Reset first) under the main menu
+/// page. A transition page left up by the state that was quit is hidden.
 /// </summary>
 public class GSMain : GSBase
 {
@@ -13,6 +14,28 @@ public class GSMain : GSBase
     {
         base.OnEnter();
 
+        ParamTable pt = new ParamTable();
+        pt.AddString("SCENE_NAME", "GameScreen");
+        GameSceneManager.Instance.LoadAsyncScene(pt);
+    }
+
+    public override void PreloadingRes()
+    {
+        SEHCharacterManager.Instance.AdvanceResLoad();
+        SEHAudioManager.Instance.PreLoad();
+        SingletonNoMono<SEHEffectLogic>.Instance.PreLoadEffect();
+        SingletonNoMono<SEHComponent>.Instance.PreLoadMonster();
+        MapResource.Init();
+        GameSceneManager.Instance.SetTargetProcess(100);
+    }
+
+    public override void PreloadingResAgain()
+    {
+        PreloadingRes();
+    }
+
+    public override void FinishLoadingScene()
+    {
         RCMainScene scene = CreateAndGetUIPage<RCMainScene>();
         if (scene != null)
         {

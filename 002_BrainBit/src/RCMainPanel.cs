@@ -393,8 +393,10 @@ public class RCMainPanel : UIBoxBase
     /// <param name="giftId"></param>
     private void EndlessStart(int level, int giftId)
     {
+        pd.pCurSelectLevel = level;
         List<int> giftIds = new List<int>();
         giftIds.Add(giftId);
+        UIManager.Instance.GiftClickList(giftIds, delegate(bool result) { BtnStart_Func(); });
     }
 
     /// <summary>
@@ -623,6 +625,7 @@ public class RCMainPanel : UIBoxBase
         // Flags are set for the game session, and the free gift counter restarts at zero for each
         // play.
         ActivityOnlineCtl.Instance.pFreeGiftCount = 0;
+        GameStateManager.Instance.ChangeGS<GSGame>();
     }
 
     /// <summary>

@@ -1,0 +1,24 @@
+/// <summary>
+/// The round, begun when the main menu's start ends (and again, in place, by the restarts): the
+/// HUD over the world that the menu state loaded, with the monsters and the round's timer running.
+/// </summary>
+public class GSGame : GSBase
+{
+    public GSGame()
+    {
+        pGameMode = EGameMode.NormalGame;
+    }
+
+    public override void OnEnter()
+    {
+        base.OnEnter();
+
+        DLMainPanel hud = CreateAndGetUIPage<DLMainPanel>();
+        if (hud != null)
+        {
+            hud.Show();
+        }
+        SingletonNoMono<SEHComponent>.Instance.pIsStart = true;
+        RCPlayerData.Instance.GameStar = true;
+    }
+}
