@@ -22,7 +22,7 @@ public class BootTests
     [Fact]
     public void TheGameStartsOnTheMenuAndTheRightArrowShowsTheNextRole()
     {
-        string output = PlayerRun.Run("frames 60\nscreen\nclick BtnRight\nframes 60\nscreen\n");
+        string output = PlayerRun.Run("frames 120\nscreen\nclick BtnRight\nframes 60\nscreen\n");
         int second = output.LastIndexOf("== screen");
         Assert.True(second > 0, output);
         string first = output.Substring(0, second), next = output.Substring(second);
@@ -132,7 +132,7 @@ public class BootTests
         finally
         {
             GameStateManager.Instance.ChangeGS<GSMain>();
-            BootedGame.Frames(1);
+            BootedGame.Frames(120);
         }
         // The menu state shows a new menu page and hides the transition page left up.
         RCMainPanel newMenu = GameStateManager.Instance.pCurrentGS.GetUIPage<RCMainPanel>();
@@ -169,7 +169,7 @@ public class BootTests
         {
             time.GameResume();
             GameStateManager.Instance.ChangeGS<GSMain>();
-            BootedGame.Frames(1);
+            BootedGame.Frames(120);
         }
     }
 

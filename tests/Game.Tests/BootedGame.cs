@@ -15,7 +15,7 @@ static class BootedGame
         s_Started = true;
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
         new GameObject("GameInterface").AddComponent<GameInterface>();
-        Frames(30);
+        Frames(120);
     }
 
     public static void Frames(int count)

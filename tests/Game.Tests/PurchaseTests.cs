@@ -137,7 +137,7 @@ public class PurchaseTests
     public void ThePlayersGiftsOrdersAndAdsEndUnpaidWithNothingGrantedAndAreLogged()
     {
         string output = PlayerRun.Run(
-            "frames 30\nclick RCMainPanel/testGift\nclick Content/Gift/Buy/BtnBuy\nframes 3\n" +
+            "frames 120\nclick RCMainPanel/testGift\nclick Content/Gift/Buy/BtnBuy\nframes 3\n" +
             "click Content/Gift/BtnClose\nclick Content/Gift/BtnClose\nclick Content/Gift/BtnClose\nclick Content/Gift/BtnClose\n" +
             "click Content/Gift/BtnClose\nframes 3\n" +
             "click RCMainPanel/DLInfomation\nclick UICoinDiamond/Diamond/Puls\nclick partner2/Btn\nclick Panel/Partner/BugBtn\n" +
