@@ -11,7 +11,7 @@ public class DebugTests
     [Fact]
     public void TheSmallScriptsRunAsASceneStartsThemAndAHidePrefabHidesOnItsFirstUpdate()
     {
-        string output = PlayerRun.Run("frames 5\nadd NewBehaviourScript\nadd SceneBase\nadd Entity\nadd RenderVis\nadd HidePrefabs\nadd ResetTweenScript\nframes 3\nscreen\n");
+        string output = PlayerRun.Run("frames 120\nadd NewBehaviourScript\nadd SceneBase\nadd Entity\nadd RenderVis\nadd HidePrefabs\nadd ResetTweenScript\nframes 3\nscreen\n");
         foreach (string type in new[] { "NewBehaviourScript", "SceneBase", "Entity", "RenderVis", "ResetTweenScript" })
             Assert.Contains("world " + type + " (0.0, 0.0, 0.0)", output);
         Assert.DoesNotContain("world HidePrefabs", output);

@@ -16,6 +16,8 @@ public class PlaneTests
     internal static void BuildSection()
     {
         BootedGame.Start();
+        // A gift offer that an earlier test opened at the menu leaves the world paused.
+        Time.timeScale = 1;
         SceneSectionManager manager = SceneSectionManager.Instance;
         if (manager == null)
         {
