@@ -59,6 +59,8 @@ public static class Program
                 float[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
                 if (cmd == "touch") Pointer.Touch(xy[0], xy[1]);
                 else Pointer.Drag(xy[0], xy[1]);
+                // A second pair of numbers is a second finger (a pinch).
+                if (xy.Length == 4) InputState.SetSecondTouch(new Vector2(xy[2], xy[3]), cmd == "touch" ? TouchPhase.Began : TouchPhase.Moved);
                 break;
             case "release":
                 Pointer.Release();

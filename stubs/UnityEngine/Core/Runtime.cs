@@ -50,11 +50,15 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
         internal static bool s_Touching;
         internal static Touch s_Touch;
+        // A second finger, down only while the first is (the map's pinch).
+        internal static bool s_Touching2;
+        internal static Touch s_Touch2;
 
         public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
-        public static int touchCount { get { return s_Touching ? 1 : 0; } }
+        public static int touchCount { get { return s_Touching ? (s_Touching2 ? 2 : 1) : 0; } }
         public static Touch GetTouch(int index)
         {
+            if (index == 1 && s_Touching && s_Touching2) return s_Touch2;
             if (!s_Touching || index != 0) throw new ArgumentException("Index out of bounds.");
             return s_Touch;
         }
@@ -64,14 +68,20 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             s_KeysDown.Clear();
-            if (!s_Touching) return;
-            if (s_Touch.phase == TouchPhase.Ended || s_Touch.phase == TouchPhase.Canceled) s_Touching = false;
+            Age(ref s_Touching, ref s_Touch);
+            Age(ref s_Touching2, ref s_Touch2);
+        }
+
+        static void Age(ref bool touching, ref Touch touch)
+        {
+            if (!touching) return;
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) touching = false;
             else
             {
-                Touch t = s_Touch;
+                Touch t = touch;
                 t.phase = TouchPhase.Stationary;
                 t.deltaPosition = Vector2.zero;
-                s_Touch = t;
+                touch = t;
             }
         }
     }
@@ -178,7 +188,16 @@ namespace UnityEngine.Host
             Vector2 delta = Input.s_Touching ? position - Input.s_Touch.position : Vector2.zero;
             Input.s_Touching = true;
             Input.s_Touch = new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
+            // The second finger lifts with the first.
+            if (phase == TouchPhase.Ended && Input.s_Touching2) SetSecondTouch(Input.s_Touch2.position, phase);
         }
-        public static void ClearTouch() { Input.s_Touching = false; }
+        /// <summary>The second finger, for a pinch; it reaches no UI element.</summary>
+        public static void SetSecondTouch(Vector2 position, TouchPhase phase)
+        {
+            Vector2 delta = Input.s_Touching2 ? position - Input.s_Touch2.position : Vector2.zero;
+            Input.s_Touching2 = true;
+            Input.s_Touch2 = new Touch { fingerId = 1, position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
+        }
+        public static void ClearTouch() { Input.s_Touching = false; Input.s_Touching2 = false; }
     }
 }
