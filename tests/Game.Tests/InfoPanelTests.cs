@@ -119,7 +119,11 @@ public class InfoPanelTests
         {
             int diamonds = pd.GetPropNum(20005);
             pd.AddAll(20004, 2999 - pd.GetPropNum(20004));
+            Assert.True(Pointer.Click("partner0/Btn"));                // the rider: no unlock
+            Assert.NotNull(GameObject.Find("RenderTexObj").transform.Find("Idles/201_UI"));    // its idle model
+            Assert.False(Pointer.Click("Panel/Partner/BugBtn"));
             Assert.True(Pointer.Click("partner1/Btn"));
+            Assert.NotNull(GameObject.Find("RenderTexObj").transform.Find("Idles/1101_UI"));
             Assert.True(Pointer.Click("Panel/Partner/BugBtn"));
             Assert.Equal(1, pd.pDLList[1]);
             Assert.Equal(2999, pd.GetPropNum(20004));
