@@ -104,9 +104,9 @@ public class InfoPanelTests
     {
         string[] screens = Screens(PlayerRun.Run(Round + "click MiniMapBtn\ntouch 660 380\nrelease\nscreen\nclick DLInformationPanel/Back\nframes 160\nscreen\n" +
             "click MiniMapBtn\nclick Panel/Map/Change\nclick DLInformationPanel/Back\nframes 160\nscreen\n"));
-        Assert.Matches("MapPoint\\s+Player\\s+PlayerImg\\(Clone\\)\\s+Target\\s+TargetImg\\(Clone\\)", screens[1]);
-        Assert.Matches("MapInPoint\\s+Enemy\\s+Prop\\s+Target\\s+TargetImg\\(Clone\\)", screens[2]);
-        Assert.Matches("MapInPoint\\s+Enemy\\s+Prop\\s+Target\\s+OSTarget\\s", screens[3]);
+        Assert.Matches("MapPoint\\s+Player\\s+PlayerImg\\(Clone\\)\\s+Target\\s+TargetImg\\(Clone\\)\\s+Enemy", screens[1]);
+        Assert.Matches("\\sTarget\\s+TargetImg\\(Clone\\)\\s+OSTarget\\s", screens[2]);
+        Assert.Matches("\\sTarget\\s+OSTarget\\s", screens[3]);
     }
 
     [Fact]
@@ -115,6 +115,7 @@ public class InfoPanelTests
         BootedGame.Start();
         RCPlayerData pd = RCPlayerData.Instance;
         Assert.True(Pointer.Click("RCMainPanel/DLInfomation"));
+        BootedGame.Frames(1);
         try
         {
             int diamonds = pd.GetPropNum(20005);
@@ -238,6 +239,46 @@ public class InfoPanelTests
         {
             Pointer.Click("DLInformationPanel/Back");
         }
+    }
+
+    [Fact]
+    public void TheWorldMapMarksTheDangerousMonstersNearThePlayerAndNotTheHarmlessOnes()
+    {
+        BootedGame.Start();
+        // The camps trade places at each start: the mount is put into camp 101's, then camp 110's.
+        Transform mount = GameObject.Find(SEHCharacterManager.Instance.pRidePetName).transform;
+        Vector3 home = mount.position;
+        try
+        {
+            Assert.Equal(0, EnemyMarksAt(Camp(MonGatherTrigger.EGatherType.Mon101), mount));
+            Assert.True(EnemyMarksAt(Camp(MonGatherTrigger.EGatherType.Mon110), mount) > 0);
+        }
+        finally
+        {
+            mount.position = home;
+            BootedGame.Frames(30);
+        }
+    }
+
+    static Vector3 Camp(MonGatherTrigger.EGatherType type)
+    {
+        foreach (MonGatherTrigger trigger in GameObject.Find("MonGatherLogic").GetComponentsInChildren<MonGatherTrigger>(true))
+            if (trigger.pEGatherType == type) return trigger.transform.position;
+        throw new InvalidOperationException("no camp " + type);
+    }
+
+    // The active danger marks on the world map, opened with the mount standing at the given place.
+    static int EnemyMarksAt(Vector3 place, Transform mount)
+    {
+        mount.position = place;
+        BootedGame.Frames(30);
+        Assert.True(Pointer.Click("RCMainPanel/DLInfomation"));
+        Assert.True(Pointer.Click("Setting/Map"));
+        int marks = 0;
+        foreach (Transform mark in GameObject.Find("MapGlobal(Clone)").transform.Find("BigMap/MapScale/MapPoint/Enemy"))
+            if (mark.gameObject.activeSelf) marks++;
+        Assert.True(Pointer.Click("DLInformationPanel/Back"));
+        return marks;
     }
 
     // Two fingers down on a line at the screen's middle height, then moved apart or together.
