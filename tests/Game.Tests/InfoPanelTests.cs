@@ -7,8 +7,9 @@ using Xunit;
 using Pointer = UnityEngine.Host.Pointer;
 
 // The dinosaur information panel's tabs (partners, skills, shop, settings, map) through the
-// player, and the rules they rest on (unlock cost and refusal, skill upgrade limits and cost, the
-// map's zoom and pan limits) through the game booted in this process.
+// player, and, through the game booted in this process, the rules they rest on (unlock cost and
+// refusal, skill upgrade limits and cost, the map's zoom and pan limits) and the map's danger
+// marks, for which only a test can put the mount into a dangerous camp.
 [Collection("Engine")]
 public class InfoPanelTests
 {
