@@ -1,7 +1,10 @@
 // Stand-in for Unity's Physics (engine stand-in; no Unity code): ray, sphere and box queries against
-// collider bounds, the fixed-step body integration and OnTriggerEnter/Stay/Exit messages.
+// collider bounds, the fixed-step body integration and OnTriggerEnter/Stay/Exit messages between
+// layers that the project's layer collision matrix lets meet.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using UnityEngine.Host;
 
 namespace UnityEngine
@@ -35,6 +38,44 @@ namespace UnityEngine
         internal static readonly Vector3 s_Gravity = new Vector3(0f, -9.81f, 0f);
         internal static readonly List<Collider> s_Colliders = new List<Collider>();
         internal static readonly List<Rigidbody> s_Bodies = new List<Rigidbody>();
+
+        // The layer collision matrix of the project's physics settings (ProjectSettings/DynamicsManager.json
+        // beside the Resources folder: "layerCollisionMatrix" maps a layer to the only layers it meets).
+        static uint[] s_Meets;
+
+        static uint[] Meets()
+        {
+            if (s_Meets != null) return s_Meets;
+            s_Meets = new uint[32];
+            for (int i = 0; i < 32; i++) s_Meets[i] = uint.MaxValue;
+            string file = Path.Combine(Path.GetDirectoryName(Resources.Root.TrimEnd('/', '\\')), "ProjectSettings", "DynamicsManager.json");
+            if (!File.Exists(file)) return s_Meets;
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+                foreach (JsonProperty layer in doc.RootElement.GetProperty("layerCollisionMatrix").EnumerateObject())
+                {
+                    int a = int.Parse(layer.Name);
+                    for (int b = 0; b < 32; b++) IgnoreLayerCollision(a, b, true);
+                    foreach (JsonElement b in layer.Value.EnumerateArray()) IgnoreLayerCollision(a, b.GetInt32(), false);
+                }
+            return s_Meets;
+        }
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            uint[] meets = Meets();
+            if (ignore)
+            {
+                meets[layer1] &= ~(1u << layer2);
+                meets[layer2] &= ~(1u << layer1);
+            }
+            else
+            {
+                meets[layer1] |= 1u << layer2;
+                meets[layer2] |= 1u << layer1;
+            }
+        }
+
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return (Meets()[layer1] & (1u << layer2)) == 0; }
 
         // ---- queries -----------------------------------------------------------------------------
 
@@ -233,6 +274,7 @@ namespace UnityEngine
                     if (i == j || (movers[j] && j < i)) continue;
                     Collider a = live[i], b = live[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
+                    if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
                     if (bodies[i] != null && ReferenceEquals(bodies[i], bodies[j])) continue;
                     if (!bounds[i].Intersects(bounds[j])) continue;
                     Collider first = a.GetInstanceID() < b.GetInstanceID() ? a : b, second = ReferenceEquals(first, a) ? b : a;
