@@ -70,4 +70,58 @@ public class FightTests
         // Coins: 1000 + 50 and 52 (the second kill pays at level 2) + the level's 100.
         Assert.Contains("\"20004:1202\"", File.ReadAllText(Path.Combine(save, "RCPlayerData.json")));
     }
+
+    [Fact]
+    public void TheMountsDeathLeavesTheRiderToFightOnFootAndTheRidersDeathEndsInResultsAndAReplay()
+    {
+        string[] s = Screens(PlayerRun.Run(IntoCamp + "frames 1080\nscreen\nclick RCTipPanel/Content/BtnConfirm\nframes 60\nclick RoleSkill/Change\nframes 20\nscreen\n" +
+            "click RoleSkill/Attack/Sword\nframes 30\nscreen\nframes 600\nscreen\nclick DLRebornPanel/Certain\nscreen\n" +
+            "click RCTipPanel/Content/BtnCancel\nclick DLRebornPanel/Cancel\nscreen\nclick RePlay\nframes 30\nscreen\n"));
+        // The mount is dead: its tip, the rider's own bars and on-foot buttons, the mount gone.
+        Assert.Contains("Text \"在地图标识的地方拾取血瓶，可以复活你的恐龙！\"", s[0]);
+        Assert.Matches(@"Head_0\][\s\S]*HPNum ""1000\\n——\\n1000""[\s\S]*RoleSkill\s+Attack\s+Bow\s+Change", s[0]);
+        Assert.DoesNotContain("world 3101", s[1]);
+        Assert.Contains("world 201 (2.7, 0.0, -0.1)", s[1]);
+        // Change swaps the bow in (its button reads Sword); a shot costs 5 energy.
+        Assert.Matches(@"RoleSkill\s+Attack\s+Sword\s+Change", s[1]);
+        Assert.Equal(95, Hud(s[2], "Energy"));
+        // The rider's death: the revive offer (no coin), a tip when confirming without one.
+        Assert.Matches(@"HPNum ""0\\n——\\n1000""[\s\S]*page DLRebornPanel\s+DLRebornPanel\s+BG\s+FH\s+Text ""0""\s+Certain\s+Image \[Image/DL/DLRebornPanel/fh\]\s+Cancel", s[3]);
+        Assert.Matches(@"page RCTipPanel\s+RCTipPanel\s+Content\s+Text ""复活币不足！""[\s\S]*page DLRebornPanel", s[4]);
+        // Cancel: the failure results (a minute survived, killed by camp 109's 异特龙, nothing won).
+        Assert.DoesNotContain("page DLRebornPanel", s[5]);
+        Assert.Matches(@"page DLVictoryPanel\s+DLVictoryPanel\s+Failed\s+BG\s+Save\s+Num ""01:00""\s+Eat\s+Num ""0""\s+Hp\s+Num ""0""\s+" +
+            @"Bit ""你被异特龙打死了""\s+WipeOut\s+Num ""0""\s+Gold\s+Num ""0""\s+RePlay", s[5]);
+        // RePlay: a new round in place, on the mount again with a full timer.
+        Assert.DoesNotContain("page DLVictoryPanel", s[6]);
+        Assert.Matches(@"Head_3\][\s\S]*GameTimer\s+Text ""14:59""[\s\S]*HPNum ""1500\\n——\\n1500""[\s\S]*monsterNum\s+Text ""20""", s[6]);
+        Assert.Contains("world 3101 (2.7, 0.0, -0.1)", s[6]);
+    }
+
+    [Fact]
+    public void APotionHealsTheMountOrBringsItBackAndARevivalCoinRevivesTheRider()
+    {
+        string save = NewSave("{\"pListHadProp\": [\"20004:1000\", \"20005:100\", \"20006:1\", \"20007:2\", \"20008:0\"]}");
+        string[] s = Screens(PlayerRun.Run(IntoCamp + "frames 300\nscreen\nclick AddHp\nframes 10\nscreen\nclick AddHp\nframes 10\nscreen\n" +
+            "frames 1200\nscreen\nclick RCTipPanel/Content/BtnConfirm\nclick AddHp\nframes 40\nscreen\nframes 300\nscreen\nclick AddHp\nframes 5\nscreen\n" +
+            "frames 1500\nscreen\nclick DLRebornPanel/Certain\nframes 30\nscreen\n", save));
+        string potions = @"AddHp\s+Text ""{0}""";
+        // Riding and bitten: a potion fills the mount; at full HP the next does nothing.
+        Assert.True(Hud(s[0], "Hp") < 1500);
+        Assert.Matches(string.Format(potions, 2), s[0]);
+        Assert.Equal(1500, Hud(s[1], "Hp"));
+        Assert.Matches(string.Format(potions, 1), s[1]);
+        Assert.Matches(string.Format(potions, 1), s[2]);
+        // On foot after the mount's death, the potion brings the mount back under the rider.
+        Assert.DoesNotContain("world 3101", s[3]);
+        Assert.Matches(@"Head_3\][\s\S]*HPNum ""1500\\n——\\n1500""", s[4]);
+        Assert.Contains("world 3101", s[4]);
+        Assert.Matches(string.Format(potions, 0), s[4]);
+        // With none left, a bitten mount stays bitten.
+        Assert.True(Hud(s[6], "Hp") < 1500 && Hud(s[6], "Hp") <= Hud(s[5], "Hp"), s[6]);
+        // The revive coin: counted on the offer, spent on Certain, the rider up again on the mount.
+        Assert.Matches(@"page DLRebornPanel\s+DLRebornPanel\s+BG\s+FH\s+Text ""1""", s[7]);
+        Assert.DoesNotContain("page DLRebornPanel", s[8]);
+        Assert.Matches(@"Head_3\][\s\S]*HPNum ""1500\\n——\\n1500""", s[8]);
+    }
 }
