@@ -85,6 +85,7 @@ public class DLVictoryPanel : UIBoxBase
     }
     public void initVic(bool isPass)
     {
+        IsVic = isPass;
         if (isPass)
         {
             SEHAudioManager.Instance.PlayAudio("win", false, true, AudioType.Sound);

@@ -124,4 +124,130 @@ public class FightTests
         Assert.DoesNotContain("page DLRebornPanel", s[8]);
         Assert.Matches(@"Head_3\][\s\S]*HPNum ""1500\\n——\\n1500""", s[8]);
     }
+
+    [Fact]
+    public void ASkillWorksFromItsLockLevelCostsItsEnergyOnceAndCoolsDown()
+    {
+        string[] s = Screens(PlayerRun.Run("frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 20\n" +
+            "click Skill/Skill2\nclick Skill/Skill3\nframes 30\nscreen\nclick Skill/Skill2\nframes 30\nscreen\n" +
+            "touch 200 200\ndrag 200 300\nframes 5\nclick Skill/Skill1\nframes 30\nscreen\nrelease\nframes 420\nscreen\n", NewSave("{\"pDLLevel\": 3}")));
+        // At level 3 the trample (skill 2) stamps for 30 energy and cools down 15 s; the tail
+        // sweep (skill 3, level 5) stays locked and costs nothing.
+        Assert.Matches(@"Skill2\s+Image fill=0.00\s+Text ""14""\s+Skill3\s+Lock\s+Text ""5级解锁""", s[0]);
+        Assert.Equal(70, Hud(s[0], "Energy"));
+        // Pressed again while cooling down: no second cost.
+        Assert.Matches(@"Skill2\s+Image fill=0.07\s+Text ""13""", s[1]);
+        Assert.True(Hud(s[1], "Energy") >= 70);
+        // The sprint (skill 1) needs the stick forward, costs 20 and shows its own countdown.
+        Assert.Matches(@"Skill1\s+Image fill=[\d.]+\s+Text ""\d+""\s+Skill2\s+Image", s[2]);
+        Assert.InRange(Hud(s[2], "Energy"), Hud(s[1], "Energy") - 20, Hud(s[1], "Energy") - 18);
+        Assert.Matches(@"Skill1\s+Skill2\s+Skill3\s+Lock", s[3]);
+    }
+
+    [Fact]
+    public void ExperienceLevelsUpOnlyPastTheTablesThresholdOneLevelAtATimeUpToTwenty()
+    {
+        BootedGame.Start();
+        RCPlayerData pd = RCPlayerData.Instance;
+        int level = pd.pDLLevel, experience = pd.DLExperience;
+        try
+        {
+            pd.pDLLevel = 1;
+            pd.DLExperience = 0;
+            int coins = pd.GetPropNum(20004);
+            pd.UpGradeDLLevel(99);
+            Assert.Equal(1, pd.pDLLevel);
+            Assert.False(BootedGame.Page<DLUpgradeTipPanel>()?.pIsShow ?? false);
+            // 101 passes ExperienceNum[1] = 100: level 2, its reward Cost[2] = 100 coins, the tip
+            // shown and the game paused until Sure.
+            pd.UpGradeDLLevel(2);
+            Assert.Equal(2, pd.pDLLevel);
+            Assert.Equal(coins + 100, pd.GetPropNum(20004));
+            Assert.True(BootedGame.Page<DLUpgradeTipPanel>().pIsShow);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(Pointer.Click("DLUpgradeTipPanel/Sure"));
+            Assert.False(BootedGame.Page<DLUpgradeTipPanel>().pIsShow);
+            Assert.Equal(1f, Time.timeScale);
+            // Far past the next thresholds, one call still raises one level.
+            pd.UpGradeDLLevel(400);
+            Assert.Equal(3, pd.pDLLevel);
+            Assert.Equal(501, pd.DLExperience);
+            Pointer.Click("DLUpgradeTipPanel/Sure");
+            // Level 20 is the cap: the last step keeps no more than ExperienceNum[19], and then
+            // nothing is added.
+            pd.pDLLevel = 19;
+            pd.DLExperience = 1850;
+            pd.UpGradeDLLevel(500);
+            Assert.Equal(20, pd.pDLLevel);
+            Assert.Equal(1900, pd.DLExperience);
+            Pointer.Click("DLUpgradeTipPanel/Sure");
+            pd.UpGradeDLLevel(50);
+            Assert.Equal(20, pd.pDLLevel);
+            Assert.Equal(1900, pd.DLExperience);
+        }
+        finally
+        {
+            pd.pDLLevel = level;
+            pd.DLExperience = experience;
+            Time.timeScale = 1f;
+        }
+    }
+
+    [Fact]
+    public void TheRoundIsWonAtTheKillTargetAndLostWhenTheTimerRunsOutAndRePlayStartsAgain()
+    {
+        BootedGame.Start();
+        Assert.True(Pointer.Click("FunBtns/BottomBtns/StartContent/BtnStart"));
+        BootedGame.Frames(5);
+        Assert.True(Pointer.Click("Content/Gift/BtnClose"));
+        BootedGame.Frames(20);
+        try
+        {
+            RCPlayerData pd = RCPlayerData.Instance;
+            SEHComponent round = SEHComponent.Instance;
+            ActivityOnlineCtl timer = ActivityOnlineCtl.Instance;
+            DLMainPanel hud = BootedGame.Page<DLMainPanel>();
+            Assert.True(hud.pIsShow);
+            // Kills as a monster's death counts them (by name and by id).
+            for (int i = 0; i < 19; i++)
+            {
+                round.AddCurRoundKill("迅猛龙");
+                round.AddCuridRoundKill(101);
+            }
+            BootedGame.Frames(6);
+            Assert.False(BootedGame.Page<DLVictoryPanel>()?.pIsShow ?? false);
+            Assert.Matches(@"monsterNum\s+Text ""1""", BootedGame.Describe(hud));
+            round.AddCurRoundKill("迅猛龙");
+            round.AddCuridRoundKill(101);
+            BootedGame.Frames(1);
+            DLVictoryPanel results = BootedGame.Page<DLVictoryPanel>();
+            Assert.True(results.pIsShow);
+            Assert.Matches(@"^DLVictoryPanel\s+Pass\s+RePlay$", BootedGame.Describe(results));
+            Assert.Equal(0f, Time.timeScale);
+            // A win's replay pays a fixed 100 coins and 1000 diamonds and starts the round again.
+            int coins = pd.GetPropNum(20004), diamonds = pd.GetPropNum(20005);
+            Assert.True(Pointer.Click("DLVictoryPanel/RePlay"));
+            BootedGame.Frames(1);
+            Assert.False(results.pIsShow);
+            Assert.Equal(coins + 100, pd.GetPropNum(20004));
+            Assert.Equal(diamonds + 1000, pd.GetPropNum(20005));
+            Assert.Equal(0, round.GetTotalKillNum());
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(timer.pGameTime > 899f);
+            // Time runs out: lost, with "time is up" as the cause.
+            timer.mGameTime = 0.05f;
+            BootedGame.Frames(3);
+            Assert.True(results.pIsShow);
+            Assert.Matches(@"Failed\s+BG\s+Save\s+Num ""15:00""[\s\S]*Bit ""时间到了""\s+WipeOut\s+Num ""0""", BootedGame.Describe(results));
+            Assert.True(Pointer.Click("DLVictoryPanel/RePlay"));
+            BootedGame.Frames(1);
+            Assert.True(timer.pGameTime > 899f);
+        }
+        finally
+        {
+            Time.timeScale = 1f;
+            GameStateManager.Instance.ChangeGS<GSMain>();
+            BootedGame.Frames(120);
+        }
+    }
 }
