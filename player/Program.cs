@@ -102,8 +102,19 @@ public static class Program
         foreach (GameObject go in world)
         {
             yield return "world " + go.name + " " + go.transform.position;
-            foreach (Transform child in go.transform)
-                if (child.gameObject.activeInHierarchy) yield return "  " + child.name + " " + child.position;
+            foreach (string s in Below(go.transform, 1)) yield return s;
+        }
+    }
+
+    // The active children and grandchildren (such as the pooled objects under a pool), indented.
+    static IEnumerable<string> Below(Transform t, int depth)
+    {
+        if (depth > 2) yield break;
+        foreach (Transform child in t)
+        {
+            if (!child.gameObject.activeInHierarchy) continue;
+            yield return new string(' ', depth * 2) + child.name + " " + child.position;
+            foreach (string s in Below(child, depth + 1)) yield return s;
         }
     }
 }

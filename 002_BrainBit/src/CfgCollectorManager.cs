@@ -3,9 +3,11 @@ using UnityEngine;
 
 /// <summary>
 /// Hands out the editor JSON tables (Resources/Data/Json/*), loaded once through GameEditorData's
-/// loaders when the instance is created. The sky, water and light-map assets have no shipped
-/// layout: their holders keep their types and stay empty, and the light-map steps load only the
-/// LightMapEditor table.
+/// loaders when the instance is created, and the section world's assets: the sky prefabs
+/// (Prefabs/GameScene/Scene/SkyBox0..4), the water materials named by the MaterialEditor rows, and
+/// the road light maps. Light-map step N loads LightMapEditor row N: its LightScenePath names a
+/// text asset of SEHLightMapDataMangage, whose entries go to the day, dusk or night table by their
+/// lightMapID (0, 1, 2), under the road's name.
 /// </summary>
 public class CfgCollectorManager
 {
@@ -61,32 +63,69 @@ public class CfgCollectorManager
         pWayPointIDGroupEditor = GameEditorData.LoadJson_WayPointIDGroup();
     }
 
-    public void InitSkyMapData() { }
+    public void InitSkyMapData()
+    {
+        pSkyMapData.Clear();
+        for (int i = 0; i < 5; i++)
+        {
+            pSkyMapData.Add(Resources.Load(string.Format("Prefabs/GameScene/Scene/SkyBox{0}", i)));
+        }
+    }
 
     public void InitLightMapData()
     {
         mLightMapEditor = GameEditorData.LoadJson_LightMap();
+        pWaterMapData.Clear();
+        foreach (MaterialEditorData material in GameEditorData.LoadJson_Material().Values)
+        {
+            pWaterMapData.Add(Resources.Load<Material>(material.MaterialPath));
+        }
     }
 
-    public void InitLightMapDataStep1() { }
-    public void InitLightMapDataStep2() { }
-    public void InitLightMapDataStep3() { }
-    public void InitLightMapDataStep4() { }
-    public void InitLightMapDataStep5() { }
-    public void InitLightMapDataStep6() { }
-    public void InitLightMapDataStep7() { }
-    public void InitLightMapDataStep8() { }
-    public void InitLightMapDataStep9() { }
-    public void InitLightMapDataStep10() { }
-    public void InitLightMapDataStep11() { }
-    public void InitLightMapDataStep12() { }
-    public void InitLightMapDataStep13() { }
-    public void InitLightMapDataStep14() { }
-    public void InitLightMapDataStep15() { }
-    public void InitLightMapDataStep16() { }
-    public void InitLightMapDataStep17() { }
-    public void InitLightMapDataStep18() { }
-    public void InitLightMapDataStep19() { }
+    private void LoadLightMap(int row)
+    {
+        LightMapEditorData editor;
+        if (!mLightMapEditor.TryGetValue(row.ToString(), out editor))
+        {
+            return;
+        }
+        TextAsset text = Resources.Load(editor.LightScenePath) as TextAsset;
+        SEHLightMapDataMangage data = LitJson.JsonMapper.ToObject<SEHLightMapDataMangage>(text.text);
+        Dictionary<string, SEHLightMapParent>[] styles = { pDightMapDataDay, pDightMapDataDusk, pDightMapDataNight };
+        foreach (SEHLightMapParent parent in data.lstLightMapParent)
+        {
+            foreach (SEHLightMapData map in parent.lstLightMapData)
+            {
+                SEHLightMapParent styled;
+                if (!styles[map.lightMapID].TryGetValue(parent.name, out styled))
+                {
+                    styled = new SEHLightMapParent { name = parent.name };
+                    styles[map.lightMapID][parent.name] = styled;
+                }
+                styled.GetLightMapData()[map.name] = map;
+            }
+        }
+    }
+
+    public void InitLightMapDataStep1() { LoadLightMap(1); }
+    public void InitLightMapDataStep2() { LoadLightMap(2); }
+    public void InitLightMapDataStep3() { LoadLightMap(3); }
+    public void InitLightMapDataStep4() { LoadLightMap(4); }
+    public void InitLightMapDataStep5() { LoadLightMap(5); }
+    public void InitLightMapDataStep6() { LoadLightMap(6); }
+    public void InitLightMapDataStep7() { LoadLightMap(7); }
+    public void InitLightMapDataStep8() { LoadLightMap(8); }
+    public void InitLightMapDataStep9() { LoadLightMap(9); }
+    public void InitLightMapDataStep10() { LoadLightMap(10); }
+    public void InitLightMapDataStep11() { LoadLightMap(11); }
+    public void InitLightMapDataStep12() { LoadLightMap(12); }
+    public void InitLightMapDataStep13() { LoadLightMap(13); }
+    public void InitLightMapDataStep14() { LoadLightMap(14); }
+    public void InitLightMapDataStep15() { LoadLightMap(15); }
+    public void InitLightMapDataStep16() { LoadLightMap(16); }
+    public void InitLightMapDataStep17() { LoadLightMap(17); }
+    public void InitLightMapDataStep18() { LoadLightMap(18); }
+    public void InitLightMapDataStep19() { LoadLightMap(19); }
     public void InitLightMapDataStep19_1() { }
-    public void InitLightMapDataStep20() { }
+    public void InitLightMapDataStep20() { LoadLightMap(20); }
 }

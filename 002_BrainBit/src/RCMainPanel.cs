@@ -396,7 +396,11 @@ public class RCMainPanel : UIBoxBase
         pd.pCurSelectLevel = level;
         List<int> giftIds = new List<int>();
         giftIds.Add(giftId);
-        UIManager.Instance.GiftClickList(giftIds, delegate(bool result) { BtnStart_Func(); });
+        UIManager.Instance.GiftClickList(giftIds, delegate(bool result)
+        {
+            SceneSectionManager.Instance.StartGamePre(level);
+            BtnStart_Func();
+        });
     }
 
     /// <summary>
