@@ -8,8 +8,20 @@ using Pointer = UnityEngine.Host.Pointer;
 // opens them), then through their buttons: pause, revive countdown, results, role reward, endless
 // banner and the tutorial's later steps.
 [Collection("Engine")]
-public class RCRoundPageTests
+public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
 {
+    // After the class, the shared game goes back to its menu, where the other tests expect it.
+    public class BackToTheMenu : IDisposable
+    {
+        public void Dispose()
+        {
+            if (!(GameStateManager.Instance.pCurrentGS is GSGame)) return;
+            TimeManager.Instance.GameResume();
+            GameStateManager.Instance.ChangeGS<GSMain>();
+            Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+        }
+    }
+
     // Frames until done holds (at most 20 s of frames).
     internal static void Until(Func<bool> done)
     {

@@ -261,9 +261,11 @@ namespace UnityEngine
         }
 
         // Sends the message to both sides (each also to its rigidbody's object), skipping objects
-        // that are gone or inactive by now.
+        // that are gone or inactive by now; an enter or stay whose collider an earlier message of
+        // this step disabled is dropped, as Unity drops a removed collider's pending events.
         static void Notify(Contact c, string message)
         {
+            if (message != "OnTriggerExit" && (!c.A.IsLive || !c.B.IsLive)) return;
             Deliver(c.A, c.B, message);
             Deliver(c.B, c.A, message);
         }
