@@ -180,19 +180,21 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         Assert.NotSame(level, SectionData.Instance.LevelScene);
         Assert.Equal(1f, Time.timeScale);
 
-        // Quit: the cloud, the trial role given back, and the menu over the world loaded again.
+        // Quit: the cloud (taken down by the menu), the trial role given back, and the menu over
+        // the world the boot loaded, with the player put back in it.
         RCPlayerData pd = RCPlayerData.Instance;
         pd.pInGameModelName = 3101;
         pd.pLastGameModelName = 2101;
         pd.SetRoleLevel(3101, 3);
         pause.Show();
         Assert.True(Pointer.Click("BG/BG/BtnQuit"));
-        Assert.True(BootedGame.Page<RCCloudPanel>().pIsShow);
+        Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+        Assert.True(BootedGame.Page<RCMainPanel>().pIsShow);
+        Assert.False(BootedGame.Page<RCCloudPanel>().pIsShow);
         Assert.Equal(2101, pd.pInGameModelName);
         Assert.Equal(0, pd.pLastGameModelName);
         Assert.Equal(1, pd.GetRoleLevel(3101));
-        Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
-        Assert.False(BootedGame.Page<RCCloudPanel>().pIsShow);
+        Assert.True(SEHCharacterManager.Instance.pPlayer != null);
         Assert.NotNull(SceneSectionManager.Instance);
     }
 

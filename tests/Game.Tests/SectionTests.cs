@@ -57,6 +57,12 @@ public class SectionTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         RideTo(0, 100);
         Assert.Equal(new float[] { 50, 120, 180 }, RoadStarts());
         Assert.Contains(Active("PropPool"), p => p.position.z == 140);
+        // Road 120 is lit by day: its light map slot and offset, and the day water.
+        Transform lit = Active("RoadPool").Single(r => r.position.z == 120);
+        MeshRenderer mesh = lit.Find("Road/pkCity_01/Mesh01").GetComponent<MeshRenderer>();
+        Assert.Equal(0, mesh.lightmapIndex);
+        Assert.Equal(new Vector4(0.5f, 0.5f, 0, 0), mesh.lightmapScaleOffset);
+        Assert.StartsWith("Materials/Water_Day", lit.Find("Road/Water/Surface").GetComponent<MeshRenderer>().material.name);
 
         RideTo(0, 126);
         Assert.Equal(new float[] { 120, 180, 240 }, RoadStarts());
