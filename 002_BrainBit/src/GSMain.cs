@@ -1,10 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The main menu state. The first time, it loads the round's world behind the loading page (the
-/// player appears when the page hides); back from a round it stays in that world. It shows the
-/// role scene (built by Reset first) under the main menu page. A transition page left up by the
-/// state that was quit is hidden.
+/// The main menu state. It loads the round's world behind the loading page (the player appears
+/// when the page hides), then shows the role scene (built by Reset first) under the main menu
+/// page. A transition page left up by the state that was quit is hidden.
 /// </summary>
 public class GSMain : GSBase
 {
@@ -16,16 +15,6 @@ public class GSMain : GSBase
     public override void OnEnter()
     {
         base.OnEnter();
-
-        // Back from a round the world is still loaded; loaded again it would be lost, as the scene
-        // load destroys the objects that SEHCharacterManager keeps and does not make again. The
-        // player is put back in it as the loading page does when it hides.
-        if (GameSceneManager.Instance.GetCurrentSceneName() == "GameScreen")
-        {
-            SEHCharacterManager.Instance.Start();
-            FinishLoadingScene();
-            return;
-        }
 
         ParamTable pt = new ParamTable();
         pt.AddString("SCENE_NAME", "GameScreen");

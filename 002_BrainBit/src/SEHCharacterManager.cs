@@ -62,7 +62,7 @@ public class SEHCharacterManager
 
     /// <summary>
     /// Call this before Start. Each instance is created inactive and keyed by name, so calling it
-    /// again skips keys that are already loaded.
+    /// again skips keys that are already loaded, unless a scene load has destroyed them since.
     /// </summary>
     public void AdvanceResLoad()
     {
@@ -83,7 +83,7 @@ public class SEHCharacterManager
         string[] arrRide = { "1101", "2101", "3101" };
         for (int i = 0, iMax = arrRide.Length; i < iMax; i++)
         {
-            if (!mDicObjRide.ContainsKey(arrRide[i]))
+            if (!mDicObjRide.ContainsKey(arrRide[i]) || mDicObjRide[arrRide[i]] == null)
             {
                 tmpO = Resources.Load("Prefabs/Role/" + arrRide[i]);
                 if (tmpO != null)
@@ -91,7 +91,7 @@ public class SEHCharacterManager
                     tmpObjRide = Object.Instantiate(tmpO) as GameObject;
                     tmpObjRide.name = arrRide[i];
                     tmpObjRide.SetActive(false);
-                    mDicObjRide.Add(arrRide[i], tmpObjRide);
+                    mDicObjRide[arrRide[i]] = tmpObjRide;
                 }
             }
         }
@@ -106,7 +106,7 @@ public class SEHCharacterManager
     }
     private void CommonCreateSub(string fullPath, string defName)
     {
-        if (!mDicObjSub.ContainsKey(defName))
+        if (!mDicObjSub.ContainsKey(defName) || mDicObjSub[defName] == null)
         {
             Object tmpO = Resources.Load(fullPath);
             if (tmpO != null)
@@ -114,7 +114,7 @@ public class SEHCharacterManager
                 GameObject gObj = Object.Instantiate(tmpO) as GameObject;
                 gObj.name = defName;
                 gObj.SetActive(false);
-                mDicObjSub.Add(defName, gObj);
+                mDicObjSub[defName] = gObj;
             }
         }
     }

@@ -180,8 +180,8 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         Assert.NotSame(level, SectionData.Instance.LevelScene);
         Assert.Equal(1f, Time.timeScale);
 
-        // Quit: the cloud (taken down by the menu), the trial role given back, and the menu over
-        // the world the boot loaded, with the player put back in it.
+        // Quit: the cloud, the trial role given back, and the menu once the world is loaded again,
+        // with the player back in it on its mount; the next Start begins a round there.
         RCPlayerData pd = RCPlayerData.Instance;
         pd.pInGameModelName = 3101;
         pd.pLastGameModelName = 2101;
@@ -189,13 +189,18 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         pause.Show();
         Assert.True(Pointer.Click("BG/BG/BtnQuit"));
         Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
-        Assert.True(BootedGame.Page<RCMainPanel>().pIsShow);
-        Assert.False(BootedGame.Page<RCCloudPanel>().pIsShow);
+        Assert.True(BootedGame.Page<RCCloudPanel>().pIsShow);
         Assert.Equal(2101, pd.pInGameModelName);
         Assert.Equal(0, pd.pLastGameModelName);
         Assert.Equal(1, pd.GetRoleLevel(3101));
-        Assert.True(SEHCharacterManager.Instance.pPlayer != null);
+        Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+        Assert.False(BootedGame.Page<RCCloudPanel>().pIsShow);
+        Until(() => SEHCharacterManager.Instance.pPlayer != null);
+        Assert.True(GameObject.Find(SEHCharacterManager.Instance.pRidePetName).activeSelf);
         Assert.NotNull(SceneSectionManager.Instance);
+        BeginRound();
+        BootedGame.Frames(30);
+        Assert.True(SEHCharacterManager.Instance.pPlayer.IsRidingStatue());
     }
 
     [Fact]
