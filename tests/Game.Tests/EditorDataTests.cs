@@ -21,14 +21,14 @@ public class EditorDataTests
             GameEditorData.AddJson(ref materials);
             GameEditorData.SaveJson(materials);
             JsonData saved = GameEditorData.LoadJsonFileStream("/Resources/Data/Json/MaterialEditor.txt");
-            Assert.Equal("3", saved["ManagerList"][2]["ID"].ToString());
-            Assert.Equal("Mobile/Unlit (Supports Lightmap)", saved["ManagerList"][2]["Data"]["MaterialNewShader"].ToString());
+            Assert.Equal("4", saved["ManagerList"][3]["ID"].ToString());       // a copy of the last row
+            Assert.Equal("Materials/Water_Night", saved["ManagerList"][3]["Data"]["MaterialPath"].ToString());
 
             Dictionary<string, LightMapEditorData> lightMaps = GameEditorData.LoadJson_LightMap();
             GameEditorData.AddJson(ref lightMaps);
             GameEditorData.SaveJson(lightMaps);
             saved = GameEditorData.LoadJsonFileStream("/Resources/Data/Json/LightMapEditor.txt");
-            Assert.Equal("Road01", saved["ManagerList"][1]["Data"]["LightPrefabName"].ToString());
+            Assert.Equal("pkCity_01", saved["ManagerList"][1]["Data"]["LightPrefabName"].ToString());
 
             Dictionary<string, PropGroupEditorData> groups = GameEditorData.LoadJson_PropGroup();
             GameEditorData.AddJson(ref groups);

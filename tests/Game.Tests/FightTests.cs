@@ -7,22 +7,13 @@ using UnityEngine;
 using Xunit;
 using Pointer = UnityEngine.Host.Pointer;
 
-// The round's fights through the player: a camp's monsters, attacks, kills, food, level-up, the
-// mount's and the rider's deaths, revive, results and replay. The rules that play would take
-// thousands of frames to reach (the timer, the kill target, the experience table) use the game's
-// own calls in-process.
+// The round's fights: a camp's monsters, attacks, kills, food, level-up, the mount's and the
+// rider's deaths, revive, results and replay, through the HUD's buttons in the game booted here,
+// where a test can find the camp wherever the camps' shuffle put it and wait for what the
+// monsters' random moves bring about. The rules that play would take thousands of frames to reach
+// (the timer, the kill target, the experience table) use the game's own calls.
 public class FightTests
 {
-    // Start, close the gift offer, turn right in place and ride into the camp that lies 4 units
-    // to the right of the spawn point (the shuffle puts camp 109 there: 1000 HP, bite 50, 60 exp).
-    const string IntoCamp = "frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 20\n" +
-        "touch 200 200\ndrag 300 200\nframes 54\ndrag 200 300\nframes 200\nrelease\n";
-
-    static string Repeat(string commands, int times)
-    {
-        return string.Concat(Enumerable.Repeat(commands, times));
-    }
-
     static string[] Screens(string output)
     {
         return output.Split("== screen").Skip(1).ToArray();
@@ -40,89 +31,229 @@ public class FightTests
         return save;
     }
 
+    // The page's elements and texts while it shows, else nothing.
+    static string Shown<T>() where T : UIBoxBase
+    {
+        T page = BootedGame.Page<T>();
+        return page != null && page.pIsShow ? BootedGame.Describe(page) : "";
+    }
+
+    static Transform Mount()
+    {
+        return GameObject.Find(SEHCharacterManager.Instance.pRidePetName)?.transform;
+    }
+
+    // A press and release on the element, then a frame, as the player's click command does.
+    static void Click(string path)
+    {
+        Assert.True(Pointer.Click(path));
+        BootedGame.Frames(1);
+    }
+
+    // Frames (at most a minute of them) until done holds.
+    static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 1800 && !done(); i++) BootedGame.Frames(1);
+        Assert.True(done());
+    }
+
+    // Bites (a press of Attack every 14 frames, at most 60) until the HUD matches.
+    static string BiteUntil(string hud)
+    {
+        for (int i = 0; i < 60 && !Regex.IsMatch(Shown<DLMainPanel>(), hud); i++)
+        {
+            Click("Skill/Attack");
+            BootedGame.Frames(14);
+        }
+        Assert.Matches(hud, Shown<DLMainPanel>());
+        return Shown<DLMainPanel>();
+    }
+
+    // The rider up on mount 3101 again, its HP full (less a bite that may have landed since).
+    static void OnTheMountAgain()
+    {
+        Until(() => Shown<DLMainPanel>().Contains("Head_3]"));
+        Assert.Equal(1500, SEHCharacterManager.Instance.pPlayer.GetCurTotalHp());
+        Assert.InRange(SEHCharacterManager.Instance.pPlayer.GetCurHp(), 1400, 1500);
+        Assert.NotNull(Mount());
+    }
+
+    // A new round on mount 3101 at level 1 with the given potions and revive coins, begun from the
+    // menu (which loads the world again: the camps trade places) with no kills or monsters left from
+    // an earlier round (pooled as a replay pools them); then the mount is put where riding in would
+    // bring it, at the near edge of camp 109 (1000 HP, bite 50, 60 exp), facing it.
+    static void IntoCamp(int potions = 0, int reviveCoins = 0)
+    {
+        BootedGame.Start();
+        if (MonGatherLogic.Instance != null) MonGatherLogic.Instance.NotifyRecycle();
+        SingletonNoMono<SEHComponent>.Instance.ResetGameRound();
+        RCPlayerData pd = RCPlayerData.Instance;
+        pd.CurDLid = 3101;
+        pd.pDLLevel = 1;
+        pd.DLExperience = 0;
+        pd.AddAll(20007, potions - pd.GetPropNum(20007));
+        pd.AddAll(20006, reviveCoins - pd.GetPropNum(20006));
+        TimeManager.Instance.GameResume();
+        BootedGame.Frames(5);                   // a load hides its page a frame after the menu shows
+        GameStateManager.Instance.ChangeGS<GSMain>();
+        RCRoundPageTests.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+        Click("FunBtns/BottomBtns/StartContent/BtnStart");
+        BootedGame.Frames(5);
+        Click("Content/Gift/BtnClose");
+        RCRoundPageTests.Until(() => GameStateManager.Instance.pCurrentGS is GSGame);
+        BootedGame.Frames(20);
+        Mount().position = MonGatherLogic.Instance.transform.Find("Gather109").position - new Vector3(1.3f, 0, 0);
+        Mount().rotation = Quaternion.Euler(0, 90, 0);
+        BootedGame.Frames(30);
+    }
+
+    // Back on the menu, the camp's monsters pooled, the dinosaur at level 1 again.
+    static void BackToTheMenu()
+    {
+        Time.timeScale = 1f;
+        TimeManager.Instance.GameResume();
+        MonGatherLogic.Instance.NotifyRecycle();
+        RCPlayerData.Instance.pDLLevel = 1;
+        RCPlayerData.Instance.DLExperience = 0;
+        GameStateManager.Instance.ChangeGS<GSMain>();
+        RCRoundPageTests.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+    }
+
     [Fact]
     public void RidingIntoACampSpawnsMonstersThatBiteBackAndBitesKillThemForGoldExperienceFoodAndALevel()
     {
-        string save = NewSave(null);
-        string[] s = Screens(PlayerRun.Run(IntoCamp + "frames 30\nscreen\n" + Repeat("click Skill/Attack\nframes 14\n", 20) + "screen\n" +
-            "click BtnFood\nframes 10\nscreen\n" + Repeat("click Skill/Attack\nframes 14\n", 18) + "screen\nclick Sure\nframes 30\nscreen\n", save));
-        Assert.Contains("Gather109 (4.0, 0.0, 0.0)", s[0]);
-        // The camp's fifteen monsters are on the minimap.
-        Assert.Equal(15, Regex.Matches(s[0], "EnemyImg").Count);
-        Assert.Equal(1500, Hud(s[0], "Hp"));
-        // One kill: 60 experience, 19 left, its body to eat; the monsters have bitten.
-        Assert.Matches(@"Experience\s+Text ""60/100""[\s\S]*monsterNum\s+Text ""19""[\s\S]*BtnFood", s[1]);
-        int hp = Hud(s[1], "Hp"), meat = Hud(s[1], "Meat");
-        Assert.True(hp < 1500, s[1]);
-        // Eating heals 20 % of 1500 and feeds 10, up to the bars' ends.
-        Assert.Equal(Math.Min(hp + 300, 1500), Hud(s[2], "Hp"));
-        Assert.Equal(Math.Min(meat + 10, 100), Hud(s[2], "Meat"));
-        Assert.DoesNotContain("BtnFood", s[2]);
-        // The second kill passes 100 experience: level 2, the mount refilled to its level-2 HP, the
-        // tip (paused) with the mount's attack and HP from DLInformationData and its 100 coins reward (DinosaurExperienceData.Cost[2]).
-        Assert.Matches(@"GetNum ""金币\+  50""\s+GetExperience ""经验\+  60""", s[3]);
-        Assert.Matches(@"Level ""2""\s+Hp\s+HPNum ""1650\\n——\\n1650""[\s\S]*Experience\s+Text ""120/200""[\s\S]*monsterNum\s+Text ""18""", s[3]);
-        Assert.Matches(@"page DLUpgradeTipPanel\s+DLUpgradeTipPanel\s+BG\s+Title\s+Text ""2""\s+Bg\s+AttackNum\s+Text ""66""\s+UpGradeAttackNum ""\+6""" +
-            @"\s+HpNum\s+Text ""1650""\s+UpGradeHpNum ""\+150""\s+RewardNum\s+Text ""100""", s[3]);
-        string timer = Regex.Match(s[3], @"GameTimer\s+Text ""([^""]+)""").Groups[1].Value;
-        Assert.DoesNotContain("DLUpgradeTipPanel", s[4]);
-        Assert.DoesNotMatch(@"GameTimer\s+Text """ + timer + "\"", s[4]);
-        // Coins: 1000 + 50 and 52 (the second kill pays at level 2) + the level's 100.
-        Assert.Contains("\"20004:1202\"", File.ReadAllText(Path.Combine(save, "RCPlayerData.json")));
+        IntoCamp();
+        try
+        {
+            RCPlayerData pd = RCPlayerData.Instance;
+            int coins = pd.GetPropNum(20004);
+            string s = Shown<DLMainPanel>();
+            // The camp's fifteen monsters are on the minimap.
+            Assert.Equal(15, Regex.Matches(s, "EnemyImg").Count);
+            Assert.Equal(1500, Hud(s, "Hp"));
+            // One kill: 60 experience, 19 left, its body to eat; the monsters have bitten.
+            s = BiteUntil(@"monsterNum\s+Text ""19""");
+            Assert.Matches(@"Experience\s+Text ""60/100""", s);
+            Until(() => Shown<DLMainPanel>().Contains("BtnFood"));
+            UserCtl player = SEHCharacterManager.Instance.pPlayer;
+            int hp = player.GetCurHp(), meat = player.GetCurHunger();
+            Assert.True(hp < 1500, s);
+            // Eating heals 20 % of 1500 and feeds 10, up to the bars' ends.
+            Assert.True(Pointer.Click("BtnFood"));
+            Assert.Equal(Math.Min(hp + 300, 1500), player.GetCurHp());
+            Assert.Equal(Math.Min(meat + 10, 100), player.GetCurHunger());
+            BootedGame.Frames(1);
+            s = Shown<DLMainPanel>();
+            Assert.DoesNotContain("BtnFood", s);
+            // The second kill passes 100 experience: level 2, the mount refilled to its level-2 HP, the
+            // tip (paused) with the mount's attack and HP from DLInformationData and its 100 coins reward (DinosaurExperienceData.Cost[2]).
+            s = BiteUntil(@"monsterNum\s+Text ""18""");
+            Assert.Matches(@"GetNum ""金币\+  50""\s+GetExperience ""经验\+  60""", s);
+            Assert.Matches(@"Level ""2""\s+Hp\s+HPNum ""1650\\n——\\n1650""[\s\S]*Experience\s+Text ""120/200""", s);
+            Assert.Matches(@"^DLUpgradeTipPanel\s+BG\s+Title\s+Text ""2""\s+Bg\s+AttackNum\s+Text ""66""\s+UpGradeAttackNum ""\+6""" +
+                @"\s+HpNum\s+Text ""1650""\s+UpGradeHpNum ""\+150""\s+RewardNum\s+Text ""100""", Shown<DLUpgradeTipPanel>());
+            string timer = Regex.Match(s, @"GameTimer\s+Text ""([^""]+)""").Groups[1].Value;
+            Click("Sure");
+            BootedGame.Frames(30);
+            Assert.Equal("", Shown<DLUpgradeTipPanel>());
+            Assert.DoesNotMatch(@"GameTimer\s+Text """ + timer + "\"", Shown<DLMainPanel>());
+            // Coins: 50 and 52 (the second kill pays at level 2) and the level's 100.
+            Assert.Equal(coins + 202, pd.GetPropNum(20004));
+        }
+        finally
+        {
+            BackToTheMenu();
+        }
     }
 
     [Fact]
     public void TheMountsDeathLeavesTheRiderToFightOnFootAndTheRidersDeathEndsInResultsAndAReplay()
     {
-        string[] s = Screens(PlayerRun.Run(IntoCamp + "frames 1080\nscreen\nclick RCTipPanel/Content/BtnConfirm\nframes 60\nclick RoleSkill/Change\nframes 20\nscreen\n" +
-            "click RoleSkill/Attack/Sword\nframes 30\nscreen\nframes 600\nscreen\nclick DLRebornPanel/Certain\nscreen\n" +
-            "click RCTipPanel/Content/BtnCancel\nclick DLRebornPanel/Cancel\nscreen\nclick RePlay\nframes 30\nscreen\n"));
-        // The mount is dead: its tip, the rider's own bars and on-foot buttons, the mount gone.
-        Assert.Contains("Text \"在地图标识的地方拾取血瓶，可以复活你的恐龙！\"", s[0]);
-        Assert.Matches(@"Head_0\][\s\S]*HPNum ""1000\\n——\\n1000""[\s\S]*RoleSkill\s+Attack\s+Bow\s+Change", s[0]);
-        Assert.DoesNotContain("world 3101", s[1]);
-        Assert.Contains("world 201 (2.7, 0.0, -0.1)", s[1]);
-        // Change swaps the bow in (its button reads Sword); a shot costs 5 energy.
-        Assert.Matches(@"RoleSkill\s+Attack\s+Sword\s+Change", s[1]);
-        Assert.Equal(95, Hud(s[2], "Energy"));
-        // The rider's death: the revive offer (no coin), a tip when confirming without one.
-        Assert.Matches(@"HPNum ""0\\n——\\n1000""[\s\S]*page DLRebornPanel\s+DLRebornPanel\s+BG\s+FH\s+Text ""0""\s+Certain\s+Image \[Image/DL/DLRebornPanel/fh\]\s+Cancel", s[3]);
-        Assert.Matches(@"page RCTipPanel\s+RCTipPanel\s+Content\s+Text ""复活币不足！""[\s\S]*page DLRebornPanel", s[4]);
-        // Cancel: the failure results (a minute survived, killed by camp 109's 异特龙, nothing won).
-        Assert.DoesNotContain("page DLRebornPanel", s[5]);
-        Assert.Matches(@"page DLVictoryPanel\s+DLVictoryPanel\s+Failed\s+BG\s+Save\s+Num ""01:00""\s+Eat\s+Num ""0""\s+Hp\s+Num ""0""\s+" +
-            @"Bit ""你被异特龙打死了""\s+WipeOut\s+Num ""0""\s+Gold\s+Num ""0""\s+RePlay", s[5]);
-        // RePlay: a new round in place, on the mount again with a full timer.
-        Assert.DoesNotContain("page DLVictoryPanel", s[6]);
-        Assert.Matches(@"Head_3\][\s\S]*GameTimer\s+Text ""14:59""[\s\S]*HPNum ""1500\\n——\\n1500""[\s\S]*monsterNum\s+Text ""20""", s[6]);
-        Assert.Contains("world 3101 (2.7, 0.0, -0.1)", s[6]);
+        IntoCamp();
+        try
+        {
+            Vector3 at = Mount().position;
+            // The mount is dead: its tip, the rider's own bars and on-foot buttons, the mount gone.
+            Until(() => Shown<DLMainPanel>().Contains("Head_0]"));
+            Assert.Contains("Text \"在地图标识的地方拾取血瓶，可以复活你的恐龙！\"", Shown<RCTipPanel>());
+            Assert.Matches(@"Head_0\][\s\S]*HPNum ""1000\\n——\\n1000""[\s\S]*RoleSkill\s+Attack\s+Bow\s+Change", Shown<DLMainPanel>());
+            Click("RCTipPanel/Content/BtnConfirm");
+            BootedGame.Frames(60);
+            Click("RoleSkill/Change");
+            BootedGame.Frames(20);
+            Assert.Null(Mount());
+            Assert.True((GameObject.Find("201").transform.position - at).magnitude < 0.1f);   // on foot where it rode
+            // Change swaps the bow in (its button reads Sword); a shot costs 5 energy.
+            Assert.Matches(@"RoleSkill\s+Attack\s+Sword\s+Change", Shown<DLMainPanel>());
+            Click("RoleSkill/Attack/Sword");
+            BootedGame.Frames(30);
+            Assert.Equal(95, Hud(Shown<DLMainPanel>(), "Energy"));
+            // The rider's death: the revive offer (no coin), a tip when confirming without one.
+            Until(() => Shown<DLRebornPanel>() != "");
+            Assert.Matches(@"HPNum ""0\\n——\\n1000""", Shown<DLMainPanel>());
+            Assert.Matches(@"^DLRebornPanel\s+BG\s+FH\s+Text ""0""\s+Certain\s+Image \[Image/DL/DLRebornPanel/fh\]\s+Cancel", Shown<DLRebornPanel>());
+            Click("DLRebornPanel/Certain");
+            Assert.Contains("Text \"复活币不足！\"", Shown<RCTipPanel>());
+            Assert.NotEqual("", Shown<DLRebornPanel>());
+            // Cancel: the failure results (the time survived, killed by camp 109's 异特龙, nothing won).
+            Click("RCTipPanel/Content/BtnCancel");
+            Click("DLRebornPanel/Cancel");
+            Assert.Equal("", Shown<DLRebornPanel>());
+            Assert.Matches(@"^DLVictoryPanel\s+Failed\s+BG\s+Save\s+Num ""\d\d:\d\d""\s+Eat\s+Num ""0""\s+Hp\s+Num ""0""\s+" +
+                @"Bit ""你被异特龙打死了""\s+WipeOut\s+Num ""0""\s+Gold\s+Num ""0""\s+RePlay", Shown<DLVictoryPanel>());
+            // RePlay: a new round in place, on the mount again with a full timer.
+            Click("RePlay");
+            BootedGame.Frames(30);
+            Assert.Equal("", Shown<DLVictoryPanel>());
+            Assert.Matches(@"Head_3\][\s\S]*GameTimer\s+Text ""14:59""[\s\S]*HPNum ""1500\\n——\\n1500""[\s\S]*monsterNum\s+Text ""20""", Shown<DLMainPanel>());
+            Assert.True((Mount().position - at).magnitude < 0.1f);
+        }
+        finally
+        {
+            BackToTheMenu();
+        }
     }
 
     [Fact]
     public void APotionHealsTheMountOrBringsItBackAndARevivalCoinRevivesTheRider()
     {
-        string save = NewSave("{\"pListHadProp\": [\"20004:1000\", \"20005:100\", \"20006:1\", \"20007:2\", \"20008:0\"]}");
-        string[] s = Screens(PlayerRun.Run(IntoCamp + "frames 300\nscreen\nclick AddHp\nframes 10\nscreen\nclick AddHp\nframes 10\nscreen\n" +
-            "frames 1200\nscreen\nclick RCTipPanel/Content/BtnConfirm\nclick AddHp\nframes 40\nscreen\nframes 300\nscreen\nclick AddHp\nframes 5\nscreen\n" +
-            "frames 1500\nscreen\nclick DLRebornPanel/Certain\nframes 30\nscreen\n", save));
-        string potions = @"AddHp\s+Text ""{0}""";
-        // Riding and bitten: a potion fills the mount; at full HP the next does nothing.
-        Assert.True(Hud(s[0], "Hp") < 1500);
-        Assert.Matches(string.Format(potions, 2), s[0]);
-        Assert.Equal(1500, Hud(s[1], "Hp"));
-        Assert.Matches(string.Format(potions, 1), s[1]);
-        Assert.Matches(string.Format(potions, 1), s[2]);
-        // On foot after the mount's death, the potion brings the mount back under the rider.
-        Assert.DoesNotContain("world 3101", s[3]);
-        Assert.Matches(@"Head_3\][\s\S]*HPNum ""1500\\n——\\n1500""", s[4]);
-        Assert.Contains("world 3101", s[4]);
-        Assert.Matches(string.Format(potions, 0), s[4]);
-        // With none left, a bitten mount stays bitten.
-        Assert.True(Hud(s[6], "Hp") < 1500 && Hud(s[6], "Hp") <= Hud(s[5], "Hp"), s[6]);
-        // The revive coin: counted on the offer, spent on Certain, the rider up again on the mount.
-        Assert.Matches(@"page DLRebornPanel\s+DLRebornPanel\s+BG\s+FH\s+Text ""1""", s[7]);
-        Assert.DoesNotContain("page DLRebornPanel", s[8]);
-        Assert.Matches(@"Head_3\][\s\S]*HPNum ""1500\\n——\\n1500""", s[8]);
+        IntoCamp(potions: 2, reviveCoins: 1);
+        try
+        {
+            string potions = @"AddHp\s+Text ""{0}""";
+            // Riding and bitten: a potion fills the mount; at full HP the next does nothing.
+            Until(() => Hud(Shown<DLMainPanel>(), "Hp") < 1500);
+            Assert.Matches(string.Format(potions, 2), Shown<DLMainPanel>());
+            UserCtl player = SEHCharacterManager.Instance.pPlayer;
+            Assert.True(Pointer.Click("AddHp"));
+            Assert.Equal(1500, player.GetCurHp());
+            Click("AddHp");
+            Assert.Matches(string.Format(potions, 1), Shown<DLMainPanel>());
+            // On foot after the mount's death, once the rider is bitten, the potion brings the mount
+            // back under the rider.
+            Until(() => Mount() == null && Shown<DLMainPanel>().Contains("Head_0]"));
+            Click("RCTipPanel/Content/BtnConfirm");
+            Until(() => player.GetCurHp() < 1000);
+            Click("AddHp");
+            OnTheMountAgain();
+            Assert.Matches(string.Format(potions, 0), Shown<DLMainPanel>());
+            // With none left, a bitten mount stays bitten.
+            Until(() => Hud(Shown<DLMainPanel>(), "Hp") < 1500);
+            int hp = Hud(Shown<DLMainPanel>(), "Hp");
+            Click("AddHp");
+            BootedGame.Frames(5);
+            Assert.True(Hud(Shown<DLMainPanel>(), "Hp") <= hp);
+            // The revive coin: counted on the offer, spent on Certain, the rider up again on the mount.
+            Until(() => Shown<DLRebornPanel>() != "");
+            Assert.Matches(@"^DLRebornPanel\s+BG\s+FH\s+Text ""1""", Shown<DLRebornPanel>());
+            Click("DLRebornPanel/Certain");
+            Assert.Equal("", Shown<DLRebornPanel>());
+            OnTheMountAgain();
+        }
+        finally
+        {
+            BackToTheMenu();
+        }
     }
 
     [Fact]

@@ -24,6 +24,8 @@ public class PlaneTests
             manager = new GameObject("SceneSectionManager").AddComponent<SceneSectionManager>();
             manager.InitStep1();
         }
+        else
+            manager.Release();      // the world's track goes back to its pools before the new logic
         manager.InitStep3_0();
         manager.InitStep4();
         manager.InitStep5();
