@@ -16,6 +16,10 @@ public class SectionTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         SceneSectionManager.Instance.UseMode = useMode;
         Mount().position = Vector3.zero;
         BootedGame.Frames(1);
+        SceneSectionManager.Instance.Release();
+        // A world loaded again leaves the track and props of the one before active in the pools.
+        foreach (Transform road in Active("RoadPool")) GameSpawnManager.Instance.DespawnRoad(road);
+        foreach (Transform prop in Active("PropPool").Where(p => p.GetComponent<ItemBase>() != null)) GameSpawnManager.Instance.DespawnProp(prop);
         SceneSectionManager.Instance.Reload();
         SceneSectionManager.Instance.StartGamePre(0);
         BootedGame.Frames(1);
