@@ -43,39 +43,24 @@ namespace UnityEngine
         // beside the Resources folder: "layerCollisionMatrix" maps a layer to the only layers it meets).
         static uint[] s_Meets;
 
-        static uint[] Meets()
+        static bool Meet(int layer1, int layer2)
         {
-            if (s_Meets != null) return s_Meets;
-            s_Meets = new uint[32];
-            for (int i = 0; i < 32; i++) s_Meets[i] = uint.MaxValue;
-            string file = Path.Combine(Path.GetDirectoryName(Resources.Root.TrimEnd('/', '\\')), "ProjectSettings", "DynamicsManager.json");
-            if (!File.Exists(file)) return s_Meets;
-            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
-                foreach (JsonProperty layer in doc.RootElement.GetProperty("layerCollisionMatrix").EnumerateObject())
-                {
-                    int a = int.Parse(layer.Name);
-                    for (int b = 0; b < 32; b++) IgnoreLayerCollision(a, b, true);
-                    foreach (JsonElement b in layer.Value.EnumerateArray()) IgnoreLayerCollision(a, b.GetInt32(), false);
-                }
-            return s_Meets;
-        }
-
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            uint[] meets = Meets();
-            if (ignore)
+            if (s_Meets == null)
             {
-                meets[layer1] &= ~(1u << layer2);
-                meets[layer2] &= ~(1u << layer1);
+                s_Meets = new uint[32];
+                for (int i = 0; i < 32; i++) s_Meets[i] = uint.MaxValue;
+                string file = Path.Combine(Path.GetDirectoryName(Resources.Root.TrimEnd('/', '\\')), "ProjectSettings", "DynamicsManager.json");
+                if (File.Exists(file))
+                    using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+                        foreach (JsonProperty layer in doc.RootElement.GetProperty("layerCollisionMatrix").EnumerateObject())
+                        {
+                            uint meets = 0;
+                            foreach (JsonElement other in layer.Value.EnumerateArray()) meets |= 1u << other.GetInt32();
+                            s_Meets[int.Parse(layer.Name)] = meets;
+                        }
             }
-            else
-            {
-                meets[layer1] |= 1u << layer2;
-                meets[layer2] |= 1u << layer1;
-            }
+            return (s_Meets[layer1] & (1u << layer2)) != 0 && (s_Meets[layer2] & (1u << layer1)) != 0;
         }
-
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return (Meets()[layer1] & (1u << layer2)) == 0; }
 
         // ---- queries -----------------------------------------------------------------------------
 
@@ -274,7 +259,7 @@ namespace UnityEngine
                     if (i == j || (movers[j] && j < i)) continue;
                     Collider a = live[i], b = live[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
+                    if (!Meet(a.gameObject.layer, b.gameObject.layer)) continue;
                     if (bodies[i] != null && ReferenceEquals(bodies[i], bodies[j])) continue;
                     if (!bounds[i].Intersects(bounds[j])) continue;
                     Collider first = a.GetInstanceID() < b.GetInstanceID() ? a : b, second = ReferenceEquals(first, a) ? b : a;
