@@ -42,4 +42,11 @@ static class BootedGame
     {
         return string.Join("\n", UIDump.Describe(page.gameObject));
     }
+
+    // Frames until done holds (at most the given number of them).
+    public static void Until(Func<bool> done, int frames = 600)
+    {
+        for (int i = 0; i < frames && !done(); i++) Frames(1);
+        Xunit.Assert.True(done());
+    }
 }

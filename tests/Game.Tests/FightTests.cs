@@ -14,21 +14,9 @@ using Pointer = UnityEngine.Host.Pointer;
 // (the timer, the kill target, the experience table) use the game's own calls.
 public class FightTests
 {
-    static string[] Screens(string output)
-    {
-        return output.Split("== screen").Skip(1).ToArray();
-    }
-
     static int Hud(string screen, string bar)
     {
         return int.Parse(Regex.Match(screen, bar + @"\s+(?:HPNum|Text) ""(\d+)\\n").Groups[1].Value);
-    }
-
-    static string NewSave(string json)
-    {
-        string save = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"))).FullName;
-        if (json != null) File.WriteAllText(Path.Combine(save, "RCPlayerData.json"), json);
-        return save;
     }
 
     // The page's elements and texts while it shows, else nothing.
@@ -50,13 +38,6 @@ public class FightTests
         BootedGame.Frames(1);
     }
 
-    // Frames (at most a minute of them) until done holds.
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 1800 && !done(); i++) BootedGame.Frames(1);
-        Assert.True(done());
-    }
-
     // Bites (a press of Attack every 14 frames, at most 60) until the HUD matches.
     static string BiteUntil(string hud)
     {
@@ -72,7 +53,7 @@ public class FightTests
     // The rider up on mount 3101 again, its HP full (less a bite that may have landed since).
     static void OnTheMountAgain()
     {
-        Until(() => Shown<DLMainPanel>().Contains("Head_3]"));
+        BootedGame.Until(() => Shown<DLMainPanel>().Contains("Head_3]"), 1800);
         Assert.Equal(1500, SEHCharacterManager.Instance.pPlayer.GetCurTotalHp());
         Assert.InRange(SEHCharacterManager.Instance.pPlayer.GetCurHp(), 1400, 1500);
         Assert.NotNull(Mount());
@@ -96,11 +77,11 @@ public class FightTests
         TimeManager.Instance.GameResume();
         BootedGame.Frames(5);                   // a load hides its page a frame after the menu shows
         GameStateManager.Instance.ChangeGS<GSMain>();
-        RCRoundPageTests.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+        BootedGame.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
         Click("FunBtns/BottomBtns/StartContent/BtnStart");
         BootedGame.Frames(5);
         Click("Content/Gift/BtnClose");
-        RCRoundPageTests.Until(() => GameStateManager.Instance.pCurrentGS is GSGame);
+        BootedGame.Until(() => GameStateManager.Instance.pCurrentGS is GSGame);
         BootedGame.Frames(20);
         Mount().position = MonGatherLogic.Instance.transform.Find("Gather109").position - new Vector3(1.3f, 0, 0);
         Mount().rotation = Quaternion.Euler(0, 90, 0);
@@ -116,7 +97,7 @@ public class FightTests
         RCPlayerData.Instance.pDLLevel = 1;
         RCPlayerData.Instance.DLExperience = 0;
         GameStateManager.Instance.ChangeGS<GSMain>();
-        RCRoundPageTests.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+        BootedGame.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
     }
 
     [Fact]
@@ -134,7 +115,7 @@ public class FightTests
             // One kill: 60 experience, 19 left, its body to eat; the monsters have bitten.
             s = BiteUntil(@"monsterNum\s+Text ""19""");
             Assert.Matches(@"Experience\s+Text ""60/100""", s);
-            Until(() => Shown<DLMainPanel>().Contains("BtnFood"));
+            BootedGame.Until(() => Shown<DLMainPanel>().Contains("BtnFood"), 1800);
             UserCtl player = SEHCharacterManager.Instance.pPlayer;
             int hp = player.GetCurHp(), meat = player.GetCurHunger();
             Assert.True(hp < 1500, s);
@@ -174,7 +155,7 @@ public class FightTests
         {
             Vector3 at = Mount().position;
             // The mount is dead: its tip, the rider's own bars and on-foot buttons, the mount gone.
-            Until(() => Shown<DLMainPanel>().Contains("Head_0]"));
+            BootedGame.Until(() => Shown<DLMainPanel>().Contains("Head_0]"), 1800);
             Assert.Contains("Text \"在地图标识的地方拾取血瓶，可以复活你的恐龙！\"", Shown<RCTipPanel>());
             Assert.Matches(@"Head_0\][\s\S]*HPNum ""1000\\n——\\n1000""[\s\S]*RoleSkill\s+Attack\s+Bow\s+Change", Shown<DLMainPanel>());
             Click("RCTipPanel/Content/BtnConfirm");
@@ -189,7 +170,7 @@ public class FightTests
             BootedGame.Frames(30);
             Assert.Equal(95, Hud(Shown<DLMainPanel>(), "Energy"));
             // The rider's death: the revive offer (no coin), a tip when confirming without one.
-            Until(() => Shown<DLRebornPanel>() != "");
+            BootedGame.Until(() => Shown<DLRebornPanel>() != "", 1800);
             Assert.Matches(@"HPNum ""0\\n——\\n1000""", Shown<DLMainPanel>());
             Assert.Matches(@"^DLRebornPanel\s+BG\s+FH\s+Text ""0""\s+Certain\s+Image \[Image/DL/DLRebornPanel/fh\]\s+Cancel", Shown<DLRebornPanel>());
             Click("DLRebornPanel/Certain");
@@ -222,7 +203,7 @@ public class FightTests
         {
             string potions = @"AddHp\s+Text ""{0}""";
             // Riding and bitten: a potion fills the mount; at full HP the next does nothing.
-            Until(() => Hud(Shown<DLMainPanel>(), "Hp") < 1500);
+            BootedGame.Until(() => Hud(Shown<DLMainPanel>(), "Hp") < 1500, 1800);
             Assert.Matches(string.Format(potions, 2), Shown<DLMainPanel>());
             UserCtl player = SEHCharacterManager.Instance.pPlayer;
             Assert.True(Pointer.Click("AddHp"));
@@ -231,20 +212,20 @@ public class FightTests
             Assert.Matches(string.Format(potions, 1), Shown<DLMainPanel>());
             // On foot after the mount's death, once the rider is bitten, the potion brings the mount
             // back under the rider.
-            Until(() => Mount() == null && Shown<DLMainPanel>().Contains("Head_0]"));
+            BootedGame.Until(() => Mount() == null && Shown<DLMainPanel>().Contains("Head_0]"), 1800);
             Click("RCTipPanel/Content/BtnConfirm");
-            Until(() => player.GetCurHp() < 1000);
+            BootedGame.Until(() => player.GetCurHp() < 1000, 1800);
             Click("AddHp");
             OnTheMountAgain();
             Assert.Matches(string.Format(potions, 0), Shown<DLMainPanel>());
             // With none left, a bitten mount stays bitten.
-            Until(() => Hud(Shown<DLMainPanel>(), "Hp") < 1500);
+            BootedGame.Until(() => Hud(Shown<DLMainPanel>(), "Hp") < 1500, 1800);
             int hp = Hud(Shown<DLMainPanel>(), "Hp");
             Click("AddHp");
             BootedGame.Frames(5);
             Assert.True(Hud(Shown<DLMainPanel>(), "Hp") <= hp);
             // The revive coin: counted on the offer, spent on Certain, the rider up again on the mount.
-            Until(() => Shown<DLRebornPanel>() != "");
+            BootedGame.Until(() => Shown<DLRebornPanel>() != "", 1800);
             Assert.Matches(@"^DLRebornPanel\s+BG\s+FH\s+Text ""1""", Shown<DLRebornPanel>());
             Click("DLRebornPanel/Certain");
             Assert.Equal("", Shown<DLRebornPanel>());
@@ -259,9 +240,9 @@ public class FightTests
     [Fact]
     public void ASkillWorksFromItsLockLevelCostsItsEnergyOnceAndCoolsDown()
     {
-        string[] s = Screens(PlayerRun.Run("frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 20\n" +
+        string[] s = PlayerRun.Screens(PlayerRun.Run("frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 20\n" +
             "click Skill/Skill2\nclick Skill/Skill3\nframes 30\nscreen\nclick Skill/Skill2\nframes 30\nscreen\n" +
-            "touch 200 200\ndrag 200 300\nframes 5\nclick Skill/Skill1\nframes 30\nscreen\nrelease\nframes 420\nscreen\n", NewSave("{\"pDLLevel\": 3}")));
+            "touch 200 200\ndrag 200 300\nframes 5\nclick Skill/Skill1\nframes 30\nscreen\nrelease\nframes 420\nscreen\n", PlayerRun.NewSave("{\"pDLLevel\": 3}")));
         // At level 3 the trample (skill 2) stamps for 30 energy and cools down 15 s; the tail
         // sweep (skill 3, level 5) stays locked and costs nothing.
         Assert.Matches(@"Skill2\s+Image fill=0.00\s+Text ""14""\s+Skill3\s+Lock\s+Text ""5级解锁""", s[0]);

@@ -18,14 +18,7 @@ public class InfoPanelTests
     // A save folder holding the given fields of the player's save.
     static string Save(string fields)
     {
-        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"))).FullName;
-        File.WriteAllText(Path.Combine(dir, "RCPlayerData.json"), "{" + fields + "}");
-        return dir;
-    }
-
-    static string[] Screens(string output)
-    {
-        return output.Split("== screen");
+        return PlayerRun.NewSave("{" + fields + "}");
     }
 
     static string Timer(string screen)
@@ -37,14 +30,14 @@ public class InfoPanelTests
     public void ThePartnerTabShowsTheStatsAtTheDinosaurLevelAndCoinsUnlockAPartnerThatTheStartSaves()
     {
         string save = Save("\"pListHadProp\": [\"20004:3500\", \"20005:100\", \"20006:0\", \"20007:0\", \"20008:0\"]");
-        string[] screens = Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nscreen\nclick partner1/Btn\nscreen\n" +
+        string[] screens = PlayerRun.Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nscreen\nclick partner1/Btn\nscreen\n" +
             "click Panel/Partner/BugBtn\nscreen\nclick DLInformationPanel/Back\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\n" +
             "click Content/Gift/BtnClose\nframes 30\n", save));
-        Assert.Matches("HP\\s+Num \"1500/1500\"[\\s\\S]*Hunger\\s+Num \"100/100\"[\\s\\S]*Energy\\s+Num \"100/100\"[\\s\\S]*Attack\\s+Num \"60\"", screens[1]);
-        Assert.Matches("partner1\\s+Text \"未解锁\"", screens[1]);
-        Assert.Matches("HP\\s+Num \"1500/2000\"[\\s\\S]*Attack\\s+Num \"80\"[\\s\\S]*BugBtn\\s+Image \\[Image/DL/DLParnerPanel/cost_1101\\]", screens[2]);
-        Assert.Matches("BugBtn\\s+Image \\[Image/DL/DLParnerPanel/yx\\]", screens[3]);
-        Assert.Matches("Coin\\s+Text \"500\"", screens[3]);
+        Assert.Matches("HP\\s+Num \"1500/1500\"[\\s\\S]*Hunger\\s+Num \"100/100\"[\\s\\S]*Energy\\s+Num \"100/100\"[\\s\\S]*Attack\\s+Num \"60\"", screens[0]);
+        Assert.Matches("partner1\\s+Text \"未解锁\"", screens[0]);
+        Assert.Matches("HP\\s+Num \"1500/2000\"[\\s\\S]*Attack\\s+Num \"80\"[\\s\\S]*BugBtn\\s+Image \\[Image/DL/DLParnerPanel/cost_1101\\]", screens[1]);
+        Assert.Matches("BugBtn\\s+Image \\[Image/DL/DLParnerPanel/yx\\]", screens[2]);
+        Assert.Matches("Coin\\s+Text \"500\"", screens[2]);
         string saved = File.ReadAllText(Path.Combine(save, "RCPlayerData.json"));
         Assert.Matches("\"pDLList\": \\[\\s*0,\\s*0,\\s*1,\\s*0\\s*\\]", saved);
         Assert.Contains("\"20004:500\"", saved);
@@ -54,60 +47,60 @@ public class InfoPanelTests
     public void TheHudOpensThePanelWhichHoldsTheRoundStillAndBackResumesItOnTheChosenMount()
     {
         string save = Save("\"pDLList\": [0, 0, 1, 0]");
-        string[] screens = Screens(PlayerRun.Run(Round + "click DLMainPanel/Setting\nframes 30\nscreen\nframes 60\nscreen\n" +
+        string[] screens = PlayerRun.Screens(PlayerRun.Run(Round + "click DLMainPanel/Setting\nframes 30\nscreen\nframes 60\nscreen\n" +
             "click partner1/Btn\nclick Panel/Partner/BugBtn\nclick DLInformationPanel/Back\nframes 60\nscreen\n", save));
-        Assert.Contains("page DLInformationPanel", screens[1]);
-        Assert.Equal(Timer(screens[1]), Timer(screens[2]));
-        Assert.DoesNotContain("page DLInformationPanel", screens[3]);
-        Assert.NotEqual(Timer(screens[2]), Timer(screens[3]));
-        Assert.Contains("world 1101 ", screens[3]);
-        Assert.DoesNotContain("world 3101 ", screens[3]);
-        Assert.Contains("Image [Image/DL/DLMainPanel/Head_1]", screens[3]);
+        Assert.Contains("page DLInformationPanel", screens[0]);
+        Assert.Equal(Timer(screens[0]), Timer(screens[1]));
+        Assert.DoesNotContain("page DLInformationPanel", screens[2]);
+        Assert.NotEqual(Timer(screens[1]), Timer(screens[2]));
+        Assert.Contains("world 1101 ", screens[2]);
+        Assert.DoesNotContain("world 3101 ", screens[2]);
+        Assert.Contains("Image [Image/DL/DLMainPanel/Head_1]", screens[2]);
     }
 
     [Fact]
     public void TheSkillTabShowsASkillsNumbersForThisLevelAndTheNextAndUpGrandRaisesItForItsCost()
     {
-        string[] screens = Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nclick Setting/Skill\nclick Skill2/Btn\nscreen\n" +
+        string[] screens = PlayerRun.Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nclick Setting/Skill\nclick Skill2/Btn\nscreen\n" +
             "click Panel/Skill/UpGrand\nscreen\n", Save("\"pDLLevel\": 3")));
-        Assert.Matches("CurLevelInformation\\s+Level\\s+Text \"1\"\\s+Hurt\\s+Text \"0\"\\s+Duration\\s+Text \"2\"\\s+Consumption\\s+Text \"30\"\\s+CD\\s+Text \"15\"", screens[1]);
-        Assert.Matches("SkillName \"咆哮\"", screens[1]);
-        Assert.Matches("NextLevelInformation\\s+Level\\s+Text \"2\"\\s+Hurt\\s+Text \"0\"\\s+Duration\\s+Text \"2.1\"\\s+Consumption\\s+Text \"30\"\\s+CD\\s+Text \"14.75\"\\s+NeedCost\\s+Text \"100\"", screens[1]);
-        Assert.Matches("CurLevelInformation\\s+Level\\s+Text \"2\"[\\s\\S]*CD\\s+Text \"14.75\"", screens[2]);
-        Assert.Matches("NextLevelInformation\\s+Level\\s+Text \"3\"[\\s\\S]*NeedCost\\s+Text \"200\"", screens[2]);
-        Assert.Matches("Coin\\s+Text \"900\"", screens[2]);
+        Assert.Matches("CurLevelInformation\\s+Level\\s+Text \"1\"\\s+Hurt\\s+Text \"0\"\\s+Duration\\s+Text \"2\"\\s+Consumption\\s+Text \"30\"\\s+CD\\s+Text \"15\"", screens[0]);
+        Assert.Matches("SkillName \"咆哮\"", screens[0]);
+        Assert.Matches("NextLevelInformation\\s+Level\\s+Text \"2\"\\s+Hurt\\s+Text \"0\"\\s+Duration\\s+Text \"2.1\"\\s+Consumption\\s+Text \"30\"\\s+CD\\s+Text \"14.75\"\\s+NeedCost\\s+Text \"100\"", screens[0]);
+        Assert.Matches("CurLevelInformation\\s+Level\\s+Text \"2\"[\\s\\S]*CD\\s+Text \"14.75\"", screens[1]);
+        Assert.Matches("NextLevelInformation\\s+Level\\s+Text \"3\"[\\s\\S]*NeedCost\\s+Text \"200\"", screens[1]);
+        Assert.Matches("Coin\\s+Text \"900\"", screens[1]);
     }
 
     [Fact]
     public void TheShopsExchangeRowsPayWithDiamondsOrCoinsAndGrantTheirItemsWithTheRewardPopup()
     {
-        string[] screens = Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nclick Setting/Shop\nclick shopItem_2/Btn\nscreen\n" +
+        string[] screens = PlayerRun.Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nclick Setting/Shop\nclick shopItem_2/Btn\nscreen\n" +
             "click Content/BtnSure\nclick shopItem_4/Btn\nscreen\n"));
-        Assert.Matches("Coin\\s+Text \"6000\"[\\s\\S]*Diamond\\s+Text \"55\"", screens[1]);
-        Assert.Matches("page RCGetPanel[\\s\\S]*Image \\[Image/RCat/RCGetPanel/20004\\]\\s+Text \"5000\"", screens[1]);
-        Assert.Matches("Coin\\s+Text \"5500\"[\\s\\S]*Diamond\\s+Text \"55\"", screens[2]);
-        Assert.Matches("page RCGetPanel[\\s\\S]*Image \\[Image/RCat/RCGetPanel/20007\\]\\s+Text \"5\"", screens[2]);
+        Assert.Matches("Coin\\s+Text \"6000\"[\\s\\S]*Diamond\\s+Text \"55\"", screens[0]);
+        Assert.Matches("page RCGetPanel[\\s\\S]*Image \\[Image/RCat/RCGetPanel/20004\\]\\s+Text \"5000\"", screens[0]);
+        Assert.Matches("Coin\\s+Text \"5500\"[\\s\\S]*Diamond\\s+Text \"55\"", screens[1]);
+        Assert.Matches("page RCGetPanel[\\s\\S]*Image \\[Image/RCat/RCGetPanel/20007\\]\\s+Text \"5\"", screens[1]);
     }
 
     [Fact]
     public void TheSettingsSwitchesMoveTheirMarksAndTheCoinPlusDoesNothing()
     {
-        string[] screens = Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nclick Setting/Setting\nscreen\n" +
+        string[] screens = PlayerRun.Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nclick Setting/Setting\nscreen\n" +
             "click quality/Low\nclick Perspective/Lock\nclick UICoinDiamond/Coin/Puls\nscreen\n"));
-        Assert.Matches("quality\\s+Low\\s+High\\s+Image\\s+Perspective\\s+Free\\s+Image\\s+Lock\\s", screens[1]);
-        Assert.Matches("quality\\s+Low\\s+Image\\s+High\\s+Perspective\\s+Free\\s+Lock\\s+Image\\s", screens[2]);
-        Assert.Matches("Coin\\s+Text \"1000\"", screens[2]);
-        Assert.DoesNotContain("page RC", screens[2].Substring(screens[2].IndexOf("page DLInformationPanel")));
+        Assert.Matches("quality\\s+Low\\s+High\\s+Image\\s+Perspective\\s+Free\\s+Image\\s+Lock\\s", screens[0]);
+        Assert.Matches("quality\\s+Low\\s+Image\\s+High\\s+Perspective\\s+Free\\s+Lock\\s+Image\\s", screens[1]);
+        Assert.Matches("Coin\\s+Text \"1000\"", screens[1]);
+        Assert.DoesNotContain("page RC", screens[1].Substring(screens[1].IndexOf("page DLInformationPanel")));
     }
 
     [Fact]
     public void AMapTapSetsTheTargetThatTheMinimapShowsUntilChangeClearsIt()
     {
-        string[] screens = Screens(PlayerRun.Run(Round + "click MiniMapBtn\ntouch 660 380\nrelease\nscreen\nclick DLInformationPanel/Back\nframes 160\nscreen\n" +
+        string[] screens = PlayerRun.Screens(PlayerRun.Run(Round + "click MiniMapBtn\ntouch 660 380\nrelease\nscreen\nclick DLInformationPanel/Back\nframes 160\nscreen\n" +
             "click MiniMapBtn\nclick Panel/Map/Change\nclick DLInformationPanel/Back\nframes 160\nscreen\n"));
-        Assert.Matches("MapPoint\\s+Player\\s+PlayerImg\\(Clone\\)\\s+Target\\s+TargetImg\\(Clone\\)\\s+Enemy", screens[1]);
-        Assert.Matches("\\sTarget\\s+TargetImg\\(Clone\\)\\s+OSTarget\\s", screens[2]);
-        Assert.Matches("\\sTarget\\s+OSTarget\\s", screens[3]);
+        Assert.Matches("MapPoint\\s+Player\\s+PlayerImg\\(Clone\\)\\s+Target\\s+TargetImg\\(Clone\\)\\s+Enemy", screens[0]);
+        Assert.Matches("\\sTarget\\s+TargetImg\\(Clone\\)\\s+OSTarget\\s", screens[1]);
+        Assert.Matches("\\sTarget\\s+OSTarget\\s", screens[2]);
     }
 
     [Fact]

@@ -5,11 +5,6 @@ using Xunit;
 // The main menu's jobs, each through the player as a person at the terminal would use it.
 public class MenuJobTests
 {
-    static string NewSave()
-    {
-        return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"))).FullName;
-    }
-
     [Fact]
     public void TheFirstRunShowsTheTutorialsMainStep()
     {
@@ -35,7 +30,7 @@ public class MenuJobTests
     [Fact]
     public void TheSettingsPageSwitchesAndSavesTheMusicAndClosesBackToTheMenu()
     {
-        string save = NewSave();
+        string save = PlayerRun.NewSave(null);
         string output = PlayerRun.Run("frames 120\nclick FunBtns/LeftTopBtns/BtnSetting\nclick Content/BtnMusic\nscreen\nclick Content/BtnClose\nscreen\n", save);
         int closed = output.LastIndexOf("== screen");
         Assert.Matches("BtnMusic\\s+Text \"音乐\"\\s+State \"关\"", output.Substring(0, closed));
@@ -55,7 +50,7 @@ public class MenuJobTests
     public void EscapeQuitsOnlyOnceTheTutorialIsFinished()
     {
         Assert.Contains("== screen", PlayerRun.Run("frames 120\nkey Escape\nscreen\n"));
-        string save = NewSave();
+        string save = PlayerRun.NewSave(null);
         File.WriteAllText(Path.Combine(save, "RCPlayerData.json"), "{\"pIsFinishGuide\": true}");
         Assert.DoesNotContain("== screen", PlayerRun.Run("frames 120\nkey Escape\nscreen\n", save));
     }

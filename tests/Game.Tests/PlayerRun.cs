@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 // The tests share one engine and the process environment: they run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -26,5 +27,19 @@ static class PlayerRun
             p.WaitForExit();
             return output;
         }
+    }
+
+    // The screens that the run's screen commands printed, in order.
+    public static string[] Screens(string output)
+    {
+        return output.Split("== screen").Skip(1).ToArray();
+    }
+
+    // A save folder holding the given save (none for null), for a run to start from.
+    public static string NewSave(string json)
+    {
+        string save = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"))).FullName;
+        if (json != null) File.WriteAllText(Path.Combine(save, "RCPlayerData.json"), json);
+        return save;
     }
 }

@@ -18,15 +18,8 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
             if (!(GameStateManager.Instance.pCurrentGS is GSGame)) return;
             TimeManager.Instance.GameResume();
             GameStateManager.Instance.ChangeGS<GSMain>();
-            Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+            BootedGame.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
         }
-    }
-
-    // Frames until done holds (at most 20 s of frames).
-    internal static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 600 && !done(); i++) BootedGame.Frames(1);
-        Assert.True(done());
     }
 
     // The round running as the player begins it: the world loaded behind the loading page, the
@@ -36,19 +29,12 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         BootedGame.Start();
         if (!(GameStateManager.Instance.pCurrentGS is GSGame))
         {
-            Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+            BootedGame.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
             Assert.True(Pointer.Click("FunBtns/BottomBtns/StartContent/BtnStart"));
             Assert.True(Pointer.Click("Content/Gift/BtnClose"));
-            Until(() => GameStateManager.Instance.pCurrentGS is GSGame);
+            BootedGame.Until(() => GameStateManager.Instance.pCurrentGS is GSGame);
         }
         TimeManager.Instance.GameResume();
-    }
-
-    static T Open<T>() where T : UIBoxBase
-    {
-        T page = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<T>();
-        page.Show();
-        return page;
     }
 
     [Fact]
@@ -56,7 +42,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
     {
         BeginRound();
         RCPlayerData.Instance.pCurSelectLevel = 3;
-        RCRebornPanel reborn = Open<RCRebornPanel>();
+        RCRebornPanel reborn = BootedGame.Open<RCRebornPanel>();
         Assert.Equal(0f, Time.timeScale);
         BootedGame.Frames(45);                                       // 1.5 s of the 6 s, on unscaled time
         Assert.Contains("Fill fill=0.75", BootedGame.Describe(reborn));
@@ -71,7 +57,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
 
         // Closing goes to the results: a failed level 3 (no score board), then an endless run.
         Assert.True(Pointer.Click("RCRebornPanel/BtnClose"));
-        Until(() => !reborn.pIsShow);
+        BootedGame.Until(() => !reborn.pIsShow);
         RCVictoryPanel results = BootedGame.Page<RCVictoryPanel>();
         Assert.True(results.pIsShow);
         Assert.DoesNotContain("Score", BootedGame.Describe(results));
@@ -79,7 +65,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         RCPlayerData.Instance.pCurSelectLevel = 99;
         reborn.Show();
         Assert.True(Pointer.Click("RCRebornPanel/BtnClose"));
-        Until(() => results.pIsShow);
+        BootedGame.Until(() => results.pIsShow);
         Assert.Matches("Score\\s+Text \"0\"", BootedGame.Describe(results));
         Assert.Contains("TxtBestScore \"0\"", BootedGame.Describe(results));
         results.Hide();
@@ -103,7 +89,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
             results.Show();
             Assert.True(BootedGame.Page<RCGiftPanel>().pIsShow);
             BootedGame.Page<RCGiftPanel>().Hide();
-            Until(() => BootedGame.Describe(results).Contains("DoubleGoldCoins"));
+            BootedGame.Until(() => BootedGame.Describe(results).Contains("DoubleGoldCoins"));
             string board = BootedGame.Describe(results);
             Assert.Matches("Stars\\s+1\\s+Image\\s+2\\s+3\\s", board);
             Assert.Contains("BtnLevel", board);
@@ -116,7 +102,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
             Assert.True(Pointer.Click("Content/Btns/BtnRestart"));
             Assert.False(results.pIsShow);
             Assert.Equal(99, pd.pCurSelectLevel);
-            Until(() => GameStateManager.Instance.pCurrentGS is GSGame && BootedGame.Page<RCMainPanel>() == null);
+            BootedGame.Until(() => GameStateManager.Instance.pCurrentGS is GSGame && BootedGame.Page<RCMainPanel>() == null);
         }
         finally
         {
@@ -145,7 +131,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         BeginRound();
         int coins = RCPlayerData.Instance.GetPropNum(20004);
         bool done = false;
-        RCGetRolePanel reward = Open<RCGetRolePanel>();
+        RCGetRolePanel reward = BootedGame.Open<RCGetRolePanel>();
         reward.setparam(0, new List<int> { 2101, 3101 }, null, ok => done = ok);
         Assert.Contains("RoleImg [Image/RCat/RCUIRoleInfo/r_2101]", BootedGame.Describe(reward));
         BootedGame.Frames(61);
@@ -163,7 +149,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
     public void PauseHoldsTheRoundContinueEasesItBackRestartLaysTheLevelAgainAndQuitReturnsToTheMenu()
     {
         BeginRound();
-        RCPausePanel pause = Open<RCPausePanel>();
+        RCPausePanel pause = BootedGame.Open<RCPausePanel>();
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Pointer.Click("BG/BG/BtnContinue"));
         Assert.False(pause.pIsShow);
@@ -193,9 +179,9 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         Assert.Equal(2101, pd.pInGameModelName);
         Assert.Equal(0, pd.pLastGameModelName);
         Assert.Equal(1, pd.GetRoleLevel(3101));
-        Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
+        BootedGame.Until(() => BootedGame.Page<RCMainPanel>() != null && BootedGame.Page<RCMainPanel>().pIsShow);
         Assert.False(BootedGame.Page<RCCloudPanel>().pIsShow);
-        Until(() => SEHCharacterManager.Instance.pPlayer != null);
+        BootedGame.Until(() => SEHCharacterManager.Instance.pPlayer != null);
         Assert.True(GameObject.Find(SEHCharacterManager.Instance.pRidePetName).activeSelf);
         Assert.NotNull(SceneSectionManager.Instance);
         BeginRound();
@@ -219,7 +205,7 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         TimeManager.Instance.GameResume();
 
         guide.DisplayTaskGuide();
-        Until(() => panel.pIsShow);
+        BootedGame.Until(() => panel.pIsShow);
         Assert.Matches("Section\\s+TaskTarget", BootedGame.Describe(panel));
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Pointer.Click("TaskTarget/BtnTarget"));

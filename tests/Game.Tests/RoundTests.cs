@@ -13,27 +13,15 @@ public class RoundTests
 {
     const string Start = "frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 20\n";
 
-    static string[] Screens(string output)
-    {
-        return output.Split("== screen").Skip(1).ToArray();
-    }
-
     static string World(string screen, string name)
     {
         return Regex.Match(screen, "\nworld " + name + @" \(([^)]*)\)").Groups[1].Value;
     }
 
-    static string NewSave(string json)
-    {
-        string save = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"))).FullName;
-        File.WriteAllText(Path.Combine(save, "RCPlayerData.json"), json);
-        return save;
-    }
-
     [Fact]
     public void TheBootLoadsTheStillWorldUnderTheMenuAndTheStartShowsTheHud()
     {
-        string[] s = Screens(PlayerRun.Run("frames 60\nscreen\nframes 60\nscreen\nframes 30\nscreen\n" +
+        string[] s = PlayerRun.Screens(PlayerRun.Run("frames 60\nscreen\nframes 60\nscreen\nframes 30\nscreen\n" +
             "click FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nscreen\nclick Content/Gift/BtnClose\nframes 60\nscreen\n"));
         Assert.Matches(@"page CJLoadingPanel[\s\S]*TextNum ""[1-9][0-9]%""", s[0]);
         Assert.Contains("page RCMainPanel", s[1]);
@@ -53,7 +41,7 @@ public class RoundTests
     [Fact]
     public void TheJoystickMovesTheRiddenMountAndTurnsItAndStopsWhenReleased()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "touch 200 200\ndrag 200 300\nframes 60\nscreen\ndrag 300 300\nframes 60\nscreen\nrelease\nframes 30\nscreen\n"));
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "touch 200 200\ndrag 200 300\nframes 60\nscreen\ndrag 300 300\nframes 60\nscreen\nrelease\nframes 30\nscreen\n"));
         Assert.Matches(@"Joystick\s+Button\s+ThumbPressed\s", s[0]);
         Assert.Equal("0.0, 0.0, 0.8", World(s[0], "3101"));
         Assert.Equal("0.0, 0.3, 0.8", World(s[0], "201"));
@@ -66,7 +54,7 @@ public class RoundTests
     [Fact]
     public void ASideSlideTurnsTheMountUnderTheCameraAndAnUpSlideRaisesTheCamera()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "screen\ntouch 700 500\ndrag 800 500\ndrag 900 500\ndrag 1000 500\nrelease\nframes 2\nscreen\n" +
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "screen\ntouch 700 500\ndrag 800 500\ndrag 900 500\ndrag 1000 500\nrelease\nframes 2\nscreen\n" +
             "touch 700 300\ndrag 700 400\ndrag 700 500\nrelease\nframes 2\nscreen\n"));
         Assert.Equal("0.0, 1.5, -2.2", World(s[0], "CameraRoot"));
         Assert.Equal("-0.6, 1.5, -2.2", World(s[1], "CameraRoot"));
@@ -77,7 +65,7 @@ public class RoundTests
     [Fact]
     public void ASkillsLockLabelGoesOnceTheDinosaurReachesItsLevel()
     {
-        string output = PlayerRun.Run(Start + "screen\n", NewSave("{\"pDLLevel\": 5}"));
+        string output = PlayerRun.Run(Start + "screen\n", PlayerRun.NewSave("{\"pDLLevel\": 5}"));
         Assert.Matches(@"Level ""5""", output);
         Assert.Matches(@"Skill1\s+Skill2\s+Skill3\s+Skill4\s+Lock\s+Text ""8级解锁""\s+Attack", output);
     }
@@ -98,7 +86,7 @@ public class RoundTests
     [Fact]
     public void EachPickupWalkedIntoGrantsItsRewardAndLeavesTheMinimap()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "screen\ntouch 200 200\ndrag 200 300\nframes 136\nscreen\nclick RCGetPanel/Content/BtnSure\n" +
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "screen\ntouch 200 200\ndrag 200 300\nframes 136\nscreen\nclick RCGetPanel/Content/BtnSure\n" +
             "drag 100 200\nframes 54\ndrag 200 300\nframes 300\nscreen\n"));
         Assert.Equal(6, Regex.Matches(s[0], "PropImg").Count);
         AssertPickupReward(s[1]);
@@ -109,7 +97,7 @@ public class RoundTests
     [Fact]
     public void HungerDrainsWithTimeWarnsAtThirtyPercentAndAtZeroTheHpFalls()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "frames 880\nscreen\nframes 5400\nscreen\nframes 2860\nscreen\nframes 60\nscreen\nframes 60\nscreen\n"));
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "frames 880\nscreen\nframes 5400\nscreen\nframes 2860\nscreen\nframes 60\nscreen\nframes 60\nscreen\n"));
         string meat = @"Meat\s+Text ""{0}\\n——\\n100""\s+MeatShow fill={1}\s+Btn\s";
         Assert.Matches(string.Format(meat, 91, "0.91"), s[0]);
         Assert.Matches(string.Format(meat, 31, "0.31"), s[1]);
@@ -123,7 +111,7 @@ public class RoundTests
     [Fact]
     public void TheMinimapShowsThePickupsWithinRangeOfThePlayerAsItMoves()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "screen\ntouch 200 200\ndrag 200 300\nframes 750\nscreen\n"));
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "screen\ntouch 200 200\ndrag 200 300\nframes 750\nscreen\n"));
         Assert.Matches(@"MapPoint\s+Player\s+PlayerImg\(Clone\)", s[0]);
         Assert.Equal(6, Regex.Matches(s[0], "PropImg").Count);
         Assert.Matches(@"^0\.0, 0\.0, (9|10)\.", World(s[1], "3101"));
@@ -134,7 +122,7 @@ public class RoundTests
     [Fact]
     public void TheWeatherChangesEveryTenSecondsAroundThePlayer()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "screen\nframes 300\nscreen\ntouch 200 200\ndrag 200 300\nframes 150\nscreen\n"));
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "screen\nframes 300\nscreen\ntouch 200 200\ndrag 200 300\nframes 150\nscreen\n"));
         string first = Regex.Match(s[0], @"\nworld SEHASLogic [^\n]*\n  (\w+) ").Groups[1].Value;
         string second = Regex.Match(s[1], @"\nworld SEHASLogic [^\n]*\n  (\w+) ").Groups[1].Value;
         Assert.Contains(first, new[] { "Rain", "Leaves", "Dandelion" });
@@ -146,7 +134,7 @@ public class RoundTests
     [Fact]
     public void TheMusicButtonTurnsMusicAndSoundOffAndOn()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "click Music/Btn\nframes 1\nscreen\nclick Music/Btn\nframes 1\nscreen\n"));
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "click Music/Btn\nframes 1\nscreen\nclick Music/Btn\nframes 1\nscreen\n"));
         Assert.Matches(@"Music\s+Btn\s+Image\s", s[0]);
         Assert.Matches(@"Music\s+Btn\s+MapNode", s[1]);
     }
@@ -164,7 +152,7 @@ public class RoundTests
     [Fact]
     public void TheStatTipButtonsExplainHpHungerAndEnergy()
     {
-        string[] s = Screens(PlayerRun.Run(Start + "click Information/Hp/Btn\nscreen\nclick Content/BtnConfirm\nclick Information/Meat/Btn\nscreen\n" +
+        string[] s = PlayerRun.Screens(PlayerRun.Run(Start + "click Information/Hp/Btn\nscreen\nclick Content/BtnConfirm\nclick Information/Meat/Btn\nscreen\n" +
             "click Content/BtnConfirm\nclick Information/Energy/Btn\nscreen\nclick Content/BtnConfirm\nscreen\n"));
         Assert.Contains("Text \"为0时会死亡，等级提升可增加最大生命值。\"", s[0]);
         Assert.Contains("Text \"随着时间不断减少，当饥饿值为0时会不断减少生命值，捕食其他动物可以恢复饥饿值。\"", s[1]);
