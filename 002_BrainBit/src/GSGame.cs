@@ -18,8 +18,6 @@ public class GSGame : GSBase
         {
             hud.Show();
         }
-        // The menu's gift offer paused the world that the round now runs in.
-        TimeManager.Instance.GameResume();
         SingletonNoMono<SEHComponent>.Instance.pIsStart = true;
         RCPlayerData.Instance.GameStar = true;
     }

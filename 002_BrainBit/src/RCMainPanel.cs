@@ -398,6 +398,8 @@ public class RCMainPanel : UIBoxBase
         giftIds.Add(giftId);
         UIManager.Instance.GiftClickList(giftIds, delegate(bool result)
         {
+            // The gift offer paused the world that the round is to run in.
+            TimeManager.Instance.GameResume();
             SceneSectionManager.Instance.StartGamePre(level);
             BtnStart_Func();
         });
@@ -629,7 +631,6 @@ public class RCMainPanel : UIBoxBase
         // Flags are set for the game session, and the free gift counter restarts at zero for each
         // play.
         ActivityOnlineCtl.Instance.pFreeGiftCount = 0;
-        GameStateManager.Instance.ChangeGS<GSGame>();
     }
 
     /// <summary>

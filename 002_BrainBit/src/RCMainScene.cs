@@ -122,6 +122,7 @@ public class RCMainScene : UIBoxBase
         SingletonNoMono<RCUILogic>.Instance.RecordAndPlayGameMusic("Background1");
         yield return new WaitForSeconds(0.2f);
         HideEffect("EUI_00_06", 0.5f);
+        GameStateManager.Instance.ChangeGS<GSGame>();
     }
 
     public void HideEffect(string name, float hideTime)

@@ -61,8 +61,8 @@ public class TimeManager : SystemBase
     }
 
     /// <summary>
-    /// Resumes only in a NormalGame round, and only when neither the pause page nor the reborn
-    /// page is showing, so that a page that froze the game keeps it frozen.
+    /// Resumes only in a NormalGame round, and only when no page that froze the game (the pause,
+    /// reborn, information, level-up and results pages) is showing, so that it keeps it frozen.
     /// </summary>
     public void GameResumeSpecial()
     {
@@ -71,15 +71,18 @@ public class TimeManager : SystemBase
         {
             return;
         }
-        if (gs.GetUIPage<RCPausePanel>() && gs.GetUIPage<RCPausePanel>().pIsShow)
-        {
-            return;
-        }
-        if (gs.GetUIPage<RCRebornPanel>() && gs.GetUIPage<RCRebornPanel>().pIsShow)
+        if (IsShown<RCPausePanel>(gs) || IsShown<RCRebornPanel>(gs) || IsShown<DLInformationPanel>(gs)
+            || IsShown<DLRebornPanel>(gs) || IsShown<DLUpgradeTipPanel>(gs) || IsShown<DLVictoryPanel>(gs))
         {
             return;
         }
         GameResume();
+    }
+
+    private static bool IsShown<T>(GSBase gs) where T : UIBoxBase
+    {
+        T page = gs.GetUIPage<T>();
+        return page && page.pIsShow;
     }
 
     /// <summary>

@@ -240,7 +240,7 @@ public class FightTests
     [Fact]
     public void ASkillWorksFromItsLockLevelCostsItsEnergyOnceAndCoolsDown()
     {
-        string[] s = PlayerRun.Screens(PlayerRun.Run("frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 20\n" +
+        string[] s = PlayerRun.Screens(PlayerRun.Run("frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 40\n" +
             "click Skill/Skill2\nclick Skill/Skill3\nframes 30\nscreen\nclick Skill/Skill2\nframes 30\nscreen\n" +
             "touch 200 200\ndrag 200 300\nframes 5\nclick Skill/Skill1\nframes 30\nscreen\nrelease\nframes 420\nscreen\n", PlayerRun.NewSave("{\"pDLLevel\": 3}")));
         // At level 3 the trample (skill 2) stamps for 30 energy and cools down 15 s; the tail
@@ -312,7 +312,7 @@ public class FightTests
         Assert.True(Pointer.Click("FunBtns/BottomBtns/StartContent/BtnStart"));
         BootedGame.Frames(5);
         Assert.True(Pointer.Click("Content/Gift/BtnClose"));
-        BootedGame.Frames(20);
+        BootedGame.Until(() => GameStateManager.Instance.pCurrentGS is GSGame);
         try
         {
             RCPlayerData pd = RCPlayerData.Instance;

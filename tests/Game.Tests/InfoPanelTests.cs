@@ -13,7 +13,7 @@ using Pointer = UnityEngine.Host.Pointer;
 [Collection("Engine")]
 public class InfoPanelTests
 {
-    const string Round = "frames 200\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 30\n";
+    const string Round = "frames 200\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 40\n";
 
     // A save folder holding the given fields of the player's save.
     static string Save(string fields)
@@ -32,7 +32,7 @@ public class InfoPanelTests
         string save = Save("\"pListHadProp\": [\"20004:3500\", \"20005:100\", \"20006:0\", \"20007:0\", \"20008:0\"]");
         string[] screens = PlayerRun.Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nscreen\nclick partner1/Btn\nscreen\n" +
             "click Panel/Partner/BugBtn\nscreen\nclick DLInformationPanel/Back\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\n" +
-            "click Content/Gift/BtnClose\nframes 30\n", save));
+            "click Content/Gift/BtnClose\nframes 40\n", save));
         Assert.Matches("HP\\s+Num \"1500/1500\"[\\s\\S]*Hunger\\s+Num \"100/100\"[\\s\\S]*Energy\\s+Num \"100/100\"[\\s\\S]*Attack\\s+Num \"60\"", screens[0]);
         Assert.Matches("partner1\\s+Text \"未解锁\"", screens[0]);
         Assert.Matches("HP\\s+Num \"1500/2000\"[\\s\\S]*Attack\\s+Num \"80\"[\\s\\S]*BugBtn\\s+Image \\[Image/DL/DLParnerPanel/cost_1101\\]", screens[1]);
@@ -44,11 +44,11 @@ public class InfoPanelTests
     }
 
     [Fact]
-    public void TheHudOpensThePanelWhichHoldsTheRoundStillAndBackResumesItOnTheChosenMount()
+    public void TheHudOpensThePanelWhichHoldsTheRoundStillUnderItsRewardPopupAndBackResumesItOnTheChosenMount()
     {
         string save = Save("\"pDLList\": [0, 0, 1, 0]");
-        string[] screens = PlayerRun.Screens(PlayerRun.Run(Round + "click DLMainPanel/Setting\nframes 30\nscreen\nframes 60\nscreen\n" +
-            "click partner1/Btn\nclick Panel/Partner/BugBtn\nclick DLInformationPanel/Back\nframes 60\nscreen\n", save));
+        string[] screens = PlayerRun.Screens(PlayerRun.Run(Round + "click DLMainPanel/Setting\nframes 30\nscreen\n" +
+            "click Setting/Shop\nclick shopItem_2/Btn\nframes 300\nscreen\nclick partner1/Btn\nclick Panel/Partner/BugBtn\nclick DLInformationPanel/Back\nframes 60\nscreen\n", save));
         Assert.Contains("page DLInformationPanel", screens[0]);
         Assert.Equal(Timer(screens[0]), Timer(screens[1]));
         Assert.DoesNotContain("page DLInformationPanel", screens[2]);

@@ -11,7 +11,7 @@ using Xunit;
 // test can place the rider, in-process).
 public class RoundTests
 {
-    const string Start = "frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 20\n";
+    const string Start = "frames 120\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nclick Content/Gift/BtnClose\nframes 40\n";
 
     static string World(string screen, string name)
     {
@@ -33,6 +33,9 @@ public class RoundTests
         Assert.Equal(World(s[1], "CameraRoot"), World(s[2], "CameraRoot"));
         Assert.Contains("page RCGiftPanel", s[3]);
         Assert.DoesNotContain("page RCMainPanel", s[4]);
+        // The start effect has run to its end: the round's music plays and the menu's camera is gone.
+        Assert.Contains("Audio_Background1", s[4]);
+        Assert.DoesNotContain("world UISceneCamera", s[4]);
         Assert.Matches(@"page DLMainPanel[\s\S]*GameTimer\s+Text ""14:59""\s+Level ""1""\s+Hp\s+HPNum ""1500\\n——\\n1500""" +
             @"[\s\S]*Meat\s+Text ""100\\n——\\n100""[\s\S]*Energy\s+Text ""100\\n——\\n100""", s[4]);
         Assert.Matches(@"Skill2\s+Lock\s+Text ""3级解锁""\s+Skill3\s+Lock\s+Text ""5级解锁""\s+Skill4\s+Lock\s+Text ""8级解锁""", s[4]);
