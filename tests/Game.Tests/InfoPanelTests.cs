@@ -48,7 +48,7 @@ public class InfoPanelTests
     {
         string save = Save("\"pDLList\": [0, 0, 1, 0]");
         string[] screens = PlayerRun.Screens(PlayerRun.Run(Round + "click DLMainPanel/Setting\nframes 30\nscreen\n" +
-            "click Setting/Shop\nclick shopItem_2/Btn\nframes 300\nscreen\nclick partner1/Btn\nclick Panel/Partner/BugBtn\nclick DLInformationPanel/Back\nframes 60\nscreen\n", save));
+            "click Setting/Shop\nclick shopItem_2/Btn\nframes 300\nscreen\nclick Setting/Partner\nclick partner1/Btn\nclick Panel/Partner/BugBtn\nclick DLInformationPanel/Back\nframes 60\nscreen\n", save));
         Assert.Contains("page DLInformationPanel", screens[0]);
         Assert.Equal(Timer(screens[0]), Timer(screens[1]));
         Assert.DoesNotContain("page DLInformationPanel", screens[2]);

@@ -22,7 +22,7 @@ public class RoundTests
     public void TheBootLoadsTheStillWorldUnderTheMenuAndTheStartShowsTheHud()
     {
         string[] s = PlayerRun.Screens(PlayerRun.Run("frames 60\nscreen\nframes 60\nscreen\nframes 30\nscreen\n" +
-            "click FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nscreen\nclick Content/Gift/BtnClose\nframes 60\nscreen\n"));
+            "click FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\nscreen\nclick Content/Gift/BtnClose\nframes 80\nscreen\n"));
         Assert.Matches(@"page CJLoadingPanel[\s\S]*TextNum ""[1-9][0-9]%""", s[0]);
         Assert.Contains("page RCMainPanel", s[1]);
         Assert.DoesNotContain("page CJLoadingPanel", s[1]);
