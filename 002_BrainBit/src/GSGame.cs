@@ -18,6 +18,11 @@ public class GSGame : GSBase
         {
             hud.Show();
         }
+        // A results page's restart released the characters: they are put back in the world.
+        if (SEHCharacterManager.Instance.pPlayer == null)
+        {
+            SEHCharacterManager.Instance.Start();
+        }
         SingletonNoMono<SEHComponent>.Instance.pIsStart = true;
         RCPlayerData.Instance.GameStar = true;
     }

@@ -66,8 +66,11 @@ public class RCPausePanel : UIBoxBase {
         }
         else if(go == mBtnRestart.gameObject)
         {
-            // Restart starts the level again through the main panel before this pause panel hides
-            // and resumes time.
+            // Restart lays the level again from its start and starts it through the main menu's
+            // start, shown again as the results page's restart shows it, before this pause panel
+            // hides and resumes time.
+            SceneSectionManager.Instance.Reload();
+            SingletonNoMono<RCUILogic>.Instance.DisplayUI();
             RCMainPanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>(null);
             if (panel != null)
             {

@@ -98,11 +98,15 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
             Assert.True(pd.newGetLevelUnLock(7));
             Assert.Equal(7, pd.pLevelAward);
 
-            // Restart plays the endless level from the menu's start, on roads laid again.
+            // Restart plays the endless level from the menu's start, on roads laid again, with the
+            // rider back on its mount.
             Assert.True(Pointer.Click("Content/Btns/BtnRestart"));
             Assert.False(results.pIsShow);
             Assert.Equal(99, pd.pCurSelectLevel);
             BootedGame.Until(() => GameStateManager.Instance.pCurrentGS is GSGame && BootedGame.Page<RCMainPanel>() == null);
+            BootedGame.Frames(30);
+            Assert.NotNull(SEHCharacterManager.Instance.pPlayer);
+            Assert.True(SEHCharacterManager.Instance.pPlayer.IsRidingStatue());
         }
         finally
         {
@@ -159,12 +163,21 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         BootedGame.Frames(16);
         Assert.Equal(1f, Time.timeScale);
 
+        // Restart, the rider past road 120's start: the track is laid again from the level's start
+        // under the rider, and the round is entered anew through the menu's start.
+        SectionTests.NewTrack();
+        SectionTests.RideTo(0, 135);
+        Assert.Equal(new float[] { 120, 180, 240 }, SectionTests.RoadStarts());
+        GSBase round = GameStateManager.Instance.pCurrentGS;
         pause.Show();
-        List<string> level = SectionData.Instance.LevelScene;
         Assert.True(Pointer.Click("BG/BG/BtnReplayer"));
         Assert.False(pause.pIsShow);
-        Assert.NotSame(level, SectionData.Instance.LevelScene);
         Assert.Equal(1f, Time.timeScale);
+        BootedGame.Until(() => GameStateManager.Instance.pCurrentGS != round);
+        BootedGame.Frames(120);
+        Assert.Equal(new float[] { 50, 120, 180 }, SectionTests.RoadStarts());
+        Assert.Equal(0f, SectionTests.Mount().position.y, 1);
+        pause = BootedGame.Open<RCPausePanel>();
 
         // Quit: the cloud, the trial role given back, and the menu once the world is loaded again,
         // with the player back in it on its mount; the next Start begins a round there.

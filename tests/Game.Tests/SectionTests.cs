@@ -10,7 +10,7 @@ using Xunit;
 [Collection("Engine")]
 public class SectionTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
 {
-    static void NewTrack(int useMode = 1)
+    internal static void NewTrack(int useMode = 1)
     {
         RCRoundPageTests.BeginRound();
         SceneSectionManager.Instance.UseMode = useMode;
@@ -31,18 +31,18 @@ public class SectionTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         return GameObject.Find(pool + "Pool").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
     }
 
-    static float[] RoadStarts()
+    internal static float[] RoadStarts()
     {
         return Active("RoadPool").Select(t => t.position.z).OrderBy(z => z).ToArray();
     }
 
-    static Transform Mount()
+    internal static Transform Mount()
     {
         return GameObject.Find(SEHCharacterManager.Instance.pRidePetName).transform;
     }
 
     // Walks the mount (and the rider on it) to (x, y, z), 2 units a frame.
-    static void RideTo(float x, float z, float y = 0f)
+    internal static void RideTo(float x, float z, float y = 0f)
     {
         Transform mount = Mount();
         Vector3 at = mount.position, to = new Vector3(x, y, z);
