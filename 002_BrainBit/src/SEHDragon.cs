@@ -450,8 +450,10 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
                 {
                     this.mSEHCol.ActiveEatTrigger(false);
                 }
-                // Entering Ride disables the eat trigger and hands aiming and animation over to
-                // the riding set.
+                // Entering Ride disables the eat trigger, drops the directions held on foot (the
+                // stick's releases go to the mount) and hands aiming and animation over to the
+                // riding set.
+                this.ClearInfoData(SEHDragon.EClearInfoData.A0_Direction);
                 this.SetWeaponType(SEHDragon.EWeaponType.Ride);
                 break;
             }

@@ -211,12 +211,17 @@ public class FightTests
             Click("AddHp");
             Assert.Matches(string.Format(potions, 1), Shown<DLMainPanel>());
             // On foot after the mount's death, once the rider is bitten, the potion brings the mount
-            // back under the rider.
+            // back under the rider (the stick held forward meanwhile, released on the mount).
             BootedGame.Until(() => Mount() == null && Shown<DLMainPanel>().Contains("Head_0]"), 1800);
             Click("RCTipPanel/Content/BtnConfirm");
             BootedGame.Until(() => player.GetCurHp() < 1000, 1800);
+            Pointer.Touch(200, 200);
+            BootedGame.Frames(1);
+            Pointer.Drag(200, 300);
+            BootedGame.Frames(1);
             Click("AddHp");
             OnTheMountAgain();
+            Pointer.Release();
             Assert.Matches(string.Format(potions, 0), Shown<DLMainPanel>());
             // With none left, a bitten mount stays bitten.
             BootedGame.Until(() => Hud(Shown<DLMainPanel>(), "Hp") < 1500, 1800);
@@ -224,6 +229,11 @@ public class FightTests
             Click("AddHp");
             BootedGame.Frames(5);
             Assert.True(Hud(Shown<DLMainPanel>(), "Hp") <= hp);
+            // The mount dead again, the rider stands where it fell.
+            BootedGame.Until(() => Mount() == null, 1800);
+            Vector3 at = GameObject.Find("201").transform.position;
+            BootedGame.Frames(60);
+            Assert.True((GameObject.Find("201").transform.position - at).magnitude < 0.1f);
             // The revive coin: counted on the offer, spent on Certain, the rider up again on the mount.
             BootedGame.Until(() => Shown<DLRebornPanel>() != "", 1800);
             Assert.Matches(@"^DLRebornPanel\s+BG\s+FH\s+Text ""1""", Shown<DLRebornPanel>());
