@@ -68,7 +68,7 @@ public class PlaneTests
         PlaneSectionManager section = Start();
         Transform plane = PlanePlayer.Instance.transform;
         Transform pickup = section.AddProp("40051", "Prefabs/GameScene/Prop/ERWingmanProp01", new Vector3(0, 12, 15));
-        Transform enemy = section.AddProp("40060", "Prefabs/GameScene/Prop/EEPlane01", new Vector3(0, 12, 37));
+        Transform enemy = section.AddProp("40060", "Prefabs/GameScene/Prop/EEPlane01", new Vector3(0, 12, 45));
 
         // A finger down at the screen's middle, which is (0, 12, 30) under the camera.
         InputState.SetTouch(new Vector2(640, 360), TouchPhase.Began);
@@ -87,7 +87,7 @@ public class PlaneTests
         Assert.Contains(Active("ERBox01"), b => b.transform.position.x == 1.5f);
         Assert.True(enemy.gameObject.activeSelf);
 
-        // The enemy flies backwards into the next shots: 2 bullets, then 2 more take its 3 life.
+        // The shots fly on into the enemy: 2 bullets, then 2 more take its 3 life.
         // The wingman has fired from its point by now (every 0.8 against the plane's 0.4).
         BootedGame.Frames(70);
         Assert.False(enemy.gameObject.activeSelf);
@@ -114,9 +114,9 @@ public class PlaneTests
         BootedGame.Frames(1);
         Assert.False(left.gameObject.activeSelf);
 
-        // Its slot is free again: past the bullets (which stay where they were made), the next
-        // pickup fills the left one, then the right one.
-        BootedGame.Frames(80);
+        // Its slot is free again once the bullets have flown on past it: the next pickup fills
+        // the left one, then the right one.
+        BootedGame.Frames(10);
         section.AddProp("40051", "Prefabs/GameScene/Prop/ERWingmanProp01", plane.position);
         section.AddProp("40051", "Prefabs/GameScene/Prop/ERWingmanProp01", plane.position);
         BootedGame.Frames(2);
@@ -132,6 +132,29 @@ public class PlaneTests
         BootedGame.Frames(1);
         Assert.False(plane.gameObject.activeSelf);
         Assert.Empty(Active("ERWindman01"));
+        Stop(section);
+    }
+
+    [Fact]
+    public void BulletsFlyAheadOfThePlanesThatFireThemAndAreRecycledPastTheCamera()
+    {
+        PlaneSectionManager section = Start();
+        section.AddProp("40051", "Prefabs/GameScene/Prop/ERWingmanProp01", PlanePlayer.Instance.transform.position);
+        section.AddProp("40060", "Prefabs/GameScene/Prop/EEPlane01", new Vector3(20, 12, 50));
+        BootedGame.Frames(90);
+        // The plane's, the wingman's and the enemy's shots so far: 0.2 a frame, ahead for ours,
+        // back for theirs.
+        Transform[] bullets = Active("ERBox01").Concat(Active("EEBox01")).Select(g => g.transform).ToArray();
+        float[] z = bullets.Select(b => b.position.z).ToArray();
+        BootedGame.Frames(10);
+        Assert.Equal(new[] { 2, 2, 2, 2, 2, -2 }, bullets.Select((b, i) => Mathf.RoundToInt(b.position.z - z[i])));
+
+        // Each goes back to its pool once it is 40 past the camera.
+        float camera = PlaneCamera.Instance.transform.position.z;
+        BootedGame.Until(() => !bullets[0].gameObject.activeSelf);
+        Assert.True(bullets[0].position.z > camera + 40);
+        BootedGame.Until(() => !bullets[5].gameObject.activeSelf);
+        Assert.True(bullets[5].position.z < camera - 40);
         Stop(section);
     }
 }
