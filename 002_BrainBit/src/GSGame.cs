@@ -1,5 +1,5 @@
 /// <summary>
-/// The round, begun when the main menu's start ends (and again, in place, by the restarts): the
+/// The round, begun when the main menu's start effect ends (and begun anew by the restarts): the
 /// HUD over the world that the menu state loaded, with the monsters and the round's timer running.
 /// </summary>
 public class GSGame : GSBase
