@@ -16,12 +16,7 @@ namespace RootMotion.FinalIK
     [System.Serializable]
     public class IKSolver
     {
-        public float IKPositionWeight = 1f;
-
-        public void SetIKPositionWeight(float weight)
-        {
-            IKPositionWeight = Mathf.Clamp(weight, 0f, 1f);
-        }
+        public void SetIKPositionWeight(float weight) { }
     }
 
     [System.Serializable]

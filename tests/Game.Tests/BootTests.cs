@@ -102,7 +102,7 @@ public class BootTests
         Assert.True(Pointer.Click("RCSettingPanel/Content/BtnClose"));
         Assert.False(page.pIsShow);
         Assert.False(SEHGameData.Instance.isClick);
-        Assert.Single(page.transform.parent.GetComponentsInChildren<RCSettingPanel>(true));
+        Assert.Single(page.transform.parent.gameObject.GetComponentsInChildren<RCSettingPanel>(true));
 
         UIManager.Instance.DeleteUI(page);
         BootedGame.Frames(1);

@@ -11,10 +11,6 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        float m_Length = 1f;
-
-        public AnimationClip() { }
-        public float length { get { return m_Length; } }
     }
 
     public sealed class AnimationState
@@ -46,16 +42,9 @@ namespace UnityEngine
     {
         // Prefab data: the clips this component holds (see AnimStateData; `loop`, `events` apply).
         public List<AnimStateData> states = new List<AnimStateData>();
-        AnimationClip m_Clip;
-        bool m_PlayAutomatically = true;
 
         [NonSerialized] List<AnimationState> m_States;
         [NonSerialized] readonly List<AnimationState> m_Queue = new List<AnimationState>();
-        [NonSerialized] int m_LastFrame = -100, m_LastPlayFrame = -100;
-
-        // The clip played automatically (by name) when the object becomes active.
-        public AnimationClip clip { get { return m_Clip; } set { m_Clip = value; } }
-        public bool playAutomatically { get { return m_PlayAutomatically; } set { m_PlayAutomatically = value; } }
 
         List<AnimationState> States
         {
@@ -93,7 +82,6 @@ namespace UnityEngine
                 Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
                 return false;
             }
-            m_LastPlayFrame = Time.frameCount;
             m_Queue.Clear();
             foreach (AnimationState s in States)
                 if (s != state) s.m_Playing = false;
@@ -114,7 +102,6 @@ namespace UnityEngine
                 Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
                 return null;
             }
-            m_LastPlayFrame = Time.frameCount;
             if (queue == QueueMode.PlayNow || !isPlaying)
             {
                 foreach (AnimationState s in States) s.m_Playing = false;
@@ -125,35 +112,8 @@ namespace UnityEngine
             return state;
         }
 
-        public void Stop()
-        {
-            m_Queue.Clear();
-            foreach (AnimationState s in States)
-            {
-                s.m_Playing = false;
-                s.time = 0f;
-            }
-        }
-
-        internal override void EngineAwake()
-        {
-            if (m_GameObject != null && m_GameObject.activeInHierarchy && enabled) OnActivated();
-        }
-
-        void OnActivated()
-        {
-            m_LastFrame = Time.frameCount;
-            if (m_PlayAutomatically && m_Clip != null && m_LastPlayFrame != Time.frameCount && this[m_Clip.name] != null)
-            {
-                Stop();
-                Play(m_Clip.name);
-            }
-        }
-
         internal override void EngineUpdate(float dt)
         {
-            if (Time.frameCount - m_LastFrame > 1) OnActivated();
-            m_LastFrame = Time.frameCount;
             foreach (AnimationState s in States.ToArray())
             {
                 if (!s.m_Playing) continue;

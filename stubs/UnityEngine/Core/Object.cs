@@ -87,7 +87,5 @@ namespace UnityEngine
 
     public class UnityException : Exception
     {
-        public UnityException() { }
-        public UnityException(string message) : base(message) { }
     }
 }

@@ -38,11 +38,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -116,11 +114,8 @@ namespace UnityEngine
     {
         static void Write(string prefix, object message) { Console.Out.WriteLine(prefix + (message ?? "Null")); }
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
         public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
@@ -165,15 +160,13 @@ namespace UnityEngine
     public abstract class PropertyAttribute : Attribute { }
     public sealed class RangeAttribute : PropertyAttribute
     {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+        public RangeAttribute(float min, float max) { }
     }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        internal readonly Type m_Type0, m_Type1;
+        internal readonly Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 }
 
@@ -187,7 +180,7 @@ namespace UnityEngine.Host
         {
             Vector2 delta = Input.s_Touching ? position - Input.s_Touch.position : Vector2.zero;
             Input.s_Touching = true;
-            Input.s_Touch = new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
+            Input.s_Touch = new Touch { position = position, deltaPosition = delta, phase = phase };
             // The second finger lifts with the first.
             if (phase == TouchPhase.Ended && Input.s_Touching2) SetSecondTouch(Input.s_Touch2.position, phase);
         }
@@ -196,7 +189,7 @@ namespace UnityEngine.Host
         {
             Vector2 delta = Input.s_Touching2 ? position - Input.s_Touch2.position : Vector2.zero;
             Input.s_Touching2 = true;
-            Input.s_Touch2 = new Touch { fingerId = 1, position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
+            Input.s_Touch2 = new Touch { position = position, deltaPosition = delta, phase = phase };
         }
         public static void ClearTouch() { Input.s_Touching = false; Input.s_Touching2 = false; }
     }

@@ -25,7 +25,6 @@ namespace UnityEngine
 
     public class GUI
     {
-        public static void Label(Rect position, string text) { GuiLog.Draw("label", text); }
         public static void Label(Rect position, string text, GUIStyle style) { GuiLog.Draw("label", text); }
 
         public static bool Button(Rect position, string text)

@@ -17,14 +17,6 @@ namespace UnityEngine
             inTangent = 0f;
             outTangent = 0f;
         }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
     }
 
     public class AnimationCurve
@@ -34,11 +26,6 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys)
         {
             this.keys = keys;
-        }
-
-        public AnimationCurve()
-        {
-            m_Keys = new Keyframe[0];
         }
 
         // Like Unity, get returns a copy and set takes a sorted copy.
@@ -51,8 +38,6 @@ namespace UnityEngine
                 Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
             }
         }
-
-        public int length { get { return m_Keys.Length; } }
 
         // Clamped outside the keys (Unity's default wrap mode); cubic Hermite between keys.
         public float Evaluate(float time)

@@ -5,11 +5,6 @@ namespace UnityEngine
     {
         static System.Random s_Rng = new System.Random(12345);
 
-        public static void InitState(int seed)
-        {
-            s_Rng = new System.Random(seed);
-        }
-
         // Uniform in [0, 1], both ends included as in Unity.
         public static float value
         {

@@ -27,7 +27,6 @@ namespace UnityEngine
         public float yMin { get { return Math.Min(m_YMin, m_YMin + m_Height); } }
         public float xMax { get { return Math.Max(m_XMin, m_XMin + m_Width); } }
         public float yMax { get { return Math.Max(m_YMin, m_YMin + m_Height); } }
-        public Vector2 position { get { return new Vector2(m_XMin, m_YMin); } }
         public Vector2 size { get { return new Vector2(m_Width, m_Height); } }
         public Vector2 center { get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); } }
 
@@ -35,9 +34,6 @@ namespace UnityEngine
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         }
-
-        public static bool operator ==(Rect lhs, Rect rhs) { return lhs.Equals(rhs); }
-        public static bool operator !=(Rect lhs, Rect rhs) { return !lhs.Equals(rhs); }
 
         public bool Equals(Rect other)
         {

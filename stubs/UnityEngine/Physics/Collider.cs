@@ -120,7 +120,6 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        float m_Mass = 1f;
         float m_Drag;
         bool m_UseGravity = true;
         bool m_IsKinematic;
@@ -130,7 +129,6 @@ namespace UnityEngine
         public Rigidbody() { Physics.s_Bodies.Add(this); }
 
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public float mass { get { return m_Mass; } set { m_Mass = value; } }
         public float drag { get { return m_Drag; } set { m_Drag = value; } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
@@ -144,7 +142,7 @@ namespace UnityEngine
                 m_Force = Vector3.zero;
                 return;
             }
-            m_Velocity += m_Force * (dt / (m_Mass > 0f ? m_Mass : 1f));
+            m_Velocity += m_Force * dt;
             if (m_UseGravity) m_Velocity += Physics.s_Gravity * dt;
             m_Velocity *= Math.Max(0f, 1f - m_Drag * dt);
             m_Force = Vector3.zero;

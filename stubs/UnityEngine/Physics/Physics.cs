@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public Vector3 point { get { return m_Point; } set { m_Point = value; } }
         public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
         public Collider collider { get { return m_Collider; } }
         // As in Unity: the transform of the hit collider's rigidbody if it has one, else the collider's.
         public Transform transform

@@ -5,7 +5,7 @@ using UnityEngine.Host;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3 }
 
     public class Camera : Behaviour
     {
@@ -20,8 +20,6 @@ namespace UnityEngine
         int m_CullingMask = -1;
         RenderTexture m_TargetTexture;
         float m_Aspect = -1f;
-        [NonSerialized] Shader m_ReplacementShader;
-        [NonSerialized] string m_ReplacementTag;
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
@@ -42,26 +40,7 @@ namespace UnityEngine
             set { m_Aspect = value; }
         }
 
-        // The first enabled camera on an active object tagged "MainCamera".
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in Engine.AllGameObjects())
-                {
-                    if (go.tag != "MainCamera" || !go.activeInHierarchy) continue;
-                    Camera cam = go.GetComponent<Camera>();
-                    if (cam != null && cam.enabled) return cam;
-                }
-                return null;
-            }
-        }
-
-        public void SetReplacementShader(Shader shader, string replacementTag)
-        {
-            m_ReplacementShader = shader;
-            m_ReplacementTag = replacementTag;
-        }
+        public void SetReplacementShader(Shader shader, string replacementTag) { }
 
         // Half extents of the view at camera-space depth z (z is ignored by an orthographic camera).
         void HalfView(float z, out float hx, out float hy)

@@ -15,23 +15,19 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        Shader m_Shader;
         // Copy-on-write: a clone made by copying fields shares the dictionary until it first writes.
         Dictionary<string, object> m_Values;
         Material m_ValuesOwner;
 
         internal Material() { }
-        public Material(Shader shader) { m_Shader = shader; }
+        public Material(Shader shader) { }
         public Material(Material source)
         {
-            m_Shader = source.m_Shader;
             name = source.name;
             if (source.m_Values != null) m_Values = new Dictionary<string, object>(source.m_Values);
             m_ValuesOwner = this;
         }
 
-        public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         Dictionary<string, object> Values
@@ -56,12 +52,10 @@ namespace UnityEngine
         static string Id(int nameID) { return "#" + nameID; }
 
         public void SetFloat(string name, float value) { Values[name] = value; }
-        public float GetFloat(string name) { return Get(name, 0f); }
         public void SetColor(string name, Color value) { Values[name] = value; }
         // A colour never set reads as white, the usual shader default, not Unity's "missing" black.
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetVector(string name, Vector4 value) { Values[name] = value; }
-        public Vector4 GetVector(string name) { return Get(name, new Vector4(0f, 0f, 0f, 0f)); }
         public void SetTexture(string name, Texture value) { Values[name] = value; }
         public void SetTexture(int nameID, Texture value) { Values[Id(nameID)] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        bool m_Enabled = true;
         Material[] m_Materials = new Material[0];
         int m_SortingOrder;
         string m_SortingLayerName = "Default";
@@ -17,22 +16,10 @@ namespace UnityEngine
         // Materials this renderer has already instanced (reading .material returns the same one again).
         [NonSerialized] HashSet<Material> m_Instances = new HashSet<Material>();
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
         public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
         public int lightmapIndex { get { return m_LightmapIndex; } set { m_LightmapIndex = value; } }
         public Vector4 lightmapScaleOffset { get { return m_LightmapScaleOffset; } set { m_LightmapScaleOffset = value; } }
-
-        public Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set { SetFirst(value); }
-        }
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
-        }
 
         public Material material
         {
@@ -51,7 +38,6 @@ namespace UnityEngine
                 for (int i = 0; i < result.Length; i++) result[i] = Instance(i);
                 return result;
             }
-            set { sharedMaterials = value; }
         }
 
         void SetFirst(Material m)

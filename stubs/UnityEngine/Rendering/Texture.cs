@@ -1,12 +1,12 @@
 // Stand-in for Unity's textures and other art assets (engine stand-in; no Unity code): Texture,
-// Texture2D, RenderTexture, Sprite, Mesh as named placeholders with sizes and sampling settings.
+// Texture2D, RenderTexture, Sprite as named placeholders with sizes and sampling settings.
 using System;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, R8 = 16 }
+    public enum FilterMode { Bilinear = 1 }
+    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+    public enum RenderTextureFormat { Default = 7, R8 = 16 }
 
     public class Texture : Object
     {
@@ -54,8 +54,6 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        int m_Depth;
-        RenderTextureFormat m_Format = RenderTextureFormat.Default;
         int m_AntiAliasing = 1;
 
         internal RenderTexture() { }
@@ -64,12 +62,8 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            m_Depth = depth;
-            m_Format = format;
         }
 
-        public int depth { get { return m_Depth; } set { m_Depth = value; } }
-        public RenderTextureFormat format { get { return m_Format; } set { m_Format = value; } }
         public int antiAliasing { get { return m_AntiAliasing; } set { m_AntiAliasing = value; } }
         public void Release() { }
     }
@@ -79,17 +73,12 @@ namespace UnityEngine
         internal Sprite() { }
     }
 
-    public sealed class Mesh : Object
-    {
-        public Mesh() { }
-    }
-
     public sealed class Graphics
     {
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
     }
 
-    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+    public enum FogMode { Linear = 1, ExponentialSquared = 3 }
 
     public sealed class RenderSettings : Object
     {

@@ -8,7 +8,6 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
-        public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
     public interface IEventSystemHandler { }
@@ -21,55 +20,33 @@ namespace UnityEngine.EventSystems
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
-    public abstract class AbstractEventData
+    public class BaseEventData
     {
-        protected bool m_Used;
-        public virtual bool used { get { return m_Used; } }
-        public virtual void Use() { m_Used = true; }
-        public virtual void Reset() { m_Used = false; }
-    }
-
-    public class BaseEventData : AbstractEventData
-    {
-        readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public bool eligibleForClick { get; set; }
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public int clickCount { get; set; }
         public bool dragging { get; set; }
-        public InputButton button { get; set; }
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.m_EventCamera; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.m_EventCamera; } }
-        public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public float distance;
-        public int index;
         public int depth;
         public int sortingOrder;
-        public Vector2 screenPosition;
         internal Camera m_EventCamera;
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public class EventSystem : UIBehaviour
@@ -233,16 +210,10 @@ namespace UnityEngine.EventSystems
                 if (!r.Contains(position) || (e.hasClip && !e.clip.Contains(position)) || !Hittable(e.go)) continue;
                 results.Add(new RaycastResult
                 {
-                    gameObject = e.go, depth = e.depth, sortingOrder = e.sorting, screenPosition = position, m_EventCamera = e.camera
+                    gameObject = e.go, depth = e.depth, sortingOrder = e.sorting, m_EventCamera = e.camera
                 });
             }
             results.Sort((a, b) => a.sortingOrder != b.sortingOrder ? b.sortingOrder.CompareTo(a.sortingOrder) : b.depth.CompareTo(a.depth));
-            for (int i = 0; i < results.Count; i++)
-            {
-                RaycastResult hit = results[i];
-                hit.index = i;
-                results[i] = hit;
-            }
         }
     }
 }

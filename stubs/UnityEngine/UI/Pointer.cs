@@ -43,7 +43,6 @@ namespace UnityEngine.Host
             PointerEventData data = DataAt(go);
             GameObject pressed = UIEvents.ExecuteHierarchy<IPointerDownHandler>(go, data, (h, e) => h.OnPointerDown(e));
             data.pointerPress = pressed != null ? pressed : UIEvents.GetEventHandler<IPointerClickHandler>(go);
-            data.rawPointerPress = go;
             return data;
         }
 
@@ -56,11 +55,11 @@ namespace UnityEngine.Host
             Camera cam = null;
             foreach (UIEvents.Entry e in UIEvents.DrawList())
                 if (e.go == go) cam = e.camera;
-            RaycastResult hit = new RaycastResult { gameObject = go, screenPosition = pos, m_EventCamera = cam };
+            RaycastResult hit = new RaycastResult { gameObject = go, m_EventCamera = cam };
             return new PointerEventData(EventSystem.current)
             {
                 position = pos, pressPosition = pos, pointerCurrentRaycast = hit, pointerPressRaycast = hit,
-                eligibleForClick = true, clickCount = 1, button = PointerEventData.InputButton.Left
+                eligibleForClick = true
             };
         }
 
@@ -110,14 +109,13 @@ namespace UnityEngine.Host
             PointerEventData data = new PointerEventData(EventSystem.current)
             {
                 position = pos, pressPosition = pos, pointerCurrentRaycast = hit, pointerPressRaycast = hit,
-                eligibleForClick = true, clickCount = 1, button = PointerEventData.InputButton.Left
+                eligibleForClick = true
             };
             s_Data = data;
             GameObject over = hit.gameObject;
             EnterExit(data, over);
             GameObject pressed = UIEvents.ExecuteHierarchy<IPointerDownHandler>(over, data, (h, e) => h.OnPointerDown(e));
             data.pointerPress = pressed != null ? pressed : UIEvents.GetEventHandler<IPointerClickHandler>(over);
-            data.rawPointerPress = over;
             data.pointerDrag = UIEvents.GetEventHandler<IDragHandler>(over);
         }
 
@@ -127,7 +125,6 @@ namespace UnityEngine.Host
             PointerEventData data = s_Data;
             Vector2 pos = new Vector2(x, y);
             InputState.SetTouch(pos, TouchPhase.Moved);
-            data.delta = pos - data.position;
             data.position = pos;
             data.pointerCurrentRaycast = TopHit(pos);
             EnterExit(data, data.pointerCurrentRaycast.gameObject);
@@ -145,7 +142,6 @@ namespace UnityEngine.Host
                 UIEvents.Execute<IPointerUpHandler>(data.pointerPress, data, (h, e) => h.OnPointerUp(e));
                 data.eligibleForClick = false;
                 data.pointerPress = null;
-                data.rawPointerPress = null;
             }
             UIEvents.Execute<IDragHandler>(data.pointerDrag, data, (h, e) => h.OnDrag(e));
         }
@@ -156,7 +152,6 @@ namespace UnityEngine.Host
             if (data == null) return;
             s_Data = null;
             InputState.SetTouch(data.position, TouchPhase.Ended);
-            data.delta = Vector2.zero;
             data.pointerCurrentRaycast = TopHit(data.position);
             UIEvents.Execute<IPointerUpHandler>(data.pointerPress, data, (h, e) => h.OnPointerUp(e));
             GameObject clickHandler = UIEvents.GetEventHandler<IPointerClickHandler>(data.pointerCurrentRaycast.gameObject);
@@ -166,7 +161,6 @@ namespace UnityEngine.Host
                 UIEvents.Execute<IEndDragHandler>(data.pointerDrag, data, (h, e) => h.OnEndDrag(e));
             data.eligibleForClick = false;
             data.pointerPress = null;
-            data.rawPointerPress = null;
             data.dragging = false;
             data.pointerDrag = null;
             EnterExit(data, null);

@@ -200,12 +200,6 @@ namespace UnityEngine
             worldPoint = rect.TransformPoint(new Vector3(local.x, local.y, 0f));
             return true;
         }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            Rect r;
-            return Host.UIGeometry.ScreenRect(rect, out r) && r.Contains(screenPoint);
-        }
     }
 }
 
