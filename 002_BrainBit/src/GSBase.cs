@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// A game state. The pages it opens are made once by UIManager and belong to it: when the state
@@ -57,18 +55,9 @@ public abstract class GSBase
             {
                 continue;
             }
-            // As the engine does with its messages, a page whose OnHide throws is logged and the
-            // state is still left.
-            try
+            if (page.pIsShow)
             {
-                if (page.pIsShow)
-                {
-                    page.Hide();
-                }
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
+                page.Hide();
             }
             UIManager.Instance.DeleteUI(page);
         }
