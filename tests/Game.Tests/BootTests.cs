@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Host;
 using Xunit;
@@ -20,17 +22,12 @@ public class BootTests
     }
 
     [Fact]
-    public void TheGameStartsOnTheMenuAndTheRightArrowShowsTheNextRole()
+    public void TheGameStartsOnTheMenuAndTheArrowsWrapRoundTheRoles()
     {
-        string output = PlayerRun.Run("frames 120\nscreen\nclick BtnRight\nframes 60\nscreen\n");
-        int second = output.LastIndexOf("== screen");
-        Assert.True(second > 0, output);
-        string first = output.Substring(0, second), next = output.Substring(second);
-        Assert.Contains("page RCMainPanel", first);
-        Assert.Contains("page RCMainScene", first);
-        Assert.Contains("1101_UI", first);
-        Assert.Contains("2101_UI", next);
-        Assert.DoesNotContain("1101_UI", next);
+        string[] s = PlayerRun.Screens(PlayerRun.Run("frames 120\nscreen\nclick CommonBtn/BtnLeft\nframes 60\nscreen\nclick CommonBtn/BtnRight\nframes 60\nscreen\n"));
+        Assert.Matches(@"page RCMainScene[\s\S]*page RCMainPanel", s[0]);
+        // The role on show: the first, left from it the last, right from that the first again.
+        Assert.Equal(new[] { "1101", "5101", "1101" }, s.Select(screen => Regex.Match(screen, @"CJRoleManager [^\n]*\n  (\d+)_UI").Groups[1].Value));
     }
 
     [Fact]

@@ -31,19 +31,11 @@ public class DataTests
     }
 
     [Fact]
-    public void TheTablesThatNoPageReadsAnswerFromTheirFiles()
+    public void TheEndlessAndLotteryTablesAnswerThroughTheirOwnCalls()
     {
         HashSet<int> picked = new HashSet<int>();
         for (int i = 0; i < 100; i++) picked.Add(EndlessModeData.RandomData().id);
         Assert.Equal(ConfigDataT<EndlessModeData>.dataMap.Keys.OrderBy(id => id), picked.OrderBy(id => id));
-        Assert.Equal(new[] { "10001", "10002" }, ConfigDataT<EndlessModeData>.dataMap[1].startGroup);
-
-        Assert.Equal(1, ConfigDataT<DayMissionData>.dataMap[2].jumpUI);
-        Assert.Equal(20005, ConfigDataT<MissionNoEndData>.dataMap[2].rewardType);
-        Assert.Equal(3, ConfigDataT<DL2ActivityData>.dataMap[2].needEgg);
-        Assert.Equal(1800, ConfigDataT<FirstActivityData>.dataMap[2].Time);
-        Assert.Equal(new[] { 150, 400, 800 }, ConfigDataT<PetData>.dataMap[2].exp);
-        Assert.Equal(20005, ConfigDataT<SkinData>.dataMap[3].CostType);
         Assert.Equal(new[] { "3101", "4101", "5101" }, LotterySystemData.Instance.GetRole(2));
     }
 

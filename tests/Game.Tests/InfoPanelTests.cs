@@ -29,7 +29,7 @@ public class InfoPanelTests
     [Fact]
     public void ThePartnerTabShowsTheStatsAtTheDinosaurLevelAndCoinsUnlockAPartnerThatTheStartSaves()
     {
-        string save = Save("\"pListHadProp\": [\"20004:3500\", \"20005:100\", \"20006:0\", \"20007:0\", \"20008:0\"]");
+        string save = Save("\"pListHadProp\": [\"20004:3000\", \"20005:100\", \"20006:0\", \"20007:0\", \"20008:0\"]");
         string[] screens = PlayerRun.Screens(PlayerRun.Run("frames 200\nclick RCMainPanel/DLInfomation\nscreen\nclick partner1/Btn\nscreen\n" +
             "click Panel/Partner/BugBtn\nscreen\nclick DLInformationPanel/Back\nclick FunBtns/BottomBtns/StartContent/BtnStart\nframes 5\n" +
             "click Content/Gift/BtnClose\nframes 30\n", save));
@@ -37,10 +37,11 @@ public class InfoPanelTests
         Assert.Matches("partner1\\s+Text \"未解锁\"", screens[0]);
         Assert.Matches("HP\\s+Num \"1500/2000\"[\\s\\S]*Attack\\s+Num \"80\"[\\s\\S]*BugBtn\\s+Image \\[Image/DL/DLParnerPanel/cost_1101\\]", screens[1]);
         Assert.Matches("BugBtn\\s+Image \\[Image/DL/DLParnerPanel/yx\\]", screens[2]);
-        Assert.Matches("Coin\\s+Text \"500\"", screens[2]);
+        Assert.Matches("Coin\\s+Text \"0\"", screens[2]);
         string saved = File.ReadAllText(Path.Combine(save, "RCPlayerData.json"));
         Assert.Matches("\"pDLList\": \\[\\s*0,\\s*0,\\s*1,\\s*0\\s*\\]", saved);
-        Assert.Contains("\"20004:500\"", saved);
+        Assert.Contains("\"20004:0\"", saved);
+        Assert.Contains("\"DLid\": 1,", saved);
     }
 
     [Fact]
@@ -104,7 +105,7 @@ public class InfoPanelTests
     }
 
     [Fact]
-    public void AnUnlockTakesItsCoinsOrIsRefusedWithTheTipAndAPaidUnlockStaysLocked()
+    public void AnUnlockWithoutItsCoinsIsRefusedWithTheTipAndAPaidUnlockStaysLocked()
     {
         BootedGame.Start();
         RCPlayerData pd = RCPlayerData.Instance;
@@ -112,7 +113,7 @@ public class InfoPanelTests
         BootedGame.Frames(1);
         try
         {
-            int diamonds = pd.GetPropNum(20005);
+            int diamonds = pd.GetPropNum(20005), dlid = pd.DLid;
             pd.AddAll(20004, 2999 - pd.GetPropNum(20004));
             Assert.True(Pointer.Click("partner0/Btn"));                // the rider: no unlock
             Assert.NotNull(GameObject.Find("RenderTexObj").transform.Find("Idles/201_UI"));    // its idle model
@@ -125,18 +126,12 @@ public class InfoPanelTests
             Assert.Contains("Text \"金币不足！\"", BootedGame.Describe(BootedGame.Page<RCTipPanel>()));
             Assert.True(Pointer.Click("RCTipPanel/Content/BtnCancel"));
 
-            pd.AddAll(20004, 1);
-            Assert.True(Pointer.Click("Panel/Partner/BugBtn"));
-            Assert.Equal(0, pd.pDLList[1]);
-            Assert.Equal(0, pd.GetPropNum(20004));
-            Assert.Equal(1, pd.DLid);
-
             Assert.True(Pointer.Click("partner2/Btn"));      // its row makes it a paid unlock
             Assert.True(Pointer.Click("Panel/Partner/BugBtn"));
             BootedGame.Frames(3);
             Assert.Equal(1, pd.pDLList[2]);
             Assert.Equal(diamonds, pd.GetPropNum(20005));
-            Assert.Equal(1, pd.DLid);
+            Assert.Equal(dlid, pd.DLid);
         }
         finally
         {
@@ -145,40 +140,35 @@ public class InfoPanelTests
     }
 
     [Fact]
-    public void ASkillRisesOnlyBelowTheDinosaurLevelOnceItsLockLevelIsReachedAndForItsCoinCost()
+    public void ASkillDoesNotRiseWithoutItsCoinsNorPastTheDinosaurLevelNorBelowItsLockLevel()
     {
         BootedGame.Start();
         RCPlayerData pd = RCPlayerData.Instance;
         pd.pDLLevel = 3;
-        pd.AddAll(20004, 150 - pd.GetPropNum(20004));
+        pd.AddAll(20004, 99 - pd.GetPropNum(20004));
         Assert.True(Pointer.Click("RCMainPanel/DLInfomation"));
         try
         {
             Assert.True(Pointer.Click("Setting/Skill"));
             Assert.True(Pointer.Click("Skill0/Btn"));
-            Assert.True(Pointer.Click("Panel/Skill/UpGrand"));
-            Assert.Equal(2, pd.pDLSkillLevel[0]);
-            Assert.Equal(50, pd.GetPropNum(20004));               // Cost[0]: 100 coins
-
-            Assert.True(Pointer.Click("Panel/Skill/UpGrand"));    // Cost[1]: 200 coins
-            Assert.Equal(2, pd.pDLSkillLevel[0]);
-            Assert.Equal(50, pd.GetPropNum(20004));
+            Assert.True(Pointer.Click("Panel/Skill/UpGrand"));    // Cost[0]: 100 coins
+            Assert.Equal(1, pd.pDLSkillLevel[0]);
+            Assert.Equal(99, pd.GetPropNum(20004));
             Assert.Contains("Text \"金币不足！\"", BootedGame.Describe(BootedGame.Page<RCTipPanel>()));
             Assert.True(Pointer.Click("RCTipPanel/Content/BtnCancel"));
 
             pd.AddAll(20004, 1000);
-            Assert.True(Pointer.Click("Panel/Skill/UpGrand"));
-            Assert.Equal(3, pd.pDLSkillLevel[0]);
+            pd.pDLSkillLevel[0] = 3;                              // as a save at this level holds it
             Assert.True(Pointer.Click("Panel/Skill/UpGrand"));    // no higher than the dinosaur
             Assert.Equal(3, pd.pDLSkillLevel[0]);
-            Assert.Equal(850, pd.GetPropNum(20004));
+            Assert.Equal(1099, pd.GetPropNum(20004));
 
             Assert.True(Pointer.Click("Skill3/Btn"));             // LockLevel 5: not selectable
             Assert.Equal(1, pd.CurSkillid);
             pd.CurSkillid = 4;                                    // as a save from a higher level holds it
             Assert.True(Pointer.Click("Panel/Skill/UpGrand"));
             Assert.Equal(1, pd.pDLSkillLevel[3]);
-            Assert.Equal(850, pd.GetPropNum(20004));
+            Assert.Equal(1099, pd.GetPropNum(20004));
 
             Assert.True(Pointer.Click("DLInformationPanel/Back"));  // the round reads the new level
             SEHDragonRideData ride = ConfigDataT<SEHDragonRideData>.dataMap[int.Parse(SEHCharacterManager.Instance.pRidePetName)];

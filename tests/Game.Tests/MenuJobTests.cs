@@ -13,13 +13,6 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void TheLeftArrowMovesTheCarouselToTheLastRole()
-    {
-        string output = PlayerRun.Run("frames 120\nclick CommonBtn/BtnLeft\nframes 5\nscreen\n");
-        Assert.Contains("5101_UI", output);
-    }
-
-    [Fact]
     public void AButtonThatOnlyLocksTheMenuKeepsTheRightArrowFromMoving()
     {
         string output = PlayerRun.Run("frames 120\nclick FunBtns/RightTopBtns/BtnUpgrade\nclick CommonBtn/BtnRight\nframes 5\nscreen\n");

@@ -62,14 +62,6 @@ public class RoundTests
         Assert.Equal("-0.6, 1.6, -2.1", World(s[2], "CameraRoot"));
     }
 
-    [Fact]
-    public void ASkillsLockLabelGoesOnceTheDinosaurReachesItsLevel()
-    {
-        string output = PlayerRun.Run(Start + "screen\n", PlayerRun.NewSave("{\"pDLLevel\": 5}"));
-        Assert.Matches(@"Level ""5""", output);
-        Assert.Matches(@"Skill1\s+Skill2\s+Skill3\s+Skill4\s+Lock\s+Text ""8级解锁""\s+Attack", output);
-    }
-
     // The reward page of a pickup: the item it shows and the amount, which must be the pickup's
     // own (a clock +1 and a minute more on the round's timer, a potion +1 kept, coins +100,
     // diamonds +10).

@@ -21,17 +21,20 @@ public class SLGTests
 
         SLGTeach teach = Object.Instantiate(Resources.Load<GameObject>("Prefabs/UI/SLGTeach")).GetComponent<SLGTeach>();
         Transform content = teach.transform.Find("Content");
-        teach.Show();
-        Assert.Equal(new Vector3(0, 0, 1), content.localScale);
-        BootedGame.Frames(10);
-        Assert.Equal(Vector3.one, content.localScale);
+        for (int round = 0; round < 2; round++)         // each close's scale-out hides it again
+        {
+            teach.Show();
+            Assert.Equal(new Vector3(0, 0, 1), content.localScale);
+            BootedGame.Frames(10);
+            Assert.Equal(Vector3.one, content.localScale);
 
-        Assert.True(Pointer.Click("SLGTeach/Content/BtnClose"));
-        BootedGame.Frames(5);
-        Assert.True(teach.pIsShow);
-        BootedGame.Frames(5);
-        Assert.False(teach.pIsShow);
-        Assert.Equal(new Vector3(0, 0, 1), content.localScale);
+            Assert.True(Pointer.Click("SLGTeach/Content/BtnClose"));
+            BootedGame.Frames(5);
+            Assert.True(teach.pIsShow);
+            BootedGame.Frames(5);
+            Assert.False(teach.pIsShow);
+            Assert.Equal(new Vector3(0, 0, 1), content.localScale);
+        }
         Object.Destroy(info.gameObject);
         Object.Destroy(teach.gameObject);
     }

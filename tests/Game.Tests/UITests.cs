@@ -1,12 +1,11 @@
 using System;
-using UGUI;
 using UnityEngine;
 using UnityEngine.Host;
 using Xunit;
 using Object = UnityEngine.Object;
 
 // The UI framework's rules, through the game's own pages and elements: Show activates before
-// OnShow, Hide runs OnHide, a tween's finish callback fires, and an element is created once.
+// OnShow, Hide runs OnHide, and an element is created once.
 [Collection("Engine")]
 public class UITests
 {
@@ -15,11 +14,6 @@ public class UITests
         GameObject go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent, false);
         return go;
-    }
-
-    static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++) Engine.Frame();
     }
 
     [Fact]
@@ -89,45 +83,6 @@ public class UITests
         {
             Object.DestroyImmediate(root);
             SingletonNoMono<RCGuideManager>.Instance.pCurGuideType = guideType;
-        }
-    }
-
-    [Fact]
-    public void ScaleOutFinishHidesThePanelEachTimeItIsClosed()
-    {
-        GameObject root = Node("SLGTeach", null);
-        GameObject content = Node("Content", root.transform);
-        Node("BtnClose", content.transform);
-        UITweenScale scaleIn = content.AddComponent<UITweenScale>();
-        scaleIn.from = new Vector3(0.5f, 0.5f, 1f);
-        scaleIn.to = Vector3.one;
-        scaleIn.duration = 0.2f;
-        UITweenScale scaleOut = content.AddComponent<UITweenScale>();
-        scaleOut.from = Vector3.one;
-        scaleOut.to = new Vector3(0.5f, 0.5f, 1f);
-        scaleOut.duration = 0.2f;
-        root.SetActive(false);
-        try
-        {
-            SLGTeach teach = root.AddComponent<SLGTeach>();
-            for (int round = 0; round < 2; round++)
-            {
-                teach.Show();
-                Assert.Equal(0.5f, content.transform.localScale.x, 3);
-                Frames(10);
-                Assert.Equal(1f, content.transform.localScale.x, 3);
-                Assert.False(scaleIn.enabled);
-
-                Assert.True(Pointer.Click("SLGTeach/Content/BtnClose"));
-                Assert.True(teach.pIsShow);
-                Frames(10);
-                Assert.False(teach.pIsShow);
-                Assert.Equal(0.5f, content.transform.localScale.x, 3);
-            }
-        }
-        finally
-        {
-            Object.DestroyImmediate(root);
         }
     }
 }
