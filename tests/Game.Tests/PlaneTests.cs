@@ -147,7 +147,7 @@ public class PlaneTests
         Transform[] bullets = Active("ERBox01").Concat(Active("EEBox01")).Select(g => g.transform).ToArray();
         float[] z = bullets.Select(b => b.position.z).ToArray();
         BootedGame.Frames(10);
-        Assert.Equal(new[] { 2, 2, 2, 2, 2, -2 }, bullets.Select((b, i) => Mathf.RoundToInt(b.position.z - z[i])));
+        Assert.Equal(new[] { 2, 2, 2, 2, 2, -2 }, bullets.Select((b, i) => (int)System.Math.Round(b.position.z - z[i])));
 
         // Each goes back to its pool once it is 40 past the camera.
         float camera = PlaneCamera.Instance.transform.position.z;
