@@ -86,9 +86,7 @@ public class AniActBase : AniBase //动作类
             }
         }
 
-        // Plays by the key name, so the idle clip must be named exactly "Idle" for this call to
-        // find it.
-        ColliderAni.PlayQueued(IdleKeyName, QueueMode.CompleteOthers);
+        ColliderAni.PlayQueued(IdleName, QueueMode.CompleteOthers);
 
         transform.GetChild(0).localEulerAngles = Vector3.zero;
     }
@@ -141,11 +139,11 @@ public class AniActBase : AniBase //动作类
                     break;
                 case 1:
                     mRobotBehaviour = Robot2Behaviour.Left; //向左移动
-                    RobotMoveSqr = curDis;
+                    RobotMoveSqr = (float)curDis * curDis;
                     break;
                 case 2:
                     mRobotBehaviour = Robot2Behaviour.Right;//向右移动
-                    RobotMoveSqr = curDis;
+                    RobotMoveSqr = (float)curDis * curDis;
                     break;
                 case 3:
                     mRobotBehaviour = Robot2Behaviour.Jump; //原地跳跃
@@ -161,11 +159,11 @@ public class AniActBase : AniBase //动作类
                     break;
                 case 6:
                     mRobotBehaviour = Robot2Behaviour.Back; //向后移动
-                    RobotMoveSqr = curDis;
+                    RobotMoveSqr = (float)curDis * curDis;
                     break;
                 case 7:
                     mRobotBehaviour = Robot2Behaviour.Forward;  //向前移动
-                    RobotMoveSqr = curDis;
+                    RobotMoveSqr = (float)curDis * curDis;
                     break;
                 default:
                     break;
@@ -211,7 +209,7 @@ public class AniActBase : AniBase //动作类
                 if (curRobotBehaviour != Robot2Behaviour.Idle)
                 {
                     curRobotBehaviour = Robot2Behaviour.Idle;
-                    ColliderAni.PlayQueued(IdleKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(IdleName, QueueMode.CompleteOthers);
                 }
                 curRobotIdleTime += FIXDEATTIME;
                 break;
@@ -219,7 +217,7 @@ public class AniActBase : AniBase //动作类
                 if (curRobotBehaviour != Robot2Behaviour.Left)
                 {
                     curRobotBehaviour = Robot2Behaviour.Left;
-                    ColliderAni.PlayQueued(ActionLeftKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(ActionLeftName, QueueMode.CompleteOthers);
                 }
                 MoveOffset(Vector3.left, LRSpeed);
                 break;
@@ -227,7 +225,7 @@ public class AniActBase : AniBase //动作类
                 if (curRobotBehaviour != Robot2Behaviour.Right)
                 {
                     curRobotBehaviour = Robot2Behaviour.Right;
-                    ColliderAni.PlayQueued(ActionRightKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(ActionRightName, QueueMode.CompleteOthers);
                 }
                 MoveOffset(Vector3.right, LRSpeed);
                 break;
@@ -235,7 +233,7 @@ public class AniActBase : AniBase //动作类
                 if (curRobotBehaviour != Robot2Behaviour.Jump)
                 {
                     curRobotBehaviour = Robot2Behaviour.Jump;
-                    ColliderAni.PlayQueued(ActionJumpKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(ActionJumpName, QueueMode.CompleteOthers);
                 }
                 curRobotIdleTime += FIXDEATTIME;
                 break;
@@ -243,24 +241,26 @@ public class AniActBase : AniBase //动作类
                 if (curRobotBehaviour != Robot2Behaviour.JumpLeft)
                 {
                     curRobotBehaviour = Robot2Behaviour.JumpLeft;
-                    ColliderAni.PlayQueued(ActionJumpKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(ActionJumpName, QueueMode.CompleteOthers);
                 }
                 MoveOffset(Vector3.left, LRSpeed);
+                curRobotIdleTime += FIXDEATTIME;
                 break;
             case Robot2Behaviour.JumpRight:
                 if (curRobotBehaviour != Robot2Behaviour.JumpRight)
                 {
                     curRobotBehaviour = Robot2Behaviour.JumpRight;
-                    ColliderAni.PlayQueued(ActionJumpKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(ActionJumpName, QueueMode.CompleteOthers);
                 }
                 MoveOffset(Vector3.right, LRSpeed);
+                curRobotIdleTime += FIXDEATTIME;
                 break;
             case Robot2Behaviour.Back:
                 if (curRobotBehaviour != Robot2Behaviour.Back)
                 {
                     curRobotBehaviour = Robot2Behaviour.Back;
                     // Back and Forward reuse the Left and Right clips.
-                    ColliderAni.PlayQueued(ActionLeftKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(ActionBackName, QueueMode.CompleteOthers);
                 }
                 MoveOffset(Vector3.back, BFSpeed);
                 break;
@@ -268,7 +268,7 @@ public class AniActBase : AniBase //动作类
                 if (curRobotBehaviour != Robot2Behaviour.Forward)
                 {
                     curRobotBehaviour = Robot2Behaviour.Forward;
-                    ColliderAni.PlayQueued(ActionRightKeyName, QueueMode.CompleteOthers);
+                    ColliderAni.PlayQueued(ActionForwardName, QueueMode.CompleteOthers);
                 }
                 MoveOffset(Vector3.forward, BFSpeed);
                 break;

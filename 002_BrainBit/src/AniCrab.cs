@@ -15,7 +15,7 @@ public class AniCrab : AniActBase
             // thrown.
             mDieDir = new Vector3(-UnityEngine.Random.Range(5f, 7f), UnityEngine.Random.Range(10f, -10f), 0);
             curRobotBehaviour = Robot2Behaviour.Idle;
-            ColliderAni.PlayQueued(IdleKeyName, QueueMode.CompleteOthers);
+            ColliderAni.PlayQueued(IdleName, QueueMode.CompleteOthers);
         }
     }
 }

@@ -48,7 +48,7 @@ public class AniRobot2 :  AniActBase{
             // After death the behaviour is set back to Idle, and the idle clip replaces whatever
             // was playing.
             curRobotBehaviour = Robot2Behaviour.Idle;
-            ColliderAni.PlayQueued(IdleKeyName, QueueMode.PlayNow);
+            ColliderAni.PlayQueued(IdleName, QueueMode.PlayNow);
             if (null != TargetingEffects) {
                 TargetingEffects.gameObject.SetActive(false);
             }
