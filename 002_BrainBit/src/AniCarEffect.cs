@@ -24,7 +24,7 @@ public class AniCarEffect : AniCar
     {
         base.ResetBaseData(speed);
         // Parked cars never show the effect or play the sound.
-        EffectCanUse = speed == 0? false : true;
+        EffectCanUse = Speed == 0? false : true;
     }
 
     public override void StartAni()
