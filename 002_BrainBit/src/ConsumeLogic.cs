@@ -80,8 +80,14 @@ public class ConsumeLogic : MonoBehaviour
             int aNum = pTimeNum + pPotionNum + pCoinNum + pDiamondNum;
             // 创建坐标
             mListPos.Clear();
-            // Stops only when aNum distinct positions have been collected. Children sharing a
-            // position count once, so there must be at least aNum different positions.
+            // Stops when aNum distinct positions have been collected. Children sharing a
+            // position count once, so aNum is capped at the number of different positions.
+            HashSet<Vector3> tDistinct = new HashSet<Vector3>();
+            for (int k = 0, kmax = mTrans.childCount; k < kmax; k++)
+            {
+                tDistinct.Add(mTrans.GetChild(k).position);
+            }
+            aNum = Math.Min(aNum, tDistinct.Count);
             do
             {
                 // 随机获得下标
@@ -121,7 +127,7 @@ public class ConsumeLogic : MonoBehaviour
                         break;
                 }
 
-                for (int j = 0; j < aCreNum; j++)
+                for (int j = 0; j < aCreNum && _LastIndex < mListPos.Count; j++)
                 {
                     aTrans = SpawnConsumeProp(pPropName[i]);
                     if (aTrans != null)
