@@ -321,11 +321,13 @@ public class DLInformationPanel : UIBoxBase, IPurchase
         else if (go == UpGradeBtn.gameObject)
         {
 
-            // The upgrade needs three things: the skill's level is below the partner level, the
+            // The upgrade needs four things: the skill's level is below the partner level, the
+            // skill's level is below its last configured level, the
             // partner level has reached the skill's LockLevel, and the player holds enough of the
             // cost prop. The cost entry is read at index level - 1 as "type:amount"; for example,
             // at skill level 2 it reads Cost[1].
             if (pd.pDLSkillLevel[pd.CurSkillid - 1] < pd.pDLLevel
+                && pd.pDLSkillLevel[pd.CurSkillid - 1] < ConfigDataT<DLSkillData>.dataMap[pd.CurSkillid].Hurt.Count
                 && pd.pDLLevel >= ConfigDataT<DLSkillData>.dataMap[pd.CurSkillid].LockLevel
                  && pd.IsPropEnough(int.Parse(ConfigDataT<DLSkillData>.dataMap[pd.CurSkillid].Cost[pd.pDLSkillLevel[pd.CurSkillid - 1] - 1].Split(new char[] { ':' })[0]),
                  int.Parse(ConfigDataT<DLSkillData>.dataMap[pd.CurSkillid].Cost[pd.pDLSkillLevel[pd.CurSkillid - 1] - 1].Split(new char[] { ':' })[1])))
