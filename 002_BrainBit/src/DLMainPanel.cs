@@ -552,6 +552,16 @@ public class DLMainPanel : UIBoxBase,SEHFoodLogic.IFoodInfoSend
 
                     SingletonNoMono<SystemCaller>.Instance.DisplayADNotify("3");
                 }
+                else if (SEHCharacterManager.Instance.pPlayer.GetCurHp() < SEHCharacterManager.Instance.pPlayer.GetCurTotalHp())
+                {
+                    if (pd.IsPropEnough(20007, 1))
+                    {
+                        pd.HPUseNum++;
+                        HpNum.SetText(pd.GetPropNum(20007).ToString());
+                        SEHCharacterManager.Instance.pPlayer.NotifyPotion();
+                        StartCoroutine(FlashEffectHide(1f, HpFlashEffect));
+                    }
+                }
             }
             else
             {
