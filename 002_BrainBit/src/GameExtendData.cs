@@ -1486,7 +1486,7 @@ public static class GameExtendData
             }
             else if (kv.Value.Mode.Equals("1"))
             {
-                if (analysisRoadIDTask[kv.Key].Count < 1)
+                if (analysisRoadIDTask[kv.Key].Count < 1 || analysisRoadIDTask[kv.Key][0] == string.Empty)
                 {
                     Debug.LogError("Error Task Chain.");
                     return kv.Key;
@@ -1517,7 +1517,7 @@ public static class GameExtendData
 
         foreach(var kv in analysisRoadIDChain)
         {
-            if(kv.Value.Count > 0)
+            if(kv.Value.Count > 0 && kv.Value[0] != string.Empty)
             {
                 foreach(var str in kv.Value)
                 {
