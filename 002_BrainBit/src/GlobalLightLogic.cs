@@ -29,9 +29,9 @@ public class GlobalLightLogic : MonoBehaviour {
     public void SetParent(Transform tfparent)
     {
         this.transform.SetParent(tfparent);
-        // The parent's world pose is zeroed after parenting, so this object's local offset becomes
-        // its world pose.
-        tfparent.position = Vector3.zero;
-        tfparent.rotation = Quaternion.identity;
+        // This object's local pose is zeroed after parenting, so it takes on the parent's
+        // world pose.
+        this.transform.localPosition = Vector3.zero;
+        this.transform.localRotation = Quaternion.identity;
     }
 }
