@@ -367,8 +367,8 @@ public class MapGlobal : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDra
     {
         if (Input.touchCount == 2)
         {
-            // The baseline is captured only when a finger touches down, so each Moved frame
-            // compares against where the pinch began, not against the last frame.
+            // The baseline is captured when a finger touches down and after each Moved frame, so
+            // each Moved frame compares against the last frame, not against where the pinch began.
             if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began)
             {
                 _oldPos1 = Input.GetTouch(0).position;
@@ -381,6 +381,8 @@ public class MapGlobal : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDra
                 float newDistance = Vector3.Distance(tempPos1, tempPos2);
                 float oldDistance = Vector3.Distance(_oldPos1, _oldPos2);
                 float offset = newDistance - oldDistance;
+                _oldPos1 = tempPos1;
+                _oldPos2 = tempPos2;
                 // Each pixel of finger spread changes the scale by 0.0003, so spreading 500 px
                 // adds 0.15.
                 float scaleFactor = offset * 0.0003f;

@@ -199,7 +199,7 @@ public class InfoPanelTests
             Assert.Equal(0f, map.localPosition.x, 3);
             Assert.Equal(-20f, map.localPosition.y, 3);           // 20 at the smallest zoom
 
-            Pinch(540, 740, 340, 940);                            // 400 px further apart: +0.12
+            Pinch(540, 740, 440, 840, 340, 940);                  // 400 px further apart in two moves: +0.12
             Assert.Equal(0.67f, map.localScale.x, 3);
             Pinch(340, 940, 40, 1240);
             Pinch(340, 940, 40, 1240);
@@ -265,15 +265,19 @@ public class InfoPanelTests
         return marks;
     }
 
-    // Two fingers down on a line at the screen's middle height, then moved apart or together.
-    static void Pinch(float a, float b, float toA, float toB)
+    // Two fingers down on a line at the screen's middle height, then moved apart or together,
+    // a frame for each pair of places.
+    static void Pinch(float a, float b, params float[] to)
     {
         Pointer.Touch(a, 360);
         InputState.SetSecondTouch(new Vector2(b, 360), TouchPhase.Began);
         BootedGame.Frames(1);
-        Pointer.Drag(toA, 360);
-        InputState.SetSecondTouch(new Vector2(toB, 360), TouchPhase.Moved);
-        BootedGame.Frames(1);
+        for (int i = 0; i < to.Length; i += 2)
+        {
+            Pointer.Drag(to[i], 360);
+            InputState.SetSecondTouch(new Vector2(to[i + 1], 360), TouchPhase.Moved);
+            BootedGame.Frames(1);
+        }
         Pointer.Release();
         BootedGame.Frames(1);
     }
