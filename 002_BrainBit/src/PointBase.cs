@@ -77,8 +77,8 @@ public class PointGroupBase : PointBase
             int idx = 0;
             float dis = 100;
 
-            // The last path is never compared, so it is chosen only when it is the only path.
-            for (int j = 0; j < list.Count - 1; j++)
+            // Every path, including the last, is compared.
+            for (int j = 0; j < list.Count; j++)
             {
                 float dd = Vector3.Distance(list[j].ListV3[0], pos);
                 if (Mathf.Abs(dd) < dis)
