@@ -188,14 +188,13 @@ public class RCGetRolePanel : UIBoxBase
         x_list.Remove(_index);
     }
     /// <summary>
-    /// Confirm mirrors the timer path, except that it grants the shop extras on every press, not
-    /// only on the last one.
+    /// Confirm mirrors the timer path and grants the shop extras only on the last press.
     /// </summary>
     protected override void OnButtonClick(GameObject go)
     {
         if (go == mBtnSure.gameObject)
         {
-            if (SEHGameData.Instance.shopid != 34)
+            if (SEHGameData.Instance.shopid != 34 && x_list.Count == 0)
             {
                 Dictionary<int, int> additional = ConfigDataT<RCShopData>.dataMap[SEHGameData.Instance.shopid].additional;
                 RCPlayerData temp = RCPlayerData.Instance;

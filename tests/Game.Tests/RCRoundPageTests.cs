@@ -147,6 +147,14 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         Assert.Equal(coins + 200, RCPlayerData.Instance.GetPropNum(20004));
         Assert.True(BootedGame.Page<RCGetPanel>().pIsShow);
         BootedGame.Page<RCGetPanel>().Hide();
+
+        // Confirmed by hand, role by role, the extras are granted once too.
+        reward.Show();
+        reward.setparam(0, new List<int> { 2101, 3101 }, null, null);
+        Assert.True(Pointer.Click("RCGetRolePanel/Content/BtnSure"));
+        Assert.True(Pointer.Click("RCGetRolePanel/Content/BtnSure"));
+        Assert.Equal(coins + 400, RCPlayerData.Instance.GetPropNum(20004));
+        BootedGame.Page<RCGetPanel>().Hide();
     }
 
     [Fact]
