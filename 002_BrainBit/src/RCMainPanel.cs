@@ -319,7 +319,7 @@ public class RCMainPanel : UIBoxBase
         }
         else
         {
-            mBtnComplaint.Hide();
+            mBtnComplaint.Show();
         }
 
         // Hidden first, so the button appears only when the switch is exactly 1.

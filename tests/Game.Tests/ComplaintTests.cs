@@ -56,7 +56,8 @@ public class ComplaintTests
     public void AnEmptyFormIsRefusedAndAFilledOneIsPostedToTheServer()
     {
         BootedGame.Start();
-        RCComplaintPanel page = BootedGame.Open<RCComplaintPanel>();
+        Assert.True(Pointer.Click("FunBtns/LeftTopBtns/BtnComplaint"));
+        RCComplaintPanel page = BootedGame.Page<RCComplaintPanel>();
         Assert.Contains("客服QQ：暂无", BootedGame.Describe(page));
         Assert.True(Pointer.Click("RCComplaintPanel/Content/BtnSend"));
         Assert.Contains("请将内容填写完整", BootedGame.Describe(BootedGame.Page<RCTipPanel>()));
