@@ -100,7 +100,7 @@ public class RCMainScene : UIBoxBase
                 effect = mEffectTrans.Find(name).gameObject;
                 if (effect != null)
                 {
-                    effect.SetActive(false);
+                    effect.SetActive(true);
                 }
                 StartCoroutine(Dealy());
                 break;
