@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using UnityEngine;
 
 public class RCPlayerData : LocalDataBase<RCPlayerData>
@@ -1045,7 +1046,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     public bool CheckSignDate()//是否正确签到
     {
         bool isOk = false;
-        DateTime lastsign = DateTime.Parse(pPreSignDate);
+        DateTime lastsign = DateTime.Parse(pPreSignDate, CultureInfo.InvariantCulture);
         if (DateTime.Now.Year > lastsign.Year)
         {
             isOk = true;

@@ -61,6 +61,7 @@ public class DataTests
             Assert.Equal(7, unsaved.pGameCount);
 
             CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Assert.True(pd.CheckSignDate());
             pd.AddAll(20004, 250);
             pd.pSkillNum[0] = 1.5f;
             pd.Save();
