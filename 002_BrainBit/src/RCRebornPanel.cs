@@ -33,6 +33,8 @@ public class RCRebornPanel : UIBoxBase, IPurchase, IUpdateInfo
 
     private bool mIsActiveAni;
 
+    private bool mIsFinishBound;
+
     private UIImage mImgBuy, mImgFree;
 
     public RCRebornPanel()
@@ -85,6 +87,11 @@ public class RCRebornPanel : UIBoxBase, IPurchase, IUpdateInfo
             float a = 1f - mCurCount / mTotalCount;
             mImgFill.image.fillAmount = a;
             SetEffectAni(a);
+
+            if (mCurCount >= mTotalCount && !mIsActiveAni)
+            {
+                CloseBtnFun();
+            }
         }
     }
 
@@ -264,9 +271,13 @@ public class RCRebornPanel : UIBoxBase, IPurchase, IUpdateInfo
         }
         mUIScale[1].enabled = true;
         mUIScale[1].ResetToBeginning();
-        // A handler is added each time this runs, so opening and closing the panel repeatedly
-        // stacks FinishEvent calls on that tween.
-        mUIScale[1].AddOnFinished(FinishEvent);
+        // The handler is added only on the first run, so FinishEvent is called once per finish of
+        // that tween.
+        if (!mIsFinishBound)
+        {
+            mUIScale[1].AddOnFinished(FinishEvent);
+            mIsFinishBound = true;
+        }
         mIsActiveAni = true;
     }
 

@@ -51,12 +51,8 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
         Assert.True(Pointer.Click("Stone/BtnSkip"));
         BootedGame.Frames(1);
         Assert.Contains("Fill fill=0.24", BootedGame.Describe(reborn));
-        BootedGame.Frames(60);
-        Assert.Contains("Fill fill=0.00", BootedGame.Describe(reborn));
-        Assert.True(reborn.pIsShow);                                 // the ring's end closes nothing
-
-        // Closing goes to the results: a failed level 3 (no score board), then an endless run.
-        Assert.True(Pointer.Click("RCRebornPanel/BtnClose"));
+        // The ring's end closes to the results: a failed level 3 (no score board); then closing
+        // goes to an endless run's.
         BootedGame.Until(() => !reborn.pIsShow);
         RCVictoryPanel results = BootedGame.Page<RCVictoryPanel>();
         Assert.True(results.pIsShow);
