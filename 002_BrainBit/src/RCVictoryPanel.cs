@@ -355,7 +355,6 @@ public class RCVictoryPanel : UIBoxBase
 
 
             #region 最高星级显示
-            MainStarNum();
             //累计星星的相关信息
             int starNum = 0;
             int tempRank = 0;
@@ -379,10 +378,11 @@ public class RCVictoryPanel : UIBoxBase
                 {
 
                     setLevel(Maxstar, pd.pLevelAward);
+                    MainStarNum();
 
                 }
             }
-            else if (pd.pCurSelectLevel != 4 || pd.pCurSelectLevel!= 9 || pd.pCurSelectLevel != 14 || pd.pCurSelectLevel != 19)
+            else if (pd.pCurSelectLevel != 5 && pd.pCurSelectLevel != 10 && pd.pCurSelectLevel != 15 && pd.pCurSelectLevel != 20)
             {
 
                 //h正常解锁小难度逻辑
