@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class RoadBase : BaseBase
 {
@@ -209,13 +210,13 @@ public class RoadBase : BaseBase
 
     /// <summary>
     /// Expects four floats split by '|', for example "0.5|0.5|0|0.25". Fewer parts throw, and
-    /// float.Parse uses the current culture.
+    /// float.Parse uses the invariant culture.
     /// </summary>
     private Vector4 StringToVector4(string _pos)
     {
         string[] posArr = _pos.Split('|');
 
-        Vector4 _vec4 = new Vector4(float.Parse(posArr[0]), float.Parse(posArr[1]), float.Parse(posArr[2]), float.Parse(posArr[3]));
+        Vector4 _vec4 = new Vector4(float.Parse(posArr[0], CultureInfo.InvariantCulture), float.Parse(posArr[1], CultureInfo.InvariantCulture), float.Parse(posArr[2], CultureInfo.InvariantCulture), float.Parse(posArr[3], CultureInfo.InvariantCulture));
 
         return _vec4;
     }
