@@ -18,9 +18,12 @@ public class SEHCameraShake : MonoBehaviour
 
 	public void SetShake(float totalTime=0.5f,float shakeValue=0.03f,float factor=1)
 	{
+		// The rest position is stored only when no shake is already running.
+		if (!mIsShake)
+		{
+			mOriginalPos = myTrans.localPosition;
+		}
 		mIsShake = true;
-		// Calling this mid-shake stores the current jittered position as the rest position.
-		mOriginalPos = myTrans.localPosition;
 		mShakeTotalTime = totalTime;
 		mShakeAmount = shakeValue;
 		mDecreaseFactor = factor;
