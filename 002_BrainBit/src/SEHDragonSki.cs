@@ -725,7 +725,9 @@ public class SEHDragonSki : MonoBehaviour
     }
     public void NotifyRoll()
     {
-        if (mERunType != ERunType.None)
+        if (mSEH == null
+            || mERunType != ERunType.None
+            || IsUnBreakStatue())
         {
             return;
         }
