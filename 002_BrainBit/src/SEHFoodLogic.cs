@@ -19,6 +19,7 @@ public class SEHFoodLogic : SingletonNoMono<SEHFoodLogic>
     /// True while listeners are being called; removals requested then are deferred.
     /// </summary>
     private bool mLockData;
+    private int mLockDepth;
     private List<IFoodInfoSend> mNotifyListData = new List<IFoodInfoSend>();
     private List<IFoodInfoSend> mPendingListData = new List<IFoodInfoSend>();
 
@@ -97,14 +98,19 @@ public class SEHFoodLogic : SingletonNoMono<SEHFoodLogic>
 
     void BeginNotifyData()
     {
+        ++mLockDepth;
         mLockData = true;
     }
 
     /// <summary>
-    /// Applies the removals requested during notification, then unlocks.
+    /// When the outermost pass ends, applies the removals requested during notification, then unlocks.
     /// </summary>
     void EndNotifyData()
     {
+        if (--mLockDepth > 0)
+        {
+            return;
+        }
         if (mPendingListData.Count > 0)
         {
             for (int i = 0; i < mPendingListData.Count; ++i)
