@@ -337,7 +337,7 @@ public class SEHMonBase : SEHBase
             SetUIType(EUIType.Hide);
         }
 
-        if (mEUIType == EUIType.Show)
+        if (mEUIType == EUIType.Show && mTransCanvas != null)
         {
             mTransCanvas.LookAt(SEHCameraLogic.Instance.pFollow.pTransCam);
         }
@@ -756,7 +756,10 @@ public class SEHMonBase : SEHBase
             SetStuate(ESEHActionType.Die);
         }
         // Needs the Canvas child; mImgHp is only found when it exists.
-        mImgHp.fillAmount = mSEHPhy.pHp / (float)mSEHPhy.pTotalHp;
+        if (mImgHp != null)
+        {
+            mImgHp.fillAmount = mSEHPhy.pHp / (float)mSEHPhy.pTotalHp;
+        }
     }
 
     public void NotifyFoodDone()
