@@ -1,10 +1,12 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SEHMonEft : MonoBehaviour //Effect的管理
 {
     private Transform mTrans;
     private int mId;
+    private readonly List<Transform> mPendingEfts = new List<Transform>();
 
     private void Awake()
     {
@@ -54,6 +56,7 @@ public class SEHMonEft : MonoBehaviour //Effect的管理
 
     private void HideEft(Transform trans, float hideTime)
     {
+        mPendingEfts.Add(trans);
         StartCoroutine(DealyHideEft(trans, hideTime));
     }
 
@@ -65,6 +68,7 @@ public class SEHMonEft : MonoBehaviour //Effect的管理
     {
         yield return new WaitForSeconds(hideTime);
 
+        mPendingEfts.Remove(trans);
         if (trans != null)
         {
             CommonRecycleEft(trans);
@@ -87,5 +91,10 @@ public class SEHMonEft : MonoBehaviour //Effect的管理
     void OnDisable()
     {
         StopAllCoroutines();
+        for (int i = 0; i < mPendingEfts.Count; i++)
+        {
+            CommonRecycleEft(mPendingEfts[i]);
+        }
+        mPendingEfts.Clear();
     }
 }
