@@ -684,7 +684,7 @@ public class SEHRidePet : SEHBase
     {
         if (mSEHCol != null)
         {
-            mSEHCol.GetTransRec();
+            return mSEHCol.GetTransRec();
         }
 
         return mTrans;
