@@ -37,7 +37,7 @@ public class ScriptingExample : MonoBehaviour
         // result, _texture is null and nothing is set.
         if (_texture != null && _renderer != null)
         {
-            _renderer.material.SetTexture(0, _texture);
+            _renderer.material.mainTexture = _texture;
         }
     }
 
@@ -73,11 +73,13 @@ public class ScriptingExample : MonoBehaviour
 
     /// <summary>
     /// Destroys only the worker component. Its child GameObject stays in the hierarchy, and _thread
-    /// still refers to the destroyed component.
+    /// is given a fresh worker component on that object for the next compression.
     /// </summary>
     private void _cleanUp(TinyPngThread thread)
     {
+        GameObject threadObject = _thread.gameObject;
         Destroy(_thread);
+        _thread = threadObject.AddComponent<TinyPngThread>();
     }
 }
 

@@ -49,15 +49,12 @@ namespace UnityEngine
             return m_Values != null && m_Values.TryGetValue(key, out v) && v is T ? (T)v : fallback;
         }
 
-        static string Id(int nameID) { return "#" + nameID; }
-
         public void SetFloat(string name, float value) { Values[name] = value; }
         public void SetColor(string name, Color value) { Values[name] = value; }
         // A colour never set reads as white, the usual shader default, not Unity's "missing" black.
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetVector(string name, Vector4 value) { Values[name] = value; }
         public void SetTexture(string name, Texture value) { Values[name] = value; }
-        public void SetTexture(int nameID, Texture value) { Values[Id(nameID)] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
     }
 }
