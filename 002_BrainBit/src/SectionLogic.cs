@@ -981,6 +981,7 @@ public class SectionLogic
                 case (int)SectionLogic.RoadMode.TaskCycle:
                     // TaskCycle leaves the level index unchanged, so the same level's road lists
                     // repeat.
+                    RepeatSectionData();
                     break;
 
             }
