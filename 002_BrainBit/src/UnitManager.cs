@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 public class UnitInfoManager
 {
@@ -117,13 +118,13 @@ public class UnitInfoData
         List<string> tmpvPositionList = new List<string>(tmpvMatirxList[0].Split('*'));
         List<string> tmpvRotatioionList = new List<string>(tmpvMatirxList[1].Split('*'));
         List<string> tmpvScaleList = new List<string>(tmpvMatirxList[2].Split('*'));
-        // float.Parse uses the current culture, so a decimal comma or point depends on the
-        // machine's locale.
-        pPosition = new Vector3(float.Parse(tmpvPositionList[0]), float.Parse(tmpvPositionList[1]), float.Parse(tmpvPositionList[2]));
+        // float.Parse uses the invariant culture, so the decimal separator is a point whatever
+        // the machine's locale.
+        pPosition = new Vector3(float.Parse(tmpvPositionList[0], CultureInfo.InvariantCulture), float.Parse(tmpvPositionList[1], CultureInfo.InvariantCulture), float.Parse(tmpvPositionList[2], CultureInfo.InvariantCulture));
         // The Vector4 built from three values has w = 0 and is narrowed back to a Vector3 on
         // assignment.
-        pRotation = new Vector4(float.Parse(tmpvRotatioionList[0]), float.Parse(tmpvRotatioionList[1]), float.Parse(tmpvRotatioionList[2]));
-        pScale = new Vector3(float.Parse(tmpvScaleList[0]), float.Parse(tmpvScaleList[1]), float.Parse(tmpvScaleList[2]));
+        pRotation = new Vector4(float.Parse(tmpvRotatioionList[0], CultureInfo.InvariantCulture), float.Parse(tmpvRotatioionList[1], CultureInfo.InvariantCulture), float.Parse(tmpvRotatioionList[2], CultureInfo.InvariantCulture));
+        pScale = new Vector3(float.Parse(tmpvScaleList[0], CultureInfo.InvariantCulture), float.Parse(tmpvScaleList[1], CultureInfo.InvariantCulture), float.Parse(tmpvScaleList[2], CultureInfo.InvariantCulture));
     }
     public Vector3 GetPosition()
     { 
@@ -168,9 +169,9 @@ public class UnitInfoDataGroup
         List<string> tmpvPositionList = new List<string>(tmpvMatirxList[0].Split('*'));
         List<string> tmpvRotatioionList = new List<string>(tmpvMatirxList[1].Split('*'));
         List<string> tmpvScaleList = new List<string>(tmpvMatirxList[2].Split('*'));
-        pPosition = new Vector3(float.Parse(tmpvPositionList[0]), float.Parse(tmpvPositionList[1]), float.Parse(tmpvPositionList[2]));
-        pRotation = new Vector4(float.Parse(tmpvRotatioionList[0]), float.Parse(tmpvRotatioionList[1]), float.Parse(tmpvRotatioionList[2]));
-        pScale = new Vector3(float.Parse(tmpvScaleList[0]), float.Parse(tmpvScaleList[1]), float.Parse(tmpvScaleList[2]));
+        pPosition = new Vector3(float.Parse(tmpvPositionList[0], CultureInfo.InvariantCulture), float.Parse(tmpvPositionList[1], CultureInfo.InvariantCulture), float.Parse(tmpvPositionList[2], CultureInfo.InvariantCulture));
+        pRotation = new Vector4(float.Parse(tmpvRotatioionList[0], CultureInfo.InvariantCulture), float.Parse(tmpvRotatioionList[1], CultureInfo.InvariantCulture), float.Parse(tmpvRotatioionList[2], CultureInfo.InvariantCulture));
+        pScale = new Vector3(float.Parse(tmpvScaleList[0], CultureInfo.InvariantCulture), float.Parse(tmpvScaleList[1], CultureInfo.InvariantCulture), float.Parse(tmpvScaleList[2], CultureInfo.InvariantCulture));
     }
     public Vector3 GetPosition()
     {
