@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static class AnalyzeOrder {
@@ -11,7 +12,7 @@ public static class AnalyzeOrder {
         string[] pArray = str.Split('|');
         for (int i = 0; i < pArray.Length; i++) {
             string[] p = pArray[i].Split('*');
-            to.Add((quat * new Vector3(float.Parse(p[0]), float.Parse(p[1]), float.Parse(p[2]))) + tf.position);
+            to.Add((quat * new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture))) + tf.position);
         }
         return to;
     }

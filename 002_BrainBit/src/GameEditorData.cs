@@ -1,6 +1,7 @@
 using JsonFx.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -1453,7 +1454,7 @@ public static class GameEditorData
     {
         // Packs position, rotation and scale as "x*y*z" triples joined by '^'. For example, pos
         // (1,2,3), rot (0,90,0) and scale (1,1,1) give "1*2*3^0*90*0^1*1*1".
-        return pos.x + "*" + pos.y +"*" + pos.z + "^" + rot.x +"*" + rot.y +"*" + rot.z + "^" + scale.x +"*" + scale.y +"*" + scale.z;
+        return string.Format(CultureInfo.InvariantCulture, "{0}*{1}*{2}^{3}*{4}*{5}^{6}*{7}*{8}", pos.x, pos.y, pos.z, rot.x, rot.y, rot.z, scale.x, scale.y, scale.z);
     }
 
     public static void GetSingleData(Transform Item , ref List<UnitInfoData> list)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class PointClass
@@ -40,8 +41,8 @@ public class PointGroupBase : PointBase
                 pc.ListV3 = AnalyzeOrder.StrToV3(wayPointIDData.Grammar, transform);
                 pc.ListAction = AnalyzeOrder.StrToAction(wayPointIDData.GrammarAction);
                 pc.MarkPath = int.Parse(wayPointIDData.MarkPath);
-                pc.MarkDegree = float.Parse(wayPointIDData.MarkDegree);
-                pc.MarkSpeed = float.Parse(wayPointIDData.MarkSpeed);
+                pc.MarkDegree = float.Parse(wayPointIDData.MarkDegree, CultureInfo.InvariantCulture);
+                pc.MarkSpeed = float.Parse(wayPointIDData.MarkSpeed, CultureInfo.InvariantCulture);
                 list.Add(pc);
             }
             return list;
@@ -67,8 +68,8 @@ public class PointGroupBase : PointBase
                 pc.ListV3 = AnalyzeOrder.StrToV3(wayPointIDData.Grammar, transform);
                 pc.ListAction = AnalyzeOrder.StrToAction(wayPointIDData.GrammarAction);
                 pc.MarkPath = int.Parse(wayPointIDData.MarkPath);
-                pc.MarkDegree = float.Parse(wayPointIDData.MarkDegree);
-                pc.MarkSpeed = float.Parse(wayPointIDData.MarkSpeed);
+                pc.MarkDegree = float.Parse(wayPointIDData.MarkDegree, CultureInfo.InvariantCulture);
+                pc.MarkSpeed = float.Parse(wayPointIDData.MarkSpeed, CultureInfo.InvariantCulture);
                 list.Add(pc);
             }
 

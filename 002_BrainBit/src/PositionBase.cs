@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class PositionBase : TriggerBase
 {
@@ -55,7 +56,7 @@ public class PositionBase : TriggerBase
         for (int i = 0; i < strList.Length; i++)
         {
             string[] strVs = strList[i].Split('*');
-            list.Add(new Vector3(float.Parse(strVs[0]), float.Parse(strVs[1]), float.Parse(strVs[2])) + this.transform.position);
+            list.Add(new Vector3(float.Parse(strVs[0], CultureInfo.InvariantCulture), float.Parse(strVs[1], CultureInfo.InvariantCulture), float.Parse(strVs[2], CultureInfo.InvariantCulture)) + this.transform.position);
         }
         return list;
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Holds every WayPointID record; created empty.
@@ -63,7 +64,7 @@ public class WayPointIDData
             // A malformed three-part entry still throws in float.Parse.
             if (tmpvGrammarList.Length == WayPointIDData.V3CharCount)
             {
-                PosV3List.Add(new Vector3(float.Parse(tmpvGrammarList[0]), float.Parse(tmpvGrammarList[1]), float.Parse(tmpvGrammarList[2])));
+                PosV3List.Add(new Vector3(float.Parse(tmpvGrammarList[0], CultureInfo.InvariantCulture), float.Parse(tmpvGrammarList[1], CultureInfo.InvariantCulture), float.Parse(tmpvGrammarList[2], CultureInfo.InvariantCulture)));
             }
         }
         //定义语法动作列表
