@@ -136,9 +136,8 @@ public class AiSimplenessLogic : PropBase
 	{
 		// Casts from half a unit above the pivot over 0.2 units, so only ground within that short
 		// reach below the start counts.
-		RaycastHit[] array = Physics.RaycastAll(base.transform.position + new Vector3(0f, 0.5f, 0f), Vector3.down, 0.2f);
-		RaycastHit[] array2 = array;
-		foreach (RaycastHit raycastHit in array2)
+		RaycastHit[] hits = Physics.RaycastAll(base.transform.position + new Vector3(0f, 0.5f, 0f), Vector3.down, 0.2f);
+		foreach (RaycastHit raycastHit in hits)
 		{
 			if (raycastHit.transform.gameObject.layer == 13 || raycastHit.transform.gameObject.layer == 18)
 			{
@@ -150,9 +149,8 @@ public class AiSimplenessLogic : PropBase
 
 	private void RayCheckSlope()
 	{
-		RaycastHit[] array = Physics.RaycastAll(base.transform.position + new Vector3(0f, 0.5f, 0f), Vector3.down, 1f);
-		RaycastHit[] array2 = array;
-		foreach (RaycastHit raycastHit in array2)
+		RaycastHit[] hits = Physics.RaycastAll(base.transform.position + new Vector3(0f, 0.5f, 0f), Vector3.down, 1f);
+		foreach (RaycastHit raycastHit in hits)
 		{
 			if (raycastHit.transform.gameObject.layer == 13)
 			{
