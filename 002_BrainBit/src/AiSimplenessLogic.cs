@@ -139,7 +139,7 @@ public class AiSimplenessLogic : PropBase
 		RaycastHit[] hits = Physics.RaycastAll(base.transform.position + new Vector3(0f, 0.5f, 0f), Vector3.down, 0.2f);
 		foreach (RaycastHit raycastHit in hits)
 		{
-			if (raycastHit.transform.gameObject.layer == 13 || raycastHit.transform.gameObject.layer == 18)
+			if (raycastHit.transform.gameObject.layer == (int)EPhysicsLayer.GROUND_TRIGGER || raycastHit.transform.gameObject.layer == (int)EPhysicsLayer.MON_OBSTACLE_TRIGGER)
 			{
 				this.m_bIsGround = true;
 				break;
@@ -152,7 +152,7 @@ public class AiSimplenessLogic : PropBase
 		RaycastHit[] hits = Physics.RaycastAll(base.transform.position + new Vector3(0f, 0.5f, 0f), Vector3.down, 1f);
 		foreach (RaycastHit raycastHit in hits)
 		{
-			if (raycastHit.transform.gameObject.layer == 13)
+			if (raycastHit.transform.gameObject.layer == (int)EPhysicsLayer.GROUND_TRIGGER)
 			{
 				// A normal's z lies in -1..1, so this gives an angle from -90 to 90; negative
 				// values are clamped to 0, and only a positive slope marks the monster as
