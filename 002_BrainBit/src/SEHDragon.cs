@@ -1828,10 +1828,8 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
         // base pose.
         if (this.mIsShootAni || flag)
         {
-            bool flag2 = false;
             // mSEHAni_0 must exist here, or this throws.
-            flag2 = !this.mSEHAni_0.IsSpecificAni(isCurAniName, 0);
-            if (flag2)
+            if (!this.mSEHAni_0.IsSpecificAni(isCurAniName, 0))
             {
                 this.PlayEmptyAni();
             }
