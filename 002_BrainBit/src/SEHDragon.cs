@@ -1369,7 +1369,7 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
         {
             // Eating heals 20% of total hp, truncated toward zero. With a total of 50 that is 10;
             // with a total of 4 it is 0. It also adds 10 to the value passed to PlshHun.
-            this.mSEHPhy.PlusHp((int)(0.2 * (double)this.mSEHPhy.pTotalHp));
+            this.mSEHPhy.PlusHp((int)(0.2 * this.mSEHPhy.pTotalHp));
             this.mSEHPhy.PlshHun(10);
         }
     }
