@@ -1619,17 +1619,15 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
         // The "Arrow" prefab is used for riding shots and "Arrow2" on foot. Both are spawned from
         // Prefabs/Role/.
         string text = isRideShoot ? "Arrow" : "Arrow2";
-        GameObject gameObject = GameSpawnManager.Instance.SpawnProp(text, "Prefabs/Role/" + text, 1).gameObject;
-        SEHPropArrow component = gameObject.GetComponent<SEHPropArrow>();
+        SEHPropArrow component = GameSpawnManager.Instance.SpawnProp(text, "Prefabs/Role/" + text, 1).gameObject.GetComponent<SEHPropArrow>();
         if (component != null)
         {
             Vector3 arrowPos = this.GetArrowPos();
             Vector3 arrowTarget = this.GetArrowTarget();
-            Vector3 vector = arrowTarget - arrowPos;
             // Vector3.Angle is unsigned. It is negated when the target is higher, because a
             // negative X rotation pitches up in Unity. A target 1 up and 1 ahead gives -45
             // degrees, added to the body's own rotation.
-            float num = Vector3.Angle(this.mTrans.forward, vector);
+            float num = Vector3.Angle(this.mTrans.forward, arrowTarget - arrowPos);
             if (arrowTarget.y > arrowPos.y)
             {
                 num *= -1f;
