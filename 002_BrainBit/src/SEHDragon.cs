@@ -292,27 +292,27 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
     /// </summary>
     private bool RayGroundCheck(float distance = 8E-3f)
     {
-        bool flag = false;
+        bool hitGround = false;
         RaycastHit raycastHit;
         if (Physics.Raycast(this.mTrans.position, this.GetDownDir(), out raycastHit, distance, 8192))
         {
-            flag = true;
+            hitGround = true;
         }
         else if (this.mIsGround)
         {
             this.SetGround(false);
         }
-        return flag;
+        return hitGround;
     }
 
     private void RayGroundLogic()
     {
         // While airborne a hit lands the body. A miss keeps applying fall speed. When already
         // grounded, nothing here changes y.
-        bool flag = this.RayGroundCheck(8E-3f);
+        bool hitGround = this.RayGroundCheck(8E-3f);
         if (!this.mIsGround)
         {
-            if (flag)
+            if (hitGround)
             {
                 this.SetGround(true);
             }
@@ -564,11 +564,11 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
         {
             return;
         }
-        bool flag = type == SEHDragon.EWeaponType.Ride;
+        bool isRide = type == SEHDragon.EWeaponType.Ride;
         // Arrow aiming is always switched off first and only switched back on at the end of the
         // Far branch. Every other type therefore leaves it off.
         SEHCameraLogic.Instance.pFollow.NotifyArrowAim(false);
-        if (flag)
+        if (isRide)
         {
             this.mAimIK_0.enabled = true;
             this.mAimIK.enabled = false;
@@ -584,11 +584,11 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
         // otherwise.
         if (this.mSEHAni_0 != null)
         {
-            this.mSEHAni_0.ActiveAnimator(flag);
+            this.mSEHAni_0.ActiveAnimator(isRide);
         }
         if (this.mSEHAni != null)
         {
-            this.mSEHAni.ActiveAnimator(!flag);
+            this.mSEHAni.ActiveAnimator(!isRide);
         }
         this.mEWeaponType = type;
         // Fight state is reset on every weapon change.
@@ -616,8 +616,8 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
         // Null entries in the equipment arrays are skipped. A null array itself would throw on
         // Length.
         int i = 0;
-        int num = trans.Length;
-        while (i < num)
+        int count = trans.Length;
+        while (i < count)
         {
             if (trans[i] != null)
             {
@@ -678,12 +678,12 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
     /// </summary>
     public bool LockStatue()
     {
-        bool flag = false;
+        bool isLock = false;
         if (this.mESEHAction == SEHDragon.ESEHActionType.None || this.mESEHAction == SEHDragon.ESEHActionType.Die || this.mESEHAction == SEHDragon.ESEHActionType.Victory || this.mESEHAction == SEHDragon.ESEHActionType.Ride || this.mESEHAction == SEHDragon.ESEHActionType.Down)
         {
-            flag = true;
+            isLock = true;
         }
-        return flag;
+        return isLock;
     }
 
     private bool LockMove()
@@ -703,17 +703,17 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
     /// </summary>
     private bool IsContainDiretion(SEHDragon.EDirectionType type)
     {
-        bool flag = false;
-        int num = 1 << (int)type;
+        bool isContain = false;
+        int bit = 1 << (int)type;
         if (this.mDirectionVal == 0 && type == SEHDragon.EDirectionType.None)
         {
-            flag = true;
+            isContain = true;
         }
-        else if ((this.mDirectionVal & num) == num)
+        else if ((this.mDirectionVal & bit) == bit)
         {
-            flag = true;
+            isContain = true;
         }
-        return flag;
+        return isContain;
     }
 
     private void GetAllDirection()
@@ -1225,14 +1225,14 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
         {
             return;
         }
-        bool flag = true;
+        bool isCanAtk = true;
         // pIsAtkFightHit is 1 while an attack animation is playing (see NotifyAktAni), so a new
         // attack cannot be queued mid-swing. After it ends the value is 2.
         if (SEHFightLogic.Instance != null && SEHFightLogic.Instance.pIsAtkFightHit == 1)
         {
-            flag = false;
+            isCanAtk = false;
         }
-        if (!flag)
+        if (!isCanAtk)
         {
             return;
         }
@@ -1618,24 +1618,24 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
     {
         // The "Arrow" prefab is used for riding shots and "Arrow2" on foot. Both are spawned from
         // Prefabs/Role/.
-        string text = isRideShoot ? "Arrow" : "Arrow2";
-        SEHPropArrow component = GameSpawnManager.Instance.SpawnProp(text, "Prefabs/Role/" + text, 1).gameObject.GetComponent<SEHPropArrow>();
-        if (component != null)
+        string prefabName = isRideShoot ? "Arrow" : "Arrow2";
+        SEHPropArrow arrow = GameSpawnManager.Instance.SpawnProp(prefabName, "Prefabs/Role/" + prefabName, 1).gameObject.GetComponent<SEHPropArrow>();
+        if (arrow != null)
         {
             Vector3 arrowPos = this.GetArrowPos();
             Vector3 arrowTarget = this.GetArrowTarget();
             // Vector3.Angle is unsigned. It is negated when the target is higher, because a
             // negative X rotation pitches up in Unity. A target 1 up and 1 ahead gives -45
             // degrees, added to the body's own rotation.
-            float num = Vector3.Angle(this.mTrans.forward, arrowTarget - arrowPos);
+            float pitch = Vector3.Angle(this.mTrans.forward, arrowTarget - arrowPos);
             if (arrowTarget.y > arrowPos.y)
             {
-                num *= -1f;
+                pitch *= -1f;
             }
-            component.InitInfo(arrowPos, new Vector3(num, 0f, 0f) + this.mTrans.eulerAngles, false);
+            arrow.InitInfo(arrowPos, new Vector3(pitch, 0f, 0f) + this.mTrans.eulerAngles, false);
             if (this.mSEHEft != null)
             {
-                this.mSEHEft.ActiveArrowEft(component.transform.position, component.transform.rotation);
+                this.mSEHEft.ActiveArrowEft(arrow.transform.position, arrow.transform.rotation);
             }
         }
     }
@@ -1816,15 +1816,15 @@ public class SEHDragon : SEHBase, SEHComponent.IUpdateRideEvent
 
     private void ReCheckShootAni(string isCurAniName)
     {
-        bool flag = false;
+        bool isRideAtkAni = false;
         if (this.mSEHRide != null)
         {
-            flag = this.mSEHRide.pIsAtkAni;
+            isRideAtkAni = this.mSEHRide.pIsAtkAni;
         }
         // While the rider or the mount is shooting, the shot layer is cleared unless layer 0 is
         // already on the clip for this event. This keeps the overlay from running over a different
         // base pose.
-        if (this.mIsShootAni || flag)
+        if (this.mIsShootAni || isRideAtkAni)
         {
             // mSEHAni_0 must exist here, or this throws.
             if (!this.mSEHAni_0.IsSpecificAni(isCurAniName, 0))
