@@ -56,8 +56,7 @@ public class ItemBase : BaseBase
 
         // For example, an item at z 150 with the player at z 95 gives an offset of 55, which is
         // under the default 60, so the item starts.
-        bool flag = ZAXIS_OFF < PropStartDis;
-        if (PropStartTrigger && flag)
+        if (PropStartTrigger && ZAXIS_OFF < PropStartDis)
         {
             PropStartTrigger = false;
             BeginMoveFlag = true;
