@@ -118,10 +118,10 @@ public class ItemBase : BaseBase
     protected void AddTransform(ref List<Transform> listTransform, string transformName)
     {
         // Looks only among the direct children of the first child; a missing node is skipped.
-        Transform transform = base.transform.GetChild(0).Find(transformName);
-        if (transform != null)
+        Transform node = base.transform.GetChild(0).Find(transformName);
+        if (node != null)
         {
-            listTransform.Add(transform);
+            listTransform.Add(node);
         }
     }
 
