@@ -13,11 +13,10 @@ public class PropCoinBase : PropBase
 	}
 
 	/// <summary>
-	/// Adds nothing to the base update beyond an unused local.
+	/// Adds nothing to the base update.
 	/// </summary>
 	public override void UpdateSectionState(float deltaTime, Vector3 pos, int state, int section)
 	{
 		base.UpdateSectionState(deltaTime, pos, state, section);
-		bool flag = false;
 	}
 }
