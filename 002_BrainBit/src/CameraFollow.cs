@@ -171,14 +171,14 @@ public class CameraFollow : MonoBehaviour
     private float GetAngle()
     {
         Vector3 dir = mTransCamPoint.position - mTrans.position;
-        int flag = 1;
+        int sign = 1;
 
         if (mTrans.position.y < mTransCamPoint.position.y)
         {
-            flag = -1;
+            sign = -1;
         }
 
-        float angle = Vector3.Angle(dir, mTransCamPoint.forward) * flag;
+        float angle = Vector3.Angle(dir, mTransCamPoint.forward) * sign;
 
         return angle;
     }
