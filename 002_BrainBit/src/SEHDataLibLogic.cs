@@ -117,12 +117,12 @@ public class SEHDataLibLogic : SingletonNoMono<SEHDataLibLogic> {
     }
 
     /// <summary>
-    /// Returns num when it is a configured level, otherwise the first key in the list. For example,
-    /// keys {1,2,3} with num 7 gives 1. An empty list throws.
+    /// Returns level when it is a configured level, otherwise the first key in the list. For
+    /// example, keys {1,2,3} with level 7 gives 1. An empty list throws.
     /// </summary>
-    private int CheckNumStandard (int num , List<int> targetList) {
-        if (targetList.Contains(num)) {
-            return num;
+    private int CheckNumStandard (int level , List<int> targetList) {
+        if (targetList.Contains(level)) {
+            return level;
         }       
         return targetList[0];
     }
