@@ -82,7 +82,7 @@ public class UIElement : MonoBehaviour
         {
             element = node.gameObject.AddComponent<T>();
         }
-        ((UIElement)element).Create();
+        element.Create();
         return element;
     }
 
@@ -108,7 +108,7 @@ public class UIElement : MonoBehaviour
         {
             element = go.AddComponent<T>();
         }
-        ((UIElement)element).Create();
+        element.Create();
         mDynamicElements.Add(element);
         return element;
     }
