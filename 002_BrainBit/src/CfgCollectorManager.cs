@@ -89,8 +89,8 @@ public class CfgCollectorManager
         {
             return;
         }
-        TextAsset text = Resources.Load(editor.LightScenePath) as TextAsset;
-        SEHLightMapDataMangage data = LitJson.JsonMapper.ToObject<SEHLightMapDataMangage>(text.text);
+        TextAsset asset = Resources.Load(editor.LightScenePath) as TextAsset;
+        SEHLightMapDataMangage data = LitJson.JsonMapper.ToObject<SEHLightMapDataMangage>(asset.text);
         Dictionary<string, SEHLightMapParent>[] styles = { pDightMapDataDay, pDightMapDataDusk, pDightMapDataNight };
         foreach (SEHLightMapParent parent in data.lstLightMapParent)
         {
