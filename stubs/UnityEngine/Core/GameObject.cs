@@ -24,8 +24,8 @@ namespace UnityEngine
             this.name = name;
             m_IsAsset = asset;
             bool rect = Array.Exists(components, t => typeof(Transform).IsAssignableFrom(t));
-            Type tt = rect ? Array.Find(components, t => typeof(Transform).IsAssignableFrom(t)) : typeof(Transform);
-            m_Transform = (Transform)Activator.CreateInstance(tt, true);
+            Type transformType = rect ? Array.Find(components, t => typeof(Transform).IsAssignableFrom(t)) : typeof(Transform);
+            m_Transform = (Transform)Activator.CreateInstance(transformType, true);
             m_Transform.Attach(this);
             m_Components.Add(m_Transform);
             if (!asset) Engine.Register(this);
