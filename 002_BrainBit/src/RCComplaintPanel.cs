@@ -80,9 +80,9 @@ public class RCComplaintPanel : UIBoxBase
                 // The context must be stored before TouShuAction, which sends it and reports
                 // success through the callback.
                 MonoSingleton<ActivityOnlineCtl>.Instance.TouShuContextInfo(mInputPhone.text, mInputName.text, mInputMsg.text);
-                MonoSingleton<ActivityOnlineCtl>.Instance.TouShuAction(delegate(bool flag)
+                MonoSingleton<ActivityOnlineCtl>.Instance.TouShuAction(delegate(bool sent)
                 {
-                    if (flag)
+                    if (sent)
                     {
                         Hide();
                         UIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "已收到投诉,谢谢您的反馈,我们将尽快回复");
