@@ -29,8 +29,7 @@ public class RCGiftTestPanel : UIBoxBase
         // lookup below resolves the clone through its path.
         foreach (int id in ConfigDataT<DLGiftData>.dataMap.Keys)
         {
-            GameObject go = null;
-                go = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent);
+            GameObject go = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent);
                 go.name = "Btn" + id;
 
                 UIButton btn = GetElement<UIButton>("Btns/" + go.name);
@@ -50,9 +49,7 @@ public class RCGiftTestPanel : UIBoxBase
 
     private void ExtraBtn()
     {
-        GameObject go = null;
-
-        go = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent);
+        GameObject go = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent);
         go.name = "Btn215";
 
         UIButton btn = GetElement<UIButton>("Btns/" + go.name);
