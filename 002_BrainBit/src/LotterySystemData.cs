@@ -88,8 +88,7 @@ public class LotterySystemData : IData
     public int GetAllRandom(int id)
     {
         // int.Parse throws if the AllRandom text is not a whole number.
-        string str = GetProperty("AllRandom", id);
-        return int.Parse(str);
+        return int.Parse(GetProperty("AllRandom", id));
     }
 
     /// <summary>
@@ -98,8 +97,7 @@ public class LotterySystemData : IData
     /// <returns></returns>
     public string[] GetRole(int id)
     {
-        string[] str = GetProperty("Role", id).Split('|');
-        return str;
+        return GetProperty("Role", id).Split('|');
     }
 
     /// <summary>
@@ -109,8 +107,7 @@ public class LotterySystemData : IData
     public string[] GetConsume(int id)
     {
         // For example, "1:100" splits into "1" and "100".
-        string[] str = GetProperty("Consume", id).Split(':');
-        return str;
+        return GetProperty("Consume", id).Split(':');
     }
 
     /// <summary>
@@ -122,8 +119,7 @@ public class LotterySystemData : IData
         // Item text such as "1001:5:30|1002:1:70" gives two entries. Each piece needs three
         // numbers, or the parse or the index throws. A trailing '|' leaves an empty piece, which
         // also throws.
-        string str;
-        str = GetProperty("Item", id);
+        string str = GetProperty("Item", id);
 
         // A new list is built on every call, so lists returned earlier are not changed.
         luckDrawStruct = new List<LuckDrawStruct>();
