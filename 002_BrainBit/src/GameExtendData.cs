@@ -1293,9 +1293,9 @@ public static class GameExtendData
             // TaskStyle must not be "0".
             if (kv.Value.UseCompound.Equals("0"))
             {
-                int Num;
+                int taskCount;
 
-                if (!int.TryParse(kv.Value.TaskCount, out Num) || Num < 1 || kv.Value.TaskStyle.Equals("0"))
+                if (!int.TryParse(kv.Value.TaskCount, out taskCount) || taskCount < 1 || kv.Value.TaskStyle.Equals("0"))
                 {
                     Debug.LogError("Error TaskID=" + kv.Key);
                     return kv.Key;
@@ -1382,18 +1382,18 @@ public static class GameExtendData
     {
         foreach(var str in _list)
         {
-            int num = 0;
+            int foundCount = 0;
             GameObject tempObj = _unitPrefab[str];
             // A road prefab needs all six named direct children. A missing one, or one nested
             // deeper, fails the prefab.
-            num += GetTransformName(tempObj, "Road") ? 1 : 0;
-            num += GetTransformName(tempObj, "Point") ? 1 : 0;
-            num += GetTransformName(tempObj, "EffectDay") ? 1 : 0;
-            num += GetTransformName(tempObj, "EffectSunSet") ? 1 : 0;
-            num += GetTransformName(tempObj, "EffectNight") ? 1 : 0;
-            num += GetTransformName(tempObj, "SubWayGround1") ? 1 : 0;
+            foundCount += GetTransformName(tempObj, "Road") ? 1 : 0;
+            foundCount += GetTransformName(tempObj, "Point") ? 1 : 0;
+            foundCount += GetTransformName(tempObj, "EffectDay") ? 1 : 0;
+            foundCount += GetTransformName(tempObj, "EffectSunSet") ? 1 : 0;
+            foundCount += GetTransformName(tempObj, "EffectNight") ? 1 : 0;
+            foundCount += GetTransformName(tempObj, "SubWayGround1") ? 1 : 0;
 
-            if(num != 6)
+            if(foundCount != 6)
             {
                 return str;
             }
@@ -1406,11 +1406,11 @@ public static class GameExtendData
     {
         foreach (var str in _list)
         {
-            int num = 0;
+            int foundCount = 0;
             GameObject tempObj = _unitPrefab[str];
-            num += GetTransformName(tempObj, "Collider") ? 1 : 0;
+            foundCount += GetTransformName(tempObj, "Collider") ? 1 : 0;
 
-            if (num != 1)
+            if (foundCount != 1)
             {
                 return str;
             }
