@@ -148,10 +148,9 @@ public static class GameExtendData
         
         foreach (var str in strlist)
         {
-            List<string> tStr = new List<string>();
             // A row with any other comma count, including an empty line (one part), fails the
             // whole file.
-            tStr = new List<string>(str.Split(new Char[] { ',' }));
+            List<string> tStr = new List<string>(str.Split(new Char[] { ',' }));
             if (tStr.Count != 3)
             {
                 return false;
@@ -585,8 +584,7 @@ public static class GameExtendData
     /// </summary>
     private static void CreateFileName(string name, string text)
     {
-        string Filname = name;
-        string fullName = Path.Combine(Application.dataPath, Filname + ".txt");
+        string fullName = Path.Combine(Application.dataPath, name + ".txt");
         FileInfo fi = new FileInfo(fullName);
         if (fi.Exists)
         {
@@ -610,13 +608,12 @@ public static class GameExtendData
 
     private static void OutFrequency(Dictionary<string, int> UnitRoadDataExtraction, Dictionary<string, int> UnitPathDataExtraction, string name)
     {
-        string Filname = name;
         string _text = string.Empty;
 
         Data_Zero(UnitRoadDataExtraction, "UnitRoadData",ref _text);
         Data_Zero(UnitPathDataExtraction, "UnitPathData", ref _text);
 
-        CreateFileName(Filname, _text);
+        CreateFileName(name, _text);
     }
 
     private static void OutUsage(Dictionary<string, int> dic, string name)
