@@ -200,17 +200,17 @@ public static class GameEditorData
                 List<string> Child = new List<string>(item2.Split('*'));
                 if (Child.Count > 1)
                 {
-                    List<string> n = new List<string>();
+                    List<string> options = new List<string>();
                     foreach (var item3 in Child)
                     {
                         if (!item3.Equals(tmp))
                         {
-                            n.Add(item3);
+                            options.Add(item3);
                         }
                     }
-                    // The upper bound is n.Count, so n must keep at least one option after the
-                    // previous pick is removed.
-                    tmp = n[RandomHelper.GetRandom(0,n.Count)];
+                    // The upper bound is options.Count, so options must keep at least one entry
+                    // after the previous pick is removed.
+                    tmp = options[RandomHelper.GetRandom(0,options.Count)];
                     r.Add(tmp);
                 }
                 else
@@ -423,9 +423,9 @@ public static class GameEditorData
     {
         var tmp = new UnitInfo();
         string max = (Type == 0)?UnitRoadMaxID:UnitPropMaxID;
-        int num = GetMaxKey(new List<string>(IDM.Keys), max);
-        string mainID = num.ToString();
-        tmp.ID = (num + 1).ToString();
+        int maxID = GetMaxKey(new List<string>(IDM.Keys), max);
+        string mainID = maxID.ToString();
+        tmp.ID = (maxID + 1).ToString();
         // The new entry shares the same Data and DataGroup list objects as the entry it copies
         // from. Changing one list's contents changes both until one of them is reassigned.
         tmp.Detail.Data = IDM[mainID].Data;
@@ -553,9 +553,9 @@ public static class GameEditorData
     {
         var tmp = new UnitPath();
         string max = (Type == 0) ? RoadDetailMaxID : PropDetailMaxID;
-        int num = GetMaxKey(new List<string>(IDM.Keys), max);
-        string mainID = num.ToString();
-        tmp.ID = (num + 1).ToString();
+        int maxID = GetMaxKey(new List<string>(IDM.Keys), max);
+        string mainID = maxID.ToString();
+        tmp.ID = (maxID + 1).ToString();
         tmp.Data.Path = IDM[mainID].Path;
         tmp.Data.Type = IDM[mainID].Type;
         tmp.Data.CType = IDM[mainID].CType;
@@ -1586,10 +1586,10 @@ public static class GameEditorData
 
         string old = string.Empty;
         string now = string.Empty;
-        // flag alternates between 1 and 2. Consecutive '*' steps then take turns filling old and
+        // turn alternates between 1 and 2. Consecutive '*' steps then take turns filling old and
         // now, and each pick leaves out the previous one or two picks. The exact exclusion depends
         // on RandomHelper.GetRandom.
-        int flag = 0;
+        int turn = 0;
 
         if (grammar.Contains(('*').ToString()))
         {
@@ -1604,7 +1604,7 @@ public static class GameEditorData
                         // int arguments excludes the upper bound, so every option can be chosen.
                         old = child[UnityEngine.Random.Range(0, child.Count)];
                         single.Add(old);
-                        flag = 1;
+                        turn = 1;
                     }
                     else if ((old.Equals(string.Empty) && !now.Equals(string.Empty)) || (!old.Equals(string.Empty) && now.Equals(string.Empty)))
                     {
@@ -1621,15 +1621,15 @@ public static class GameEditorData
                     }
                     else
                     {
-                        if (flag == 1)
+                        if (turn == 1)
                         {
-                            flag = 2;
+                            turn = 2;
                             old = RandomHelper.GetRandom(child, old, now);
                             single.Add(old);
                         }
-                        else if (flag == 2)
+                        else if (turn == 2)
                         {
-                            flag = 1;
+                            turn = 1;
 
                             now = RandomHelper.GetRandom(child, old, now);
                             single.Add(now);
@@ -1665,7 +1665,7 @@ public static class GameEditorData
 
         string old = string.Empty;
         string now = string.Empty;
-        int flag = 0;
+        int turn = 0;
         foreach (var item in temp)
         {
             if (item.Contains(('*').ToString()))
@@ -1675,7 +1675,7 @@ public static class GameEditorData
                 {
                     old = child[UnityEngine.Random.Range(0, child.Count)];
                     single.Add(old);
-                    flag = 1;
+                    turn = 1;
                 }
                 else if ((old.Equals(string.Empty) && !now.Equals(string.Empty)) || (!old.Equals(string.Empty) && now.Equals(string.Empty)))
                 {
@@ -1692,15 +1692,15 @@ public static class GameEditorData
                 }
                 else
                 {
-                    if (flag == 1)
+                    if (turn == 1)
                     {
-                        flag = 2;
+                        turn = 2;
                         old = RandomHelper.GetRandom(child, old, now);
                         single.Add(old);
                     }
-                    else if (flag == 2)
+                    else if (turn == 2)
                     {
-                        flag = 1;
+                        turn = 1;
 
                         now = RandomHelper.GetRandom(child, old, now);
                         single.Add(now);
@@ -1715,14 +1715,14 @@ public static class GameEditorData
             }
         }
 
-        string n = string.Empty;
+        string joined = string.Empty;
         foreach (var item in single)
         {
-            n = n + item + "|";
+            joined = joined + item + "|";
         }
         // Removes the trailing '|' left by the join loop.
-        n = n.Substring(0, n.Length - 1);
-        return n;
+        joined = joined.Substring(0, joined.Length - 1);
+        return joined;
     }
 
     /// <summary>
