@@ -333,8 +333,7 @@ public class RCVictoryPanel : UIBoxBase
                     }
                     // Copy needed because the lambda would otherwise capture Maxstar and every
                     // star would show the final value.
-                    int tempStar;
-                    tempStar = Maxstar;
+                    int tempStar = Maxstar;
 
                     int score = item.Value;
 
