@@ -664,11 +664,11 @@ public class RCVictoryPanel : UIBoxBase
                 pd.pCurSelectLevel = 99;
                 CommonBack();
                 // The panel is already hidden here; if no main panel is returned, no game starts.
-                var temp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
-                if (temp != null)
+                var mainPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
+                if (mainPanel != null)
                 {
                     SceneSectionManager.Instance.StartGamePre(RCPlayerData.Instance.pCurSelectLevel);
-                    temp.BtnStart_Func();
+                    mainPanel.BtnStart_Func();
                 }
             }
             else 
@@ -678,11 +678,11 @@ public class RCVictoryPanel : UIBoxBase
                     pd.pCurSelectLevel = 0;
                 }
                 CommonBack();
-                var temp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
-                if (temp != null)
+                var mainPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
+                if (mainPanel != null)
                 {
                     SceneSectionManager.Instance.StartGamePre(RCPlayerData.Instance.pCurSelectLevel);
-                    temp.BtnStart_Func();
+                    mainPanel.BtnStart_Func();
                 }
             }
         }
