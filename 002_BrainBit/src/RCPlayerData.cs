@@ -485,9 +485,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         tempList.AddRange(ConfigDataT<RCLevelBoxData>.dataMap.Keys);
         for (int i = 0, max = tempList.Count; i < max; i++)
         {
-            string info = string.Empty;
-            info = tempList[i] + "|" + 0;
-            pListLevelBox.Add(info);
+            pListLevelBox.Add(tempList[i] + "|" + 0);
         }
     }
 
@@ -758,11 +756,8 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     /// <returns></returns>
     public int GetRandomRoleUnLock()
     {
-        int i = 0;
         List<int> uInts = GetUnLockRoles();
-        int j = UnityEngine.Random.Range(0, uInts.Count);
-        i = uInts[j];
-        return i;
+        return uInts[UnityEngine.Random.Range(0, uInts.Count)];
     }
 
     /// <summary>
