@@ -607,8 +607,8 @@ public class RCVictoryPanel : UIBoxBase
         DoubleGoldCoins.Show();
         SEHAudioManager.Instance.StopAudio("grade");
         DoubleGoldCoins.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(VICPANEL, "jbsl")));
-        pd.AddAll(20004, int.Parse(mCoin.GetText()));
-        pd.AddAll(20005, int.Parse(mDiamond.GetText()));
+        pd.AddAll((int)EGlobalPropID.Coin, int.Parse(mCoin.GetText()));
+        pd.AddAll((int)EGlobalPropID.Diamond, int.Parse(mDiamond.GetText()));
         CloseTrialRole();
         pd.Save();
     }
