@@ -333,8 +333,7 @@ public class RCVictoryPanel : UIBoxBase
                     }
                     // Copy needed because the lambda would otherwise capture Maxstar and every
                     // star would show the final value.
-                    int tempStar;
-                    tempStar = Maxstar;
+                    int tempStar = Maxstar;
 
                     int score = item.Value;
 
@@ -608,8 +607,8 @@ public class RCVictoryPanel : UIBoxBase
         DoubleGoldCoins.Show();
         SEHAudioManager.Instance.StopAudio("grade");
         DoubleGoldCoins.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(VICPANEL, "jbsl")));
-        pd.AddAll(20004, int.Parse(mCoin.GetText()));
-        pd.AddAll(20005, int.Parse(mDiamond.GetText()));
+        pd.AddAll((int)EGlobalPropID.Coin, int.Parse(mCoin.GetText()));
+        pd.AddAll((int)EGlobalPropID.Diamond, int.Parse(mDiamond.GetText()));
         CloseTrialRole();
         pd.Save();
     }
@@ -665,11 +664,11 @@ public class RCVictoryPanel : UIBoxBase
                 pd.pCurSelectLevel = 99;
                 CommonBack();
                 // The panel is already hidden here; if no main panel is returned, no game starts.
-                var temp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
-                if (temp != null)
+                var mainPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
+                if (mainPanel != null)
                 {
                     SceneSectionManager.Instance.StartGamePre(RCPlayerData.Instance.pCurSelectLevel);
-                    temp.BtnStart_Func();
+                    mainPanel.BtnStart_Func();
                 }
             }
             else 
@@ -679,11 +678,11 @@ public class RCVictoryPanel : UIBoxBase
                     pd.pCurSelectLevel = 0;
                 }
                 CommonBack();
-                var temp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
-                if (temp != null)
+                var mainPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCMainPanel>();
+                if (mainPanel != null)
                 {
                     SceneSectionManager.Instance.StartGamePre(RCPlayerData.Instance.pCurSelectLevel);
-                    temp.BtnStart_Func();
+                    mainPanel.BtnStart_Func();
                 }
             }
         }
