@@ -544,24 +544,10 @@ public class DLMainPanel : UIBoxBase,SEHFoodLogic.IFoodInfoSend
         else if(go == HpBtn.gameObject)
         {
             //根据数据进行血瓶添加
-            if(SingletonNoMono<SystemCaller>.Instance.V_AD_Function() == 1)
+            if(SingletonNoMono<SystemCaller>.Instance.V_AD_Function() == 1 && pd.GetPropNum(20007) <= 0)
             {
                 //观看广告获取血瓶
-                if (pd.GetPropNum(20007) <= 0)
-                {
-
-                    SingletonNoMono<SystemCaller>.Instance.DisplayADNotify("3");
-                }
-                else if (SEHCharacterManager.Instance.pPlayer.GetCurHp() < SEHCharacterManager.Instance.pPlayer.GetCurTotalHp())
-                {
-                    if (pd.IsPropEnough(20007, 1))
-                    {
-                        pd.HPUseNum++;
-                        HpNum.SetText(pd.GetPropNum(20007).ToString());
-                        SEHCharacterManager.Instance.pPlayer.NotifyPotion();
-                        StartCoroutine(FlashEffectHide(1f, HpFlashEffect));
-                    }
-                }
+                SingletonNoMono<SystemCaller>.Instance.DisplayADNotify("3");
             }
             else
             {
