@@ -16,9 +16,9 @@ public class SEHFoodLogic : SingletonNoMono<SEHFoodLogic>
 
 
     /// <summary>
-    /// True while listeners are being called; removals requested then are deferred.
+    /// Above zero while listeners are being called (a nested pass counts again); removals requested
+    /// then are deferred.
     /// </summary>
-    private bool mLockData;
     private int mLockDepth;
     private List<IFoodInfoSend> mNotifyListData = new List<IFoodInfoSend>();
     private List<IFoodInfoSend> mPendingListData = new List<IFoodInfoSend>();
@@ -39,7 +39,7 @@ public class SEHFoodLogic : SingletonNoMono<SEHFoodLogic>
 
     public void UnregisterNotify(IFoodInfoSend notify)
     {
-        if (!mLockData)
+        if (mLockDepth == 0)
         {
             if (mNotifyListData.Contains(notify))
             {
@@ -99,7 +99,6 @@ public class SEHFoodLogic : SingletonNoMono<SEHFoodLogic>
     void BeginNotifyData()
     {
         ++mLockDepth;
-        mLockData = true;
     }
 
     /// <summary>
@@ -122,7 +121,6 @@ public class SEHFoodLogic : SingletonNoMono<SEHFoodLogic>
             }
             mPendingListData.Clear();
         }
-        mLockData = false;
     }
 
     // 激活收集表现形式 完成
