@@ -33,8 +33,6 @@ public class RCRebornPanel : UIBoxBase, IPurchase, IUpdateInfo
 
     private bool mIsActiveAni;
 
-    private bool mIsFinishBound;
-
     private UIImage mImgBuy, mImgFree;
 
     public RCRebornPanel()
@@ -56,6 +54,8 @@ public class RCRebornPanel : UIBoxBase, IPurchase, IUpdateInfo
 
         mUIScale = transform.Find("Stone").GetComponentsInChildren<UGUI.Tween3DScale>();
         mUITweenScale = transform.Find("Stone/Case").GetComponent<UGUI.UITweenScale>();
+        // The exit tween's handler is added once, here, so FinishEvent runs once per finish.
+        mUIScale[1].AddOnFinished(FinishEvent);
         mImgFill = GetElement<UIImage>("BuyBtn/Fill");
 
         mAniEffect = transform.Find("BuyBtn/EUI_RebornP_01").GetComponent<Animation>();
@@ -271,13 +271,6 @@ public class RCRebornPanel : UIBoxBase, IPurchase, IUpdateInfo
         }
         mUIScale[1].enabled = true;
         mUIScale[1].ResetToBeginning();
-        // The handler is added only on the first run, so FinishEvent is called once per finish of
-        // that tween.
-        if (!mIsFinishBound)
-        {
-            mUIScale[1].AddOnFinished(FinishEvent);
-            mIsFinishBound = true;
-        }
         mIsActiveAni = true;
     }
 
