@@ -282,8 +282,7 @@ public class SEHDataLibLogic : SingletonNoMono<SEHDataLibLogic> {
         if (mRoleData == null) {
             return 0;
         }
-        // This returns the same field as GetRoleEnergyRes.
-        return mRoleData.pEnergyResVal;
+        return mRoleData.pEnergyTime;
     }
 
     public int GetRideEnergyTotal () {
@@ -304,8 +303,7 @@ public class SEHDataLibLogic : SingletonNoMono<SEHDataLibLogic> {
         if (mRideData == null) {
             return 0;
         }
-        // This returns the same field as GetRideEnergyRes.
-        return mRideData.pEnergyResVal;
+        return mRideData.pEnergyTime;
     }
 
     public int GetRoleAtkHitVal () {

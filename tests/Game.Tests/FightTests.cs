@@ -151,6 +151,8 @@ public class FightTests
     public void TheMountsDeathLeavesTheRiderToFightOnFootAndTheRidersDeathEndsInResultsAndAReplay()
     {
         IntoCamp();
+        SEHDragonRoleData role = ConfigDataT<SEHDragonRoleData>.dataMap[SEHCharacterManager.Instance.pPlayerName];
+        float amount = role.pEnergyResVal;
         try
         {
             Vector3 at = Mount().position;
@@ -164,11 +166,15 @@ public class FightTests
             BootedGame.Frames(20);
             Assert.Null(Mount());
             Assert.True((GameObject.Find("201").transform.position - at).magnitude < 0.1f);   // on foot where it rode
-            // Change swaps the bow in (its button reads Sword); a shot costs 5 energy.
+            // Change swaps the bow in (its button reads Sword); a shot costs 5 energy, and 7 come
+            // back at pEnergyTime (2 s), not at 7 s.
             Assert.Matches(@"RoleSkill\s+Attack\s+Sword\s+Change", Shown<DLMainPanel>());
+            role.pEnergyResVal = 7;
             Click("RoleSkill/Attack/Sword");
             BootedGame.Frames(30);
             Assert.Equal(95, Hud(Shown<DLMainPanel>(), "Energy"));
+            BootedGame.Frames(36);
+            Assert.Equal(100, Hud(Shown<DLMainPanel>(), "Energy"));
             // The rider's death: the revive offer (no coin), a tip when confirming without one.
             BootedGame.Until(() => Shown<DLRebornPanel>() != "", 1800);
             Assert.Matches(@"HPNum ""0\\n——\\n1000""", Shown<DLMainPanel>());
@@ -191,6 +197,7 @@ public class FightTests
         }
         finally
         {
+            role.pEnergyResVal = amount;
             BackToTheMenu();
         }
     }
@@ -264,6 +271,28 @@ public class FightTests
         Assert.Matches(@"Skill1\s+Image fill=[\d.]+\s+Text ""\d+""\s+Skill2\s+Image", s[2]);
         Assert.InRange(Hud(s[2], "Energy"), Hud(s[1], "Energy") - 20, Hud(s[1], "Energy") - 18);
         Assert.Matches(@"Skill1\s+Skill2\s+Skill3\s+Lock", s[3]);
+    }
+
+    [Fact]
+    public void SpentEnergyComesBackByTheTablesAmountAtTheTablesInterval()
+    {
+        RCRoundPageTests.BeginRound();
+        SEHDragonRideData ride = ConfigDataT<SEHDragonRideData>.dataMap[int.Parse(SEHCharacterManager.Instance.pRidePetName)];
+        float amount = ride.pEnergyResVal;
+        // 5 every pEnergyTime (2 s), the amount apart from the interval; the rider's own on foot
+        // is in TheMountsDeathLeavesTheRiderToFightOnFoot...
+        ride.pEnergyResVal = 5;
+        try
+        {
+            SEHRidePetPhy mount = Mount().GetComponent<SEHRidePetPhy>();
+            Assert.True(mount.IsEnoughEne(30));
+            BootedGame.Frames(66);
+            Assert.Equal(mount.pTotalEne - 25, mount.pEne);
+        }
+        finally
+        {
+            ride.pEnergyResVal = amount;
+        }
     }
 
     [Fact]
