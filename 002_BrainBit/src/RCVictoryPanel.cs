@@ -81,6 +81,8 @@ public class RCVictoryPanel : UIBoxBase
     private UIText mTxtScoreBuf;
     private UIImage mImgBestScore;
     private int mCulScore;
+    //End has paid out for this show
+    private bool mIsEnd;
     private UITweenScale mUIScaleScore;
     private GameObject mObjScoreEft;
 
@@ -240,6 +242,7 @@ public class RCVictoryPanel : UIBoxBase
     {
         base.OnShow();
         DoubleGoldCoins.Hide();
+        mIsEnd = false;
         UseNum = 1;
         SEHAudioManager.Instance.StopBackground();
         SEHAudioManager.Instance.PlayAudio("Background1", true,false, AudioType.BgMusic);
@@ -597,13 +600,17 @@ public class RCVictoryPanel : UIBoxBase
 
 
     /// <summary>
-    /// Runs once per show, either directly or after the bonus count. The amounts are parsed from
-    /// the labels, so the coins paid already include the bonus. The save comes after the trial role
-    /// is restored, so both are stored together.
+    /// Runs once per show, either directly, after the bonus count, or at the hide when a button cut
+    /// the count short. The amounts are parsed from the labels, so the coins paid already include
+    /// the bonus. The save comes after the trial role is restored, so both are stored together.
     /// </summary>
     private void End()
     {
-        
+        if (mIsEnd)
+        {
+            return;
+        }
+        mIsEnd = true;
         DoubleGoldCoins.Show();
         SEHAudioManager.Instance.StopAudio("grade");
         DoubleGoldCoins.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(VICPANEL, "jbsl")));
@@ -628,13 +635,14 @@ public class RCVictoryPanel : UIBoxBase
     }
 
     /// <summary>
-    /// Stopping coroutines keeps a pending DealyEnd from running after the panel is hidden. The
-    /// render unit is dropped so the next show builds a new one.
+    /// A hide before End pays out and saves here; stopping coroutines keeps a pending DealyEnd from
+    /// running after the panel is hidden. The render unit is dropped so the next show builds a new one.
     /// </summary>
     protected override void OnHide()
     {
         base.OnHide();
         StopAllCoroutines();
+        End();
         if (mIdleUnit != null)
         {
             mIdleUnit.ReleaseSourse();

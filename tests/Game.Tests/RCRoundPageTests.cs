@@ -103,6 +103,22 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
             BootedGame.Frames(30);
             Assert.NotNull(SEHCharacterManager.Instance.pPlayer);
             Assert.True(SEHCharacterManager.Instance.pPlayer.IsRidingStatue());
+
+            // A tap while the score still counts pays out and saves all the same: a trial role
+            // gives way to the player's own.
+            int own = pd.pInGameModelName;
+            pd.pLastGameModelName = own;
+            pd.pInGameModelName = 2101;
+            pd.pCurSelectLevel = 6;
+            results = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCVictoryPanel>();
+            results.SetPanelType(EVictoryType.Pass);
+            results.Show();
+            BootedGame.Page<RCGiftPanel>().Hide();
+            Assert.True(Pointer.Click("Content/Btns/BtnRestart"));
+            Assert.DoesNotContain("DoubleGoldCoins", BootedGame.Describe(results));
+            Assert.Equal(own, pd.pInGameModelName);
+            Assert.Equal(0, pd.pLastGameModelName);
+            BootedGame.Until(() => GameStateManager.Instance.pCurrentGS is GSGame && BootedGame.Page<RCMainPanel>() == null);
         }
         finally
         {
