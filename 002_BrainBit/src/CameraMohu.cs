@@ -10,9 +10,10 @@ public class CameraMohu : MonoBehaviour {
 
     void OnRenderImage(RenderTexture source, RenderTexture destination)
 	{
-        // A zero sample distance skips the blur pass entirely, so nothing is blitted this frame.
+        // A zero sample distance skips the blur pass: the frame is copied through unblurred.
         if (_fSampleDist == 0f)
         {
+            Graphics.Blit(source, destination);
             return;
         }
 

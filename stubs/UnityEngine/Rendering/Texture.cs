@@ -75,6 +75,7 @@ namespace UnityEngine
 
     public sealed class Graphics
     {
+        public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
     }
 
