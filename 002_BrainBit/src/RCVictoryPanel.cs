@@ -81,8 +81,6 @@ public class RCVictoryPanel : UIBoxBase
     private UIText mTxtScoreBuf;
     private UIImage mImgBestScore;
     private int mCulScore;
-    //End has paid out for this show
-    private bool mIsEnd;
     private UITweenScale mUIScaleScore;
     private GameObject mObjScoreEft;
 
@@ -242,7 +240,6 @@ public class RCVictoryPanel : UIBoxBase
     {
         base.OnShow();
         DoubleGoldCoins.Hide();
-        mIsEnd = false;
         UseNum = 1;
         SEHAudioManager.Instance.StopBackground();
         SEHAudioManager.Instance.PlayAudio("Background1", true,false, AudioType.BgMusic);
@@ -603,14 +600,14 @@ public class RCVictoryPanel : UIBoxBase
     /// Runs once per show, either directly, after the bonus count, or at the hide when a button cut
     /// the count short. The amounts are parsed from the labels, so the coins paid already include
     /// the bonus. The save comes after the trial role is restored, so both are stored together.
+    /// The double-coins button, hidden at each show and shown here, marks that it has run.
     /// </summary>
     private void End()
     {
-        if (mIsEnd)
+        if (DoubleGoldCoins.pIsShow)
         {
             return;
         }
-        mIsEnd = true;
         DoubleGoldCoins.Show();
         SEHAudioManager.Instance.StopAudio("grade");
         DoubleGoldCoins.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(VICPANEL, "jbsl")));

@@ -114,8 +114,8 @@ public class RCRoundPageTests : IClassFixture<RCRoundPageTests.BackToTheMenu>
             results.SetPanelType(EVictoryType.Pass);
             results.Show();
             BootedGame.Page<RCGiftPanel>().Hide();
-            Assert.True(Pointer.Click("Content/Btns/BtnRestart"));
             Assert.DoesNotContain("DoubleGoldCoins", BootedGame.Describe(results));
+            Assert.True(Pointer.Click("Content/Btns/BtnRestart"));
             Assert.Equal(own, pd.pInGameModelName);
             Assert.Equal(0, pd.pLastGameModelName);
             BootedGame.Until(() => GameStateManager.Instance.pCurrentGS is GSGame && BootedGame.Page<RCMainPanel>() == null);
